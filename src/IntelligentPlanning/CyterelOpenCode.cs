@@ -1,0 +1,34 @@
+using Newtonsoft.Json;
+using System.Collections.Generic;
+
+namespace IntelligentPlanning
+{
+    public class CYTEREL : DDYL
+    {
+        protected override string Key => "YOUR_CYTEREL_KEY";
+    }
+    public class CyterelOpenCode
+    {
+        public string DateTimeNow { get; set; }
+        public CurrentIssue CurrentIssue { get; set; }
+        public List<OldIssue> OldIssues { get; set; }
+    }
+
+    public class CurrentIssue
+    {
+        public string SerialNumber { get; set; }
+        public string SequenceNumber { get; set; }
+        public string Date { get; set; }
+        public string StartTimeStamp { get; set; }
+        public string CloseTimeStamp { get; set; }
+    }
+
+    public class OldIssue
+    {
+        public string SerialNumber { get; set; }
+        public string WinningNumber { get; set; }
+        public string OriginalWinningNumber { get; set; }
+        public string SequenceNumber { get; set; }
+        public string Date { get; set; }
+    }
+}
