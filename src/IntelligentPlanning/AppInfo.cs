@@ -1,4 +1,4 @@
-using IntelligentPlanning.ConfigurationStatus;
+using static IntelligentPlanning.ConfigurationStatus;
 using System.Collections.Generic;
 
 namespace IntelligentPlanning

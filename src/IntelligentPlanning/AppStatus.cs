@@ -1,4 +1,3 @@
-using IntelligentPlanning.DataCrawler;
 using Models;
 using System;
 using System.Collections.Generic;

@@ -1,8 +1,4 @@
-using FCTabPageNet;
-using IntelligentPlanning.ConfigurationStatus;
-using MdiTabControl;
-using Microsoft.Web.WebView2.Core;
-using Microsoft.Web.WebView2.WinForms;
+using static IntelligentPlanning.ConfigurationStatus;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -22,12 +18,8 @@ using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using Microsoft.Win32;
 using System.Xml.Serialization;
-using IntelligentPlanning.ConfigurationStatus.Converters;
-using IntelligentPlanning.ConfigurationStatus.Extensions;
-using IntelligentPlanning.Encryption;
 using 双面整合;
 using WebSocketSharp;
-using Microsoft.Web.WebView2;
 
 
 namespace IntelligentPlanning

@@ -1,4 +1,4 @@
-using ConfigurationStatus;
+using static IntelligentPlanning.ConfigurationStatus;
 using IntelligentPlanning.Properties;
 using System;
 using System.Collections.Generic;

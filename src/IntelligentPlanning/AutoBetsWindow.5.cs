@@ -1,11 +1,8 @@
-using DevExpress.XtraCharts;
 using IntelligentPlanning.CustomControls;
-using IntelligentPlanning.Models;
 using IntelligentPlanning.Properties;
 using Microsoft.VisualBasic.Devices;
 using Microsoft.VisualBasic.FileIO;
 using Microsoft.Win32;
-using Microsoft.Web.WebView2.WinForms;
 using Newtonsoft.Json;
 using System;
 using System.CodeDom.Compiler;

@@ -1,46 +1,24 @@
-using WebPack;
 
-using ns24;
 
-using ns3;
 
-using Models.Enums;
 
-using Class14 = ns3.Class14;
 
-using Class15 = ns3.Class15;
 
-using Class16 = ns3.Class16;
 
-using Class17 = ns3.Class17;
 
-using Class11 = ns10.Class11;
 
-using Class13 = ns15.Class13;
 
-using Class12 = ns16.Class12;
 
-using Class9 = ns17.Class9;
 
-using Class3 = ns19.Class3;
 
-using Class8 = ns23.Class8;
 
-using Class4 = ns25.Class4;
 
-using Class10 = ns26.Class10;
 
-using Class7 = ns27.Class7;
 
-using Class5 = ns28.Class5;
 
-using Class6 = ns29.Class6;
 
-using Class2 = ns31.Class2;
 
-using Class1 = ns4.Class1;
 
-using CtrBetsItem = ns6.CtrBetsItem;
 
 using System;
 
@@ -57,11 +35,9 @@ using System.Linq;
 using System.Windows.Forms;
 
 
-using Models.Enums.FlowController;
 
 using System.IO;
 
-using Models.View;
 
 namespace IntelligentPlanning
 {

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using Utility;
 using static IntelligentPlanning.Class1;
 using static IntelligentPlanning.Class10;
-using static IntelligentPlanning.Class11;
+using static Class11;
 using static IntelligentPlanning.ConfigurationStatus;
 
 namespace IntelligentPlanning

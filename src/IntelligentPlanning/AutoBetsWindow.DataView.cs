@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using System.Web;
 using WebLog;
 
-using ConfigurationStatus;
+using static IntelligentPlanning.ConfigurationStatus;
 
 namespace IntelligentPlanning
 {

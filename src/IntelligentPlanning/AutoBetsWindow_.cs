@@ -8,7 +8,7 @@ using System.Data;
 using System.Web;
 
 using System.Windows.Forms;
-using ConfigurationStatus;
+using static IntelligentPlanning.ConfigurationStatus;
 using Models;
 using Utility;
 

@@ -1,8 +1,7 @@
-using IntelligentPlanning.Models;
-using IntelligentPlanning.Models.FENRIFEN;
-using IntelligentPlanning.Models.JALVELIN;
-using IntelligentPlanning.Utility;
-using IntelligentPlanning.WebLog;
+using Models.FENRIFEN;
+using Models.JALVELIN;
+using Utility;
+using WebLog;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using ConfigurationStatus;
+using static IntelligentPlanning.ConfigurationStatus;
 
 namespace IntelligentPlanning
 {

@@ -1,6 +1,5 @@
-using IntelligentPlanning.Models.MQGELE;
-using IntelligentPlanning.Utility;
-using IntelligentPlanning.WebLog;
+using Utility;
+using WebLog;
 using Newtonsoft.Json;
 using System.Windows.Forms;
 using static IntelligentPlanning.ConfigurationStatus;

@@ -1,14 +1,6 @@
-using cn.norsavex.welvera.playcard;
-using Microsoft.Web.WebView2.Core;
-using Microsoft.Web.WebView2.WinForms;
 using Models;
-using Models.DZYL;
 using Models.VELTERIX;
-using Models.WebSocket;
-using Models.XunBao;
-using MyMouseKeyBoard;
 using Newtonsoft.Json;
-using SAppEncapsulation.Programme;
 using System;
 using System.Collections.Generic;
 using System.Data;

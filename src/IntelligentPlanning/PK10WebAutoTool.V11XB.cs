@@ -1,14 +1,5 @@
-using cn.norsavex.welvera.playcard;
-using Microsoft.Web.WebView2.Core;
-using Microsoft.Web.WebView2.WinForms;
 using Models;
-using Models.DZYL;
-using Models.DZYL.V11;
-using Models.WebSocket;
-using Models.XunBao;
-using MyMouseKeyBoard;
 using Newtonsoft.Json;
-using SAppEncapsulation.Programme;
 using System.Web;
 using System.Windows.Forms;
 using Utility;

@@ -1,7 +1,6 @@
-using IntelligentPlanning.Models.VELTERIX;
-using IntelligentPlanning.Utility;
+using Models.VELTERIX;
+using Utility;
 
-using MdiTabControl;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
-using ConfigurationStatus;
+using static IntelligentPlanning.ConfigurationStatus;
 using Models;
 using Models.ZALLELOR;
 using Newtonsoft.Json;

@@ -5,13 +5,9 @@ using System.Windows.Forms;
 using System.Linq;
 using System.Data;
 using System.Data.Odbc;
-using ECLNetSysterm;
-using DevExpress.XtraCharts;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using IntelligentPlanning.Models;
 using IntelligentPlanning.CustomControls;
-using IntelligentPlanning.Managers;
 
 namespace IntelligentPlanning
 {

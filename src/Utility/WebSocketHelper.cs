@@ -1,13 +1,6 @@
 using IntelligentPlanning;
-using IntelligentPlanning.Business;
-using IntelligentPlanning.ConfigurationStatus;
-using IntelligentPlanning.Json;
-using IntelligentPlanning.Json.Domain.Out;
-using IntelligentPlanning.Json.Domain.Temp;
-using IntelligentPlanning.Model.DividendTemp;
-using IntelligentPlanning.Model.LocalTemp;
+using static IntelligentPlanning.ConfigurationStatus;
 using Models.VELTERIX;
-using Models.NORVATOR;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -21,19 +14,9 @@ using System.Security.Authentication;
 using System.Net.Security;
 using System.Threading;
 using System.Windows.Forms;
-using DradeTia.Lions;
-using DradeTia.Lions.Utility;
-using DradeTia.ZU_3_120;
-using DradeTia.ZU_3_60;
-using DradeTia.ZU_4_120;
-using DradeTia.ZU_4_24;
-using DradeTia.ZU_5_120;
-using DradeTia.ZU_6_120;
-using DradeTia.ZU_8_40320;
 using Utility;
 using WebLog;
 using WebSocketSharp;
-using WebSocketSharp.Server;
 namespace Utility
 {
     public class WebSocketHelper
