@@ -504,7 +504,7 @@ namespace IntelligentPlanning
 		}
 
 		
-		public class BetsScheme
+		public partial class BetsScheme
 		{
 			
 			public BetsScheme()

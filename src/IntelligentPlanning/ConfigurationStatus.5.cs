@@ -523,7 +523,7 @@ namespace IntelligentPlanning
 			}
 		}
 
-		public class KMTM
+		public partial class KMTM
 		{
 			public string KMTMValue;
 
