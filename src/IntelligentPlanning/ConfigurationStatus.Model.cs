@@ -97,6 +97,22 @@ namespace IntelligentPlanning
 			public List<string> List_0 { get { return TimesList; } }
 		}
 
+		public partial class SCPlan
+		{
+			// Names the platform classes use for Dictionary_0 and method_0.
+			public Dictionary<string, Dictionary<string, List<string>>> NumberDictionary { get { return this.Dictionary_0; } }
+
+			public Dictionary<string, Dictionary<string, List<string>>> PlayBetData { get { return this.Dictionary_0; } }
+
+			public bool IsBetsSkipped(string pZuKey, bool pIsConvert) { return this.method_0(pZuKey, pIsConvert); }
+
+			public bool IsExcluded(string pZuKey, bool pIsConvert) { return this.method_0(pZuKey, pIsConvert); }
+
+			public bool ShouldSkipBet(string pZuKey, bool pIsConvert) { return this.method_0(pZuKey, pIsConvert); }
+
+			public bool IsPteMethodExecute(string pZuKey, bool pIsConvert) { return this.method_0(pZuKey, pIsConvert); }
+		}
+
 		public partial class KMTM
 		{
 			/// <summary>
