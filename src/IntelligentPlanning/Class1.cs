@@ -474,10 +474,10 @@ namespace IntelligentPlanning
                 text = "";
             }
             long num = Convert.ToInt64(text3) + 1;
-            int num2 = Class11.configurationStatus_0.Lottery.Expect;
-            if (text2 != "" && num2 > 0 && num > num2)
+            int num2 = Class11.configurationStatus_0?.Lottery?.Expect ?? 0;
+            if (num2 > 0 && num > num2 && DateTime.TryParseExact(text2, "yyyyMMdd", null, System.Globalization.DateTimeStyles.None, out DateTime dateTime))
             {
-                text2 = DateTime.ParseExact(text2, "yyyyMMdd", null).AddDays(1.0).ToString("yyyyMMdd");
+                text2 = dateTime.AddDays(1.0).ToString("yyyyMMdd");
                 num = 1;
             }
             return text2 + ((text2 != "") ? text : "") + num.ToString().PadLeft(text3.Length, '0');
@@ -1079,15 +1079,16 @@ namespace IntelligentPlanning
         }
 
         /// <summary>
-        /// 把号码文本拆成一注一项：两位数分组且一注多个号码时，注与注用 , ; | 或换行分开、注内号码用空格分开；
-        /// 其余用空白或这些符号分开。一注一个号码时，连写的 "01234"（两位数分组为 "010203"）逐个拆开。
+        /// 把号码文本拆成一注一项：两位数分组的单式一注多个号码时，注与注用 , ; | 或换行分开、注内号码用空格分开；
+        /// 其余用空白或这些符号分开。一注一个号码时，连写的 "01234"（两位数分组为 "010203"）逐个拆开（和值、跨度除外）。
         /// </summary>
-        private static List<string> SplitBets(string pValue, int pCodeCount)
+        private static List<string> SplitBets(string pValue, int pCodeCount, string pPlay)
         {
             string text = (pValue ?? "").Replace("，", ",").Replace("；", ";").Replace("\t", " ");
             bool flag = IsWideCodeGroup();
+            bool flag2 = smethod_259(pPlay) && pCodeCount > 1;
             List<string> list;
-            if (flag && pCodeCount > 1)
+            if (flag && flag2)
             {
                 list = text.Split(new char[] { ',', ';', '|', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries).Select(t => GetStringCombine(t.Trim(), " ")).Where(t => t != "").ToList();
             }
@@ -1095,7 +1096,7 @@ namespace IntelligentPlanning
             {
                 list = text.Split(new char[] { ',', ';', '|', ' ', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries).ToList();
             }
-            if (pCodeCount <= 1 && list.Count == 1 && list[0].Length > 1 && list[0].All(char.IsDigit))
+            if (!flag2 && !pPlay.Contains("和值") && !pPlay.Contains("跨度") && list.Count == 1 && list[0].Length > (flag ? 2 : 1) && list[0].All(char.IsDigit))
             {
                 list = SplitCode(list[0]);
             }
@@ -1111,7 +1112,7 @@ namespace IntelligentPlanning
             {
                 return (pValue ?? "").Replace("，", ",").Split(new char[] { ',', '|' }, StringSplitOptions.RemoveEmptyEntries).Select(t => t.Trim()).ToList();
             }
-            return SplitBets(pValue, GetCodeCount(pPlay));
+            return SplitBets(pValue, GetCodeCount(pPlay), pPlay);
         }
 
         /// <summary>
