@@ -4,6 +4,9 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Threading;
 
+// The tests read and set the application state.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("IntelligentPlanning.Tests")]
+
 partial class Class11
 {
     /// <summary>

@@ -13,7 +13,7 @@ namespace IntelligentPlanning
     {
         private static XmlDocument xmlConfig;
 
-        public static string ConfigPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "LotteryConfig.xml");
+        public static string ConfigPath = Path.Combine(Path.GetDirectoryName(typeof(Class1).Assembly.Location), "Config", "LotteryConfig.xml");
 
         private static XmlDocument GetConfigDocument()
         {
