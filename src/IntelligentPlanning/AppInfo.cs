@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace IntelligentPlanning
 {
-    public class AppInfo
+    public partial class AppInfo
     {
         public static bool IsUsingLocalSetting = false;
         public static string AppName = "CXGGJ";
