@@ -651,6 +651,133 @@ namespace IntelligentPlanning
         }
 
         /// <summary>
+        /// 和值玩法（如 PK10 猜冠亚和值）
+        /// </summary>
+        public static bool smethod_257(string pPlay)
+        {
+            return pPlay.Contains("和值");
+        }
+
+        /// <summary>
+        /// 号码连成一串投注的玩法（不定位）
+        /// </summary>
+        public static bool smethod_267(string pPlay)
+        {
+            return pPlay.Contains("不定位");
+        }
+
+        /// <summary>
+        /// 号码为一组选择的组选玩法（组选120、组选24）
+        /// </summary>
+        public static bool smethod_272(string pPlay)
+        {
+            return pPlay.Contains("组选120") || pPlay.Contains("组选24");
+        }
+
+        /// <summary>
+        /// 组选类玩法
+        /// </summary>
+        public static bool smethod_273(string pPlay)
+        {
+            return pPlay.Contains("组");
+        }
+
+        /// <summary>
+        /// 号码用逗号列出的玩法（和值、跨度）
+        /// </summary>
+        public static bool smethod_274(string pPlay)
+        {
+            return smethod_257(pPlay) || pPlay.Contains("跨度");
+        }
+
+        /// <summary>
+        /// 名次或位置："第三名" 为 3，"第十名" 为 10；没有时为 0
+        /// </summary>
+        public static int smethod_298(string pPlay)
+        {
+            int index = pPlay.IndexOf('第');
+            if (index < 0 || index + 1 >= pPlay.Length)
+            {
+                return 0;
+            }
+            return "一二三四五六七八九十".IndexOf(pPlay[index + 1]) + 1;
+        }
+
+        /// <summary>
+        /// 号码直接连接
+        /// </summary>
+        public static string rbriGeXpnX(List<string> pNumberList)
+        {
+            return smethod_95(pNumberList, "");
+        }
+
+        /// <summary>
+        /// 多组号码转嵌套数组文本，引号已转义为 \"（平台把它放在另一个 JSON 字符串里）
+        /// </summary>
+        public static string smethod_327(List<List<string>> pList)
+        {
+            return Newtonsoft.Json.JsonConvert.SerializeObject(pList).Replace("\"", "\\\"");
+        }
+
+        /// <summary>
+        /// 倍数是否正确（大于 0 的数字）
+        /// </summary>
+        public static bool smethod_281(string pTimes, ref string pHint)
+        {
+            if (!double.TryParse(pTimes, out double num) || num <= 0.0)
+            {
+                pHint = string.Format("倍数【{0}】不正确！", pTimes);
+                return false;
+            }
+            return true;
+        }
+
+        public static double smethod_282(string pTimes)
+        {
+            return Convert.ToDouble(pTimes);
+        }
+
+        /// <summary>
+        /// 金额保留两位小数
+        /// </summary>
+        public static double smethod_253(double pValue)
+        {
+            return Math.Round(pValue, 2);
+        }
+
+        /// <summary>
+        /// 名称排序
+        /// </summary>
+        public static void smethod_329(List<string> pList)
+        {
+            pList.Sort();
+        }
+
+        /// <summary>
+        /// 玩法类型下的玩法名称（当前彩种的玩法配置）
+        /// </summary>
+        public static List<string> smethod_288(string pPlayType)
+        {
+            List<string> list = new List<string>();
+            XmlNode xmlNode = Class11.configurationStatus_0.Lottery.XmlPlayNode;
+            if (xmlNode == null)
+            {
+                return list;
+            }
+            foreach (XmlNode node in xmlNode.ChildNodes)
+            {
+                if (smethod_162(node, "Name", "") == pPlayType)
+                {
+                    foreach (XmlNode node2 in node.ChildNodes)
+                    {
+                        list.Add(smethod_162(node2, "Name", ""));
+                    }
+                }
+            }
+            return list;
+        }
+
+        /// <summary>
         /// 龙虎结果：前一位大为龙，后一位大为虎，相同为和
         /// </summary>
         public static string smethod_235(string pCode, string pCode2)

@@ -90,5 +90,95 @@ namespace IntelligentPlanning
             bool flag = group == LotteryGroup.GP11X5 || group == LotteryGroup.GPPK10 || group == LotteryGroup.PK6;
             return Class1.smethod_95(pCodeList, flag ? " " : "");
         }
+
+        public static string JoinList(List<string> pList, string pSplit)
+        {
+            return Class1.smethod_95(pList, pSplit);
+        }
+
+        public static List<string> SplitToList(string pValue, string pSplit, int pCount = -1)
+        {
+            return Class1.smethod_86(pValue, pSplit, pCount);
+        }
+
+        public static List<string> SplitChars(string pValue)
+        {
+            return Class1.smethod_105(pValue);
+        }
+
+        public static string ToNestedJsonArray(List<List<string>> pList)
+        {
+            return Class1.smethod_327(pList);
+        }
+
+        public static string GetSubString(string pValue, string pLeft, string pRight, int pStart = 0)
+        {
+            return Class1.smethod_256(pValue, pLeft, pRight, pStart);
+        }
+
+        public static int GetBetsCodeCount(List<string> pCodeList, string pPlay, List<int> pRXWZ = null)
+        {
+            return Class1.GetBetsCodeCount(pCodeList, pPlay, pRXWZ);
+        }
+
+        public static bool IsCompoundPlay(string pPlay)
+        {
+            return Class1.smethod_258(pPlay);
+        }
+
+        public static bool IsSingleEntryPlay(string pPlay)
+        {
+            return Class1.smethod_259(pPlay);
+        }
+
+        public static bool IsOptionalPositionPlay(string pPlay)
+        {
+            return Class1.smethod_260(pPlay);
+        }
+
+        public static bool IsDragonTigerPlay(string pPlay)
+        {
+            return Class1.smethod_266(pPlay);
+        }
+
+        public static bool IsFlatListPlay(string pPlay)
+        {
+            return Class1.smethod_267(pPlay);
+        }
+
+        public static bool IsGroupCompoundPlay(string pPlay)
+        {
+            return Class1.smethod_272(pPlay);
+        }
+
+        public static bool IsGroupSelectionPlay(string pPlay)
+        {
+            return Class1.smethod_273(pPlay);
+        }
+
+        public static bool IsPK10DanShi(string pPlay)
+        {
+            return Class1.smethod_259(pPlay);
+        }
+
+        public static bool IsPK10FuShi(string pPlay)
+        {
+            return Class1.smethod_258(pPlay);
+        }
+
+        public static bool IsPK10HeZhi(string pPlay)
+        {
+            return Class1.smethod_257(pPlay);
+        }
+
+        public static int GetPositionNumber(string pPlay)
+        {
+            return Class1.smethod_298(pPlay);
+        }
+
+        public static int GetPK10Rank(string pPlay)
+        {
+            return Class1.smethod_298(pPlay);
+        }
     }
 }
