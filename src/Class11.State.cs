@@ -122,6 +122,11 @@ partial class Class11
     /// </summary>
     public static Dictionary<string, ConfigurationStatus.GJBTScheme> dictionary_15 = new Dictionary<string, ConfigurationStatus.GJBTScheme>();
 
+    /// <summary>
+    /// The running lottery's worker state (threads, stop flags), made when a lottery is opened.
+    /// </summary>
+    public static Class24 class24_0;
+
     public static ConfigurationStatus.MNYZ mnyz_0;
 
     /// <summary>
