@@ -929,7 +929,8 @@ namespace IntelligentPlanning
         }
 
         /// <summary>
-        /// 11选5 任选：N 不超过 5 时中奖注数为 C(开出的所选号码数, N)；N 超过 5 时须 5 个开奖号码都在所选号码中
+        /// 11选5 任选：所选号码为单个号码时，N 不超过 5 的中奖注数为 C(开出的所选号码数, N)，N 超过 5 时须 5 个开奖号码都在所选号码中；
+        /// 每项为一注（单式或已组合好的号码）时逐注判断
         /// </summary>
         private static int CountRXHits(string pPlay, List<string> pOpenList, List<string> pCodeList)
         {
@@ -939,7 +940,7 @@ namespace IntelligentPlanning
             {
                 return 0;
             }
-            if (smethod_259(pPlay))
+            if (smethod_259(pPlay) || pCodeList.Any(t => SplitCode(t).Count > 1))
             {
                 int num2 = 0;
                 foreach (string code in pCodeList)
@@ -1115,7 +1116,7 @@ namespace IntelligentPlanning
             if (pPlay.StartsWith("任选"))
             {
                 GetRXNM(pPlay, out int num2, out int _);
-                if (smethod_259(pPlay))
+                if (smethod_259(pPlay) || list.Any(t => SplitCode(t).Count > 1))
                 {
                     return list.Count;
                 }
