@@ -133,6 +133,11 @@ namespace IntelligentPlanning
 
 			public double ZTYLHTGainSave = 0.0;
 
+			/// <summary>
+			/// Each scheme's gain at its last 盈利/亏损跳转.
+			/// </summary>
+			private Dictionary<string, double> ylhtGainSaveDic = new Dictionary<string, double>();
+
 			public double GBQKCKGainSave = 0.0;
 
 			public string MTTZTimeString = "";
@@ -468,6 +473,7 @@ namespace IntelligentPlanning
 					this.ShareBetsInfo = new ConfigurationStatus.ShareBets();
 					this.ZTYLHTGainSave = 0.0;
 					this.DFNYLHTGainSaveDic.Clear();
+					this.ylhtGainSaveDic.Clear();
 					this.MTTZExpectDic.Clear();
 					if (!this.bool_3)
 					{
@@ -512,7 +518,7 @@ namespace IntelligentPlanning
 					}
 				}
 				double save;
-				this.DFNYLHTGainSaveDic.TryGetValue("YLHT" + pFNName, out save);
+				this.ylhtGainSaveDic.TryGetValue(pFNName, out save);
 				gain -= save;
 				int id = -1;
 				if (fnbase.GetYLHTMoney != "" && gain >= 0.0 && gain >= Convert.ToDouble(fnbase.GetYLHTMoney))
@@ -527,7 +533,7 @@ namespace IntelligentPlanning
 				{
 					return;
 				}
-				this.DFNYLHTGainSaveDic["YLHT" + pFNName] = save + gain;
+				this.ylhtGainSaveDic[pFNName] = save + gain;
 				foreach (string zuKey in pScheme.FNBTIndexDic.Keys.ToList())
 				{
 					pScheme.FNBTIndexDic[zuKey] = (fnbase.BTType == ConfigurationStatus.SCTimesType.FN) ? (id - 1) : 0;
