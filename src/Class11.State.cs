@@ -31,6 +31,14 @@ partial class Class11
     public static string AppVer = "";
 
     /// <summary>
+    /// The vendor's configuration grants the 360 lotteries to this app.
+    /// </summary>
+    public static bool isFBSskPermissions()
+    {
+        return scaccountData_0.Configuration.FBSskPermissions;
+    }
+
+    /// <summary>
     /// Names of lotteries not offered in the lottery list.
     /// </summary>
     public static List<string> isLotteryHide = new List<string>();

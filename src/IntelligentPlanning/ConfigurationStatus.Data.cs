@@ -69,6 +69,11 @@ namespace IntelligentPlanning
 
 			public bool IsSpeedLine = true;
 
+			/// <summary>
+			/// The 360 lotteries are offered.
+			/// </summary>
+			public bool FBSskPermissions = false;
+
 			public bool QuickOpen = false;
 
 			public bool DownMore = false;
