@@ -292,6 +292,39 @@ namespace IntelligentPlanning
         }
 
         /// <summary>
+        /// 是否只含 pChars 中的字符（如监控表达式只含 0 和 1）
+        /// </summary>
+        public static bool smethod_107(string pValue, string pChars)
+        {
+            return pValue.All(c => pChars.IndexOf(c) >= 0);
+        }
+
+        /// <summary>
+        /// 还原 \uXXXX 形式的字符
+        /// </summary>
+        public static string smethod_195(string pValue)
+        {
+            return System.Text.RegularExpressions.Regex.Replace(pValue, "\\\\u([0-9a-fA-F]{4})", m => ((char)Convert.ToInt32(m.Groups[1].Value, 16)).ToString());
+        }
+
+        /// <summary>
+        /// 颜色文本："R,G,B"（或 "A,R,G,B"），其余按 "#RRGGBB" 或颜色名称
+        /// </summary>
+        public static System.Drawing.Color smethod_324(string pValue)
+        {
+            string[] array = pValue.Split(',');
+            if (array.Length == 3)
+            {
+                return System.Drawing.Color.FromArgb(Convert.ToInt32(array[0]), Convert.ToInt32(array[1]), Convert.ToInt32(array[2]));
+            }
+            if (array.Length == 4)
+            {
+                return System.Drawing.Color.FromArgb(Convert.ToInt32(array[0]), Convert.ToInt32(array[1]), Convert.ToInt32(array[2]), Convert.ToInt32(array[3]));
+            }
+            return System.Drawing.ColorTranslator.FromHtml(pValue);
+        }
+
+        /// <summary>
         /// 数据目录（程序所在目录）
         /// </summary>
         public static string smethod_58()
