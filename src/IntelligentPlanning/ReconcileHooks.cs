@@ -412,7 +412,7 @@ namespace IntelligentPlanning
 				{
 					// Only Ok draws are persisted, so draws with mismatches are checked again in
 					// later runs.
-					if (period.Status == ReconcileStatus.Ok && !ReconcileHooks.confirmedExpects.Contains(period.Expect))
+					if (period.Status == ReconcilePeriodStatus.OK && !ReconcileHooks.confirmedExpects.Contains(period.Expect))
 					{
 						ReconcileHooks.confirmedExpects.Add(period.Expect);
 						added.Add(period.Expect);
