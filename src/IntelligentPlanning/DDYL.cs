@@ -109,7 +109,7 @@ namespace IntelligentPlanning
             if (result.Result == 2 && result.AuthQuestions != null && result.AuthQuestions.Count > 0)
             {
                 AuthQuestionItem question = result.AuthQuestions[0];
-                string answer = Class1.smethod_57("异地登录(" + result.DifferentIP?.CurrentIP + ")，请回答安全问题：" + question.AuthQuestionStr);
+                string answer = Class11.gdelegate0_0(question.AuthQuestionStr);
                 string responseText = "";
                 HttpStatusCode code = HttpHelper.GetResponse1(ref responseText, GetLine() + "/api/Member/Auth", "POST", JsonConvert.SerializeObject(new AuthRequest(result.AuthToken, answer, question.AuthQuestion)), GetIndexLine(), 10000, "UTF-8", true);
                 return CheckLoginResult(code, responseText, ref pHint);

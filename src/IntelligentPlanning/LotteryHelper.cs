@@ -24,12 +24,12 @@ namespace IntelligentPlanning
 
         public static bool IsSumPlay(string playName) => Class1.smethod_257(playName);
 
-        /// <summary>组选 plays.</summary>
+        /// <summary>龙虎 plays (their numbers are joined with commas).</summary>
         public static bool IsZuXuanPlay(string playName) => Class1.smethod_266(playName);
 
         public static bool IsJoinedPlay(string playName) => Class1.smethod_266(playName);
 
-        /// <summary>任选 plays.</summary>
+        /// <summary>组选 and 任选 plays.</summary>
         public static bool IsRenXuanPlay(string playName) => Class1.smethod_273(playName);
 
         /// <summary>Rank (1-based) named in a PK10 play name.</summary>
@@ -48,6 +48,6 @@ namespace IntelligentPlanning
 
         public static int GetBetsCodeCount(List<string> pNumberList, string playName, List<int> pRXWZ) => Class1.GetBetsCodeCount(pNumberList, playName, pRXWZ);
 
-        public static string ShowInputDialog(string pHint, string pTitle, string pValue, bool pIsPassword) => Class1.smethod_57(pHint, pTitle, pValue);
+        public static string ShowInputDialog(string pHint, string pDefault, string pTitle, bool pIsPassword) => Class1.smethod_57(pHint, pDefault, pTitle, pIsPassword);
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using C9 = IntelligentPlanning.Class1;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;

@@ -49,6 +49,7 @@ namespace IntelligentPlanning
         public double BankBalance = -1.0;
         public string DualModeType = "";
         public bool IsSkipRX;
+        public bool IsOffline;
         public bool IsCombinaBets;
 
         public string LastBetRecordQueryInfo = "";
@@ -207,15 +208,14 @@ namespace IntelligentPlanning
         }
 
         /// <summary>
-        /// Stores a captcha image under VerifyCode and has the window read it; returns the code.
+        /// Stores a captcha image where the window shows it from and returns the code the user
+        /// typed ("" when cancelled).
         /// </summary>
         protected string GetVerifyCode(byte[] pImage)
         {
-            string dir = Path.Combine(Class1.smethod_58(), "VerifyCode");
-            Directory.CreateDirectory(dir);
-            string path = Path.Combine(dir, "VerifyCode.png");
-            File.WriteAllBytes(path, pImage);
-            return Class11.analysisVerifyCodeDelegate_0(path);
+            Directory.CreateDirectory(Path.GetDirectoryName(AutoBetsWindow.VerifyCodeFile));
+            File.WriteAllBytes(AutoBetsWindow.VerifyCodeFile, pImage);
+            return Class11.analysisVerifyCodeDelegate_0();
         }
 
         public virtual void GetAccountsMem(ConfigurationStatus.LotteryType pType, ConfigurationStatus.SCAccountData pInfo)
