@@ -11,14 +11,14 @@ namespace IntelligentPlanning
         public bool need_verify { get; set; }
     }
 
-    public class CaptchaData
+    public class CaptchaResponseData
     {
         public CaptchaDataInfo CaptchaData { get; set; }
     }
 
     public class Captcha
     {
-        public CaptchaData data { get; set; }
+        public CaptchaResponseData data { get; set; }
     }
 
     public class CgEntranceVariables
