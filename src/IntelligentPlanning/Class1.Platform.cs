@@ -79,5 +79,20 @@ namespace IntelligentPlanning
         {
             return Regex.Replace(pValue ?? "", "\\\\u([0-9a-fA-F]{4})", m => ((char)int.Parse(m.Groups[1].Value, NumberStyles.HexNumber)).ToString());
         }
+
+        /// <summary>特殊号 plays (豹子, 顺子, 对子).</summary>
+        public static bool smethod_274(string pPlay)
+        {
+            return pPlay.EndsWith("特殊号");
+        }
+
+        /// <summary>The forms a 特殊号 play bets on, in the platform's order.</summary>
+        public static readonly List<string> SpecialNumberForms = new List<string> { "豹子", "顺子", "对子" };
+
+        /// <summary>The PK10 定位胆 play over all ranks (one number list per rank).</summary>
+        public static bool smethod_265(string pPlay)
+        {
+            return pPlay == "定位胆定位胆";
+        }
     }
 }

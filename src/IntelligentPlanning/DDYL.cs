@@ -186,7 +186,6 @@ namespace IntelligentPlanning
             }
             DdMemberInfo info = JsonConvert.DeserializeObject<DdMemberInfo>(responseText);
             pInfo.BankBalance = info.Balance;
-            BankBalance = info.Balance;
         }
 
         /// <summary>

@@ -1,3 +1,4 @@
+using Models;
 using Models.FENRIFEN;
 using Models.JALVELIN;
 using Utility;

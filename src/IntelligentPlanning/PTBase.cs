@@ -46,7 +46,7 @@ namespace IntelligentPlanning
         public string Prize = "";
         public string Bonus = "";
         public string Rebate = "0";
-        public double BankBalance = -1.0;
+        public string BankBalance = "";
         public string DualModeType = "";
         public bool IsSkipRX;
         public bool IsOffline;
@@ -185,7 +185,7 @@ namespace IntelligentPlanning
             LoginMain = false;
             AnalysisVerifyCode = false;
             Prize = "";
-            BankBalance = -1.0;
+            BankBalance = "";
             HttpHelper.BetsTokenKey = "";
             HttpHelper.BetsTokenValue = "";
             HttpHelper.BetsToken = "";

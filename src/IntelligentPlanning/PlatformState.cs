@@ -37,6 +37,12 @@ namespace IntelligentPlanning
         public static ConfigurationStatus Config => Class11.configurationStatus_0;
         public static ConfigurationStatus.SCAccountData AccountData => Class11.scaccountData_0;
         public static Dictionary<string, int> GetPositionIndexMap() => Class11.getDictionary_1();
+        public static Dictionary<string, int> DragonTigerIndex => ExtendClass.DragonTigerIndexDictionary;
+    }
+
+    public static class GlobalState
+    {
+        public static ConfigurationStatus CurrentConfiguration => Class11.configurationStatus_0;
     }
 
     public static class BetContext

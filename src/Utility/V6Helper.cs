@@ -2,6 +2,7 @@ using System;
 using System.Security.Cryptography;
 using System.Net.Security;
 using Models.VELTERIX;
+using IntelligentPlanning;
 
 namespace Utility
 {

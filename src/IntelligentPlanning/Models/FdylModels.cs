@@ -70,6 +70,7 @@ namespace Games
 
     public class FdylBetItemResult
     {
+        public string id { get; set; }
         public string type { get; set; }
         public string code { get; set; }
         public string message { get; set; }
