@@ -29,7 +29,7 @@ namespace IntelligentPlanning
 
         public static bool IsJoinedPlay(string playName) => Class1.smethod_266(playName);
 
-        /// <summary>组选 and 任选 plays.</summary>
+        /// <summary>组选 plays.</summary>
         public static bool IsRenXuanPlay(string playName) => Class1.smethod_273(playName);
 
         /// <summary>Rank (1-based) named in a PK10 play name.</summary>

@@ -25,7 +25,7 @@ namespace IntelligentPlanning
         /// <summary>Group plays whose numbers are one set.</summary>
         public static bool IsPlayZH(string playName) => Class1.smethod_272(playName);
 
-        /// <summary>组选 and 任选 plays.</summary>
+        /// <summary>组选 plays.</summary>
         public static bool IsPlayBDW1S_WXP2S(string playName) => Class1.smethod_273(playName);
 
         /// <summary>The rank a PK10 play names (冠军 1 … 第十名 10).</summary>
