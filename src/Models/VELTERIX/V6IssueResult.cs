@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using IntelligentPlanning;
 using static IntelligentPlanning.ConfigurationStatus;
 
 namespace Models.VELTERIX
