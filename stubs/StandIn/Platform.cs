@@ -451,7 +451,7 @@ namespace StandIn
 					{
 						b.ID, b.SerialNumber, IssueSerialNumber = b.Issue, LotteryGameId = b.GameId, LotteryName = LotteryOf(b.GameId.ToString()).Name,
 						b.Type.BetTypeCode, b.Type.BetTypeName, b.Number, b.Cost, b.Prize,
-						EarnedAmount = b.State == "Pending" ? 0 : b.Prize - b.Cost, RealEarn = b.State == "Pending" ? 0 : b.Prize - b.Cost,
+						EarnedAmount = b.State == "Pending" ? 0 : Math.Round(b.Prize - b.Cost, 4), RealEarn = b.State == "Pending" ? 0 : Math.Round(b.Prize - b.Cost, 4),
 						ReturnAmount = 0.0, PlatformServiceFee = 0.0, AwardServiceFee = 0.0, AgentServiceFee = 0.0,
 						b.State, StateStr = StateStr[b.State], CreateTime = b.CreateUtc.ToString("yyyy-MM-ddTHH:mm:ss.fffZ"),
 						UnitStr = UnitStr(b.Unit), b.Count, b.Multiple
