@@ -34,7 +34,7 @@
 //   POST api/Cloud/BetsFetch              {"UserID":sender,"LotteryID","Expect","Indexes":[i,...]}
 //                                         -> {"Success":bool,"Message":"..","Plans":[{"Index":i,"Value":"<plan text>"},...]}
 //   POST api/Cloud/FNPH                   an FNPH object (ranking entry) -> {"Success":true} (latest per AppName;PTName;UserID;PTID;LotteryID)
-//   GET  api/Cloud/FNPHList?lottery=<id>  -> [FNPH,...] highest BetsGain first
+//   GET  api/Cloud/FNPHList?lottery=<id>  -> [FNPH,...] highest BetsGain first, without their Password field
 // Data: lines.txt ("{PLATFORM}" = the platform stand-in's address), configuration.json, cloud.json (PeopleMin/Max,
 // FollowUsers and CJEncrypt per user id). State stays in memory.
 using System;
@@ -160,7 +160,8 @@ namespace StandIn
 						return;
 					case "GET FNPHList":
 						r.Json(rankings.Values.Where(x => Text(r, "lottery") == "" || (string)x["LotteryID"] == Text(r, "lottery"))
-							.OrderByDescending(x => { double g; double.TryParse((string)x["BetsGain"], NumberStyles.Float, CultureInfo.InvariantCulture, out g); return g; }));
+							.OrderByDescending(x => { double g; double.TryParse((string)x["BetsGain"], NumberStyles.Float, CultureInfo.InvariantCulture, out g); return g; })
+							.Select(x => { var c = (JObject)x.DeepClone(); c.Remove("Password"); return c; }));   // the list goes to everyone
 						return;
 				}
 			}
