@@ -34,7 +34,7 @@ namespace StandIn
 		public string BetTypeName;
 		public double Prize;                 // what BetTypes reports
 		[JsonIgnore] public double? Pay;     // paid per winning 2-yuan bet; defaults to Prize
-		[JsonIgnore] public string Rule;     // DWD (定位胆), ZX (直选复式 over positions Start..Start+Len-1), RX (任选 Len 中 Len), S3 (三同号单选)
+		[JsonIgnore] public string Rule;     // DWD (定位胆; Len 1 = position Start only), ZX (直选 over positions Start..Start+Len-1), RX (任选 Len 中 Len), S3 (三同号单选)
 		[JsonIgnore] public int Start, Len;
 	}
 	public class PlatformData
@@ -159,7 +159,7 @@ namespace StandIn
 			var f = Fields(number, kind);
 			switch (t.Rule)
 			{
-				case "DWD": return f.Sum(p => p.Count);
+				case "DWD": return f.Sum(p => p.Count);   // either form: every pick is one bet
 				case "ZX":
 					if (f.Count != t.Len) return 0;
 					int n = 1;
@@ -194,7 +194,9 @@ namespace StandIn
 			var f = Fields(number, kind);
 			switch (t.Rule)
 			{
-				case "DWD": return Enumerable.Range(0, Math.Min(f.Count, d.Length)).Count(i => f[i].Contains(d[i]));
+				case "DWD":
+					if (t.Len == 1) return f.SelectMany(p => p).Count(p => t.Start < d.Length && p == d[t.Start]);   // "1,3" or ",13,,," for one position
+					return Enumerable.Range(0, Math.Min(f.Count, d.Length)).Count(i => f[i].Contains(d[i]));
 				case "ZX": return Enumerable.Range(0, t.Len).All(i => t.Start + i < d.Length && f[i].Contains(d[t.Start + i])) ? 1 : 0;
 				case "RX": return Choose(f.SelectMany(p => p).Distinct().Count(d.Contains), t.Len);
 				case "S3": return number.Split(',').Contains(string.Join("", d)) ? 1 : 0;
