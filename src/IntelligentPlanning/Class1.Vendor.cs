@@ -61,6 +61,14 @@ namespace IntelligentPlanning
         }
 
         /// <summary>
+        /// 广告图片的水印图片（数据目录下的 Watermark.png；没有该文件时不加水印）
+        /// </summary>
+        public static string GetWatermarkImagePath()
+        {
+            return Path.Combine(GetDataDir(), "Watermark.png");
+        }
+
+        /// <summary>
         /// 下载图片 pUrl/pName 加入 pImageList；pWatermark 时在右下角叠加水印图片（文件存在时）。下载失败不加入。
         /// </summary>
         public static void smethod_174(ref List<Image> pImageList, string pUrl, string pWatermarkPath, string pName, bool pWatermark)
