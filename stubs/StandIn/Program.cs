@@ -1,5 +1,8 @@
 // Stand-in for the betting platform and vendor servers that can't be had here: one program, two HttpListener
 // ports on 127.0.0.1. Usage: mono StandIn.exe --platform 18080 --vendor 18081 --data stubs/StandIn/data
+// Build: dotnet build stubs/StandIn/StandIn.csproj -o /tmp/standin. Point the client at it with
+// INTELLIGENTPLANNING_VENDOR_URL=http://127.0.0.1:18081/ ; the vendor's line table then names the platform port.
+// The platform prints each captcha's code to the console, for scripted runs that can't read the picture.
 using System;
 using System.IO;
 using System.Net;
