@@ -18,7 +18,7 @@ namespace IntelligentPlanning
         public HJFGLine()
         {
             Txt_Input = Add(new TextBox { Multiline = true, ScrollBars = ScrollBars.Vertical, Name = "Txt_Input" }, 5, 5);
-            AddLabel("N：", 5, 0);
+            Label lblValue = AddLabel("N：", 5, 0);
             Nm_Value = Add(new NumericUpDown { Minimum = 1, Maximum = 100000, Value = 1, Name = "Nm_Value" }, 30, 0, 70);
             Button btnHJ = AddButton("合集", 105, 0, delegate { Txt_Result.Text = string.Join(" ", GetHJList(Txt_Input.Lines, Convert.ToInt32(Nm_Value.Value))); });
             Button btnFG = AddButton("分割", 200, 0, delegate { Txt_Result.Text = string.Join("\r\n", GetFGList(Txt_Input.Lines, Convert.ToInt32(Nm_Value.Value))); });
@@ -31,7 +31,7 @@ namespace IntelligentPlanning
                 {
                     control.Top = half + 10;
                 }
-                Controls[1].Top = half + 13;
+                lblValue.Top = half + 13;
                 Txt_Result.Top = half + 40;
             };
             saveControlList.AddRange(new Control[] { Txt_Input, Nm_Value });
