@@ -122,7 +122,7 @@ namespace IntelligentPlanning.CustomControls
             {
                 pControl.Width = pWidth;
             }
-            else
+            else if (!(pControl is CheckBox && ((CheckBox)(Control)pControl).Appearance == Appearance.Button))
             {
                 pControl.AutoSize = true;
             }

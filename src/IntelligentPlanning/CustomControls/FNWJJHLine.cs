@@ -122,7 +122,8 @@ namespace IntelligentPlanning.CustomControls
             Control control = Control.FromHandle(pHWND);
             if (control != null)
             {
-                return control.Text;
+                // The plan is read from the betting threads too.
+                return control.InvokeRequired ? (string)control.Invoke(new Func<string>(() => control.Text)) : control.Text;
             }
             try
             {
