@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace IntelligentPlanning
+namespace IntelligentPlanning.CustomControls
 {
     /// <summary>
     /// Base of the tool tabs: the inputs in saveControlList (values) and saveOptionList (combo
@@ -64,9 +64,9 @@ namespace IntelligentPlanning
             return button;
         }
 
-        protected static ExDataGridView NewGrid(List<string> pHeaderList)
+        protected static EgvGridView NewGrid(List<string> pHeaderList)
         {
-            ExDataGridView grid = new ExDataGridView { ReadOnly = true, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill };
+            EgvGridView grid = new EgvGridView { ReadOnly = true, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill };
             List<int> typeList = new List<int>();
             List<int> widthList = new List<int>();
             List<bool> flagList = new List<bool>();

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using IntelligentPlanning.CustomControls;
 
 namespace IntelligentPlanning
 {
@@ -13,7 +14,7 @@ namespace IntelligentPlanning
     /// </summary>
     public class FrmQSGain : ExForm
     {
-        private ExDataGridView Egv_QSGain;
+        private EgvGridView Egv_QSGain;
 
         public FrmQSGain()
         {
@@ -22,7 +23,7 @@ namespace IntelligentPlanning
             StartPosition = FormStartPosition.CenterScreen;
             ShowInTaskbar = true;
             ClientSize = new Size(560, 400);
-            Egv_QSGain = new ExDataGridView { Dock = DockStyle.Fill, ReadOnly = true };
+            Egv_QSGain = new EgvGridView { Dock = DockStyle.Fill, ReadOnly = true };
             Egv_QSGain.method_0(new List<int> { 1, 1, 1, 1, 1, 1 }, new List<string> { "期号", "方案数", "投注金额", "盈亏", "累计投注", "累计盈亏" }, new List<int> { 130, 60, 80, 80, 80, 80 }, new List<bool> { true, true, true, true, true, true }, new List<bool> { false, false, false, false, false, false }, null);
             Egv_QSGain.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
             Controls.Add(Egv_QSGain);

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
-namespace IntelligentPlanning
+namespace IntelligentPlanning.CustomControls
 {
     /// <summary>
     /// Draws the latest draw's numbers as small coloured balls, one per code, left to right.
@@ -17,6 +17,7 @@ namespace IntelligentPlanning
         {
             DoubleBuffered = true;
             Font = new Font("Microsoft YaHei", 9f, FontStyle.Bold);
+            Size = new Size(300, 30);
         }
 
         protected abstract Color GetCodeColor(int pCode);
@@ -49,7 +50,7 @@ namespace IntelligentPlanning
     /// <summary>
     /// PK10 draw: ten balls 01-10, each number in its own colour.
     /// </summary>
-    public class PKCodeSmall : CodeBallLine
+    public class PK_CodeSmall : CodeBallLine
     {
         private static readonly Color[] CodeColors = new Color[]
         {
@@ -66,7 +67,7 @@ namespace IntelligentPlanning
     /// <summary>
     /// PK6 draw: numbers 01-49 coloured by their red, blue or green wave.
     /// </summary>
-    public class PK6CodeSmallLine : CodeBallLine
+    public class PK6CodeSmall : CodeBallLine
     {
         private static readonly int[] RedCodes = new int[] { 1, 2, 7, 8, 12, 13, 18, 19, 23, 24, 29, 30, 34, 35, 40, 45, 46 };
 

@@ -3,16 +3,16 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
-namespace IntelligentPlanning
+namespace IntelligentPlanning.CustomControls
 {
     /// <summary>
-    /// 缩水 of pCodeCount-position bets (2 = 二星, 3 = 三星): all bets of the lottery's numbers are
+    /// 缩水 of two-position (SK_EX, 二星) or three-position (SK_SX, 三星) bets: all bets of the lottery's numbers are
     /// made, then kept only when each position is among its 定码, the bet holds a 胆码 (any one),
     /// and its sum and span are not excluded. The filters are held in a ConfigurationStatus.ShrinkData.
     /// </summary>
-    public class ShrinkLine : ToolLine
+    public class SKMain : ToolLine
     {
-        private readonly int codeCount;
+        private int codeCount;
 
         private List<TextBox> dmTextList = new List<TextBox>();
         private TextBox Txt_Dan;
@@ -21,9 +21,11 @@ namespace IntelligentPlanning
         private TextBox Txt_Result;
         private Label Lbl_Count;
 
-        public ShrinkLine(int pCodeCount)
+        protected override void OnLoad(EventArgs e)
         {
-            codeCount = pCodeCount;
+            // The inputs are built here, once the designer has given the Name that tells the kind,
+            // and before the base loads their saved values.
+            codeCount = (Name == "SK_EX") ? 2 : 3;
             int y = 5;
             for (int i = 0; i < codeCount; i++, y += 30)
             {
@@ -50,6 +52,7 @@ namespace IntelligentPlanning
             Resize += delegate { Txt_Result.Size = new System.Drawing.Size(Math.Max(100, Width - 260), Math.Max(50, Height - 10)); };
             saveControlList.AddRange(dmTextList);
             saveControlList.AddRange(new Control[] { Txt_Dan, Txt_SumExclude, Txt_SpanExclude });
+            base.OnLoad(e);
         }
 
         public ConfigurationStatus.ShrinkData GetShrinkData()

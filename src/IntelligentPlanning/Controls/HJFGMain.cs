@@ -3,19 +3,19 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
-namespace IntelligentPlanning
+namespace IntelligentPlanning.CustomControls
 {
     /// <summary>
     /// 号码合集/分割: each input line is a group of bets (split by spaces or commas). 合集 keeps the
     /// bets found in at least N groups; 分割 puts all the bets into lines of N bets each.
     /// </summary>
-    public class HJFGLine : ToolLine
+    public class HJFGMain : ToolLine
     {
         private TextBox Txt_Input;
         private NumericUpDown Nm_Value;
         private TextBox Txt_Result;
 
-        public HJFGLine()
+        public HJFGMain()
         {
             Txt_Input = Add(new TextBox { Multiline = true, ScrollBars = ScrollBars.Vertical, Name = "Txt_Input" }, 5, 5);
             Label lblValue = AddLabel("N：", 5, 0);

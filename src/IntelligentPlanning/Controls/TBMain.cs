@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-namespace IntelligentPlanning
+namespace IntelligentPlanning.CustomControls
 {
     /// <summary>
     /// 推波投数: bets in rounds of TBCycle periods. A round starts with the times whose win covers
@@ -10,7 +10,7 @@ namespace IntelligentPlanning
     /// into the next bet of the round, and a loss moves on to the next round. The result can be
     /// put into the selected times scheme (Class11.tbtoBTFNDelegate_0).
     /// </summary>
-    public class TBCountLine : ToolLine
+    public class TBMain : ToolLine
     {
         private NumTextBox Txt_Prize;
         private NumericUpDown Nm_Number;
@@ -19,13 +19,13 @@ namespace IntelligentPlanning
         private NumericUpDown Nm_TBCycle;
         private NumericUpDown Nm_Cycle;
         private NumTextBox Txt_GainRatio;
-        private ExDataGridView Egv_TimesList;
+        private EgvGridView Egv_TimesList;
 
         private ConfigurationStatus.TimesCount timesCount;
 
         private List<ConfigurationStatus.TimesData> timesList = new List<ConfigurationStatus.TimesData>();
 
-        public TBCountLine()
+        public TBMain()
         {
             AddLabel("单注奖金：", 5, 8);
             Txt_Prize = Add(new NumTextBox { IsIntNum = false, Text = "19.6", Name = "Txt_Prize" }, 75, 8, 140);
@@ -103,14 +103,14 @@ namespace IntelligentPlanning
         public void CountMoneyMain()
         {
             timesCount = new ConfigurationStatus.TimesCount();
-            timesCount.MaxPrize = BTCountLine.ToDouble(Txt_Prize.Text);
+            timesCount.MaxPrize = BTMain.ToDouble(Txt_Prize.Text);
             timesCount.Number = Convert.ToInt32(Nm_Number.Value);
             timesCount.Money = 2.0;
-            timesCount.Mode = BTCountLine.UnitModeList[Math.Max(0, Cbb_Unit.SelectedIndex)];
+            timesCount.Mode = BTMain.UnitModeList[Math.Max(0, Cbb_Unit.SelectedIndex)];
             timesCount.StartTimes = Convert.ToInt32(Nm_StartTimes.Value);
             timesCount.TBCycle = Convert.ToInt32(Nm_TBCycle.Value);
             timesCount.Cycle = Convert.ToInt32(Nm_Cycle.Value);
-            timesCount.GainRatio = BTCountLine.ToDouble(Txt_GainRatio.Text);
+            timesCount.GainRatio = BTMain.ToDouble(Txt_GainRatio.Text);
             timesList = CountTBList(timesCount);
             // Rounds that cannot be reached are left out of the import as well.
             timesCount.Cycle = timesList.Count / timesCount.TBCycle;

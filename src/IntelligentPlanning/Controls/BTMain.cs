@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
-namespace IntelligentPlanning
+namespace IntelligentPlanning.CustomControls
 {
     /// <summary>
     /// 倍投计算: works out the times of each period so that a win in that period meets the chosen
@@ -11,7 +11,7 @@ namespace IntelligentPlanning
     /// lists cost, total cost, prize and gain. The result can be put into a scheme's times plan
     /// (Class11.btimportDelegate_0) or into the selected times scheme (Class11.bttoBTFNDelegate_0).
     /// </summary>
-    public class BTCountLine : ToolLine
+    public class BTMain : ToolLine
     {
         public static readonly double[] UnitModeList = new double[] { 1, 0.1, 0.01, 0.001, 0.0001 };
 
@@ -30,11 +30,11 @@ namespace IntelligentPlanning
         private NumTextBox Txt_SumStep;
         private RadioButton Rdb_Free;
         private TextBox Txt_Free;
-        private ExDataGridView Egv_TimesList;
+        private EgvGridView Egv_TimesList;
 
         private List<ConfigurationStatus.TimesData> timesList = new List<ConfigurationStatus.TimesData>();
 
-        public BTCountLine()
+        public BTMain()
         {
             AddLabel("方案：", 5, 8);
             Cbb_Scheme = Add(new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList }, 75, 8, 140);

@@ -1,12 +1,12 @@
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace IntelligentPlanning
+namespace IntelligentPlanning.CustomControls
 {
     /// <summary>
     /// Notice ticker: ScrollText moves from right to left and starts again once it has passed.
     /// </summary>
-    public class ScrollTextControl : UserControl
+    public class ScrollingText : UserControl
     {
         private readonly Timer timer_0 = new Timer();
 
@@ -28,7 +28,7 @@ namespace IntelligentPlanning
             }
         }
 
-        public ScrollTextControl()
+        public ScrollingText()
         {
             DoubleBuffered = true;
             timer_0.Interval = 30;

@@ -4,13 +4,13 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
-namespace IntelligentPlanning
+namespace IntelligentPlanning.CustomControls
 {
     /// <summary>
     /// Picture list of the configuration: shows the images in turn every few seconds; a click
     /// opens the link stored for the image shown (link i belongs to image i).
     /// </summary>
-    public class PictureWindow : PictureBox
+    public class PictureWall : PictureBox
     {
         private readonly Timer timer_0 = new Timer();
 
@@ -20,7 +20,7 @@ namespace IntelligentPlanning
 
         private int index = 0;
 
-        public PictureWindow()
+        public PictureWall()
         {
             SizeMode = PictureBoxSizeMode.StretchImage;
             timer_0.Interval = 5000;
