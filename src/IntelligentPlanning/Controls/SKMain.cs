@@ -49,7 +49,9 @@ namespace IntelligentPlanning.CustomControls
             Lbl_Count = AddLabel("共0注", 5, y + 35);
             Txt_Result = Add(new TextBox { Multiline = true, ScrollBars = ScrollBars.Vertical, ReadOnly = true, BackColor = System.Drawing.Color.White }, 255, 5);
             Txt_Result.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            Resize += delegate { Txt_Result.Size = new System.Drawing.Size(Math.Max(100, Width - 260), Math.Max(50, Height - 10)); };
+            EventHandler layout = delegate { Txt_Result.Size = new System.Drawing.Size(Math.Max(100, Width - 260), Math.Max(50, Height - 10)); };
+            Resize += layout;
+            layout(null, null);
             saveControlList.AddRange(dmTextList);
             saveControlList.AddRange(new Control[] { Txt_Dan, Txt_SumExclude, Txt_SpanExclude });
             base.OnLoad(e);
