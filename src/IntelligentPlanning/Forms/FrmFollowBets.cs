@@ -30,7 +30,7 @@ namespace IntelligentPlanning
         {
             regPath = pRegPath;
             Text = "跟单设置";
-            ClientSize = new Size(380, 250);
+            ClientSize = new Size(380, 280);
             Rdb_Follow = AddRadio("共享码跟单", 10);
             Txt_ShareCode = AddText(35, Class1.smethod_10(regPath, "ShareCode", ""));
             Rdb_FNPH = AddRadio("方案排行跟单", 70);
@@ -51,8 +51,8 @@ namespace IntelligentPlanning
             {
                 Rdb_FNDS.Checked = true;
             }
-            Button btnOk = new Button { Text = "确定", Location = new Point(220, 215), Size = new Size(70, 26) };
-            Button btnCancel = new Button { Text = "取消", Location = new Point(298, 215), Size = new Size(70, 26), DialogResult = DialogResult.Cancel };
+            Button btnOk = new Button { Text = "确定", Location = new Point(220, 246), Size = new Size(70, 26) };
+            Button btnCancel = new Button { Text = "取消", Location = new Point(298, 246), Size = new Size(70, 26), DialogResult = DialogResult.Cancel };
             btnOk.Click += Btn_Ok_Click;
             Controls.Add(btnOk);
             Controls.Add(btnCancel);
