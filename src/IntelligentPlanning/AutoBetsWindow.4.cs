@@ -613,15 +613,15 @@ namespace IntelligentPlanning
             Class11.refreshUserMainDelegate_0 = method_50;
             Class11.refreshLSDataDelegate_0 = method_129;
             Class11.refreshLSDataLaterDelegate_0 = method_130;
-            Class11.refreshTJDataDelegate_0 = method_142;
-            Class11.refreshTJDataLaterDelegate_0 = method_143;
+            Class11.refreshTJDataDelegate_0 = refreshTJData;
+            Class11.refreshTJDataLaterDelegate_0 = refreshTJDataLater;
             Class11.gdelegate1_0 = OnPlatformLogin;
-            Class11.loadConfigurationDelegate_0 = method_17;
-            Class11.loadConfigurationLaterDelegate_0 = method_18;
+            Class11.loadConfigurationDelegate_0 = LoadConfigurationInfo;
+            Class11.loadConfigurationLaterDelegate_0 = LoadConfigurationInfoLater;
             Class11.refreshLoginHintDelegate_0 = method_7;
-            Class11.btimportDelegate_0 = method_36;
-            Class11.tbtoBTFNDelegate_0 = method_37;
-            Class11.bttoBTFNDelegate_0 = method_38;
+            Class11.btimportDelegate_0 = ImportBetsToScheme;
+            Class11.tbtoBTFNDelegate_0 = ImportTimesToScheme;
+            Class11.bttoBTFNDelegate_0 = ImportLineToScheme;
             Class11.autoBetsMainDelegate_0 = method_90;
             // The speed-line callback is assigned last; the order of these assignments has no
             // effect on one another.
