@@ -62,9 +62,10 @@ namespace IntelligentPlanning
 
         private List<ConfigurationStatus.LSDataView> list_8 = new List<ConfigurationStatus.LSDataView>();
 
-        private List<ConfigurationStatus.TJDataView1> list_9 = new List<ConfigurationStatus.TJDataView1>();
+        /// <summary>Rows of the two statistics grids.</summary>
+        private List<ConfigurationStatus.TJDataView1> tjdataList1 = new List<ConfigurationStatus.TJDataView1>();
 
-        private List<ConfigurationStatus.TJDataView2> list_10 = new List<ConfigurationStatus.TJDataView2>();
+        private List<ConfigurationStatus.TJDataView2> tjdataList2 = new List<ConfigurationStatus.TJDataView2>();
 
         /// <summary>Keys of bets that failed, so a failure is reported once.</summary>
         private List<string> list_11 = new List<string>();
@@ -104,51 +105,5 @@ namespace IntelligentPlanning
         private DateTimePicker Dtp_HistTo;
 
         private Label Lbl_HistCount;
-
-        // The statistics part names the window's and Class11's members by these names.
-        private List<ConfigurationStatus.TJDataView1> tjdataList1
-        {
-            get { return list_9; }
-        }
-
-        private List<ConfigurationStatus.TJDataView2> tjdataList2
-        {
-            get { return list_10; }
-        }
-
-        private bool bln
-        {
-            get { return bool_0; }
-        }
-
-        private PTBase ptbase_0
-        {
-            get { return Class11.ptbase_0; }
-        }
-
-        private ConfigurationStatus CConfg
-        {
-            get { return Class11.configurationStatus_0; }
-        }
-
-        private Dictionary<string, string> dictionary_8
-        {
-            get { return Class11.dictionary_8; }
-        }
-
-        private Class24 dwm_0
-        {
-            get { return Class11.class24_0; }
-        }
-
-        private ConfigurationStatus.RefreshTJDataDelegate refreshTJDataDelegate_0
-        {
-            get { return Class11.refreshTJDataDelegate_0; }
-        }
-
-        private ConfigurationStatus.RefreshTJDataLaterDelegate refreshTJDataLaterDelegate_0
-        {
-            get { return Class11.refreshTJDataLaterDelegate_0; }
-        }
     }
 }
