@@ -22,7 +22,7 @@ namespace IntelligentPlanning
 			if (Class11.configurationStatus_0.Lottery == null)
 			{
 				// The lottery settings must be loaded before plans are parsed.
-				this.method_21();
+				this.InitConfiguration();
 			}
 			string betsPlanListPath = this.BetsPlanListPath;
 			bool noDirectory = !Directory.Exists(betsPlanListPath);
@@ -109,7 +109,7 @@ namespace IntelligentPlanning
 		/// </summary>
 		private void method_103()
 		{
-			if (this.method_45(false))
+			if (this.CheckLoginStatus1(false))
 			{
 				double totalGain = 0.0;
 				bool stopByGBQKCK = false;
@@ -785,7 +785,7 @@ namespace IntelligentPlanning
 			// The simulated-mode flag is global, and it decides which gain totals every rule
 			// reads.
 			Class11.bool_19 = this.Ckb_MNBets.Checked;
-			this.method_72();
+			this.RefreshPlanView();
 		}
 
 		private void Ckb_MN1_CheckedChanged(object sender, EventArgs e)

@@ -113,7 +113,7 @@ namespace IntelligentPlanning
                         }
                         if (Class11.scaccountData_0.SchemeDic.Count + Class11.list_7.Count > 0 && Class1.smethod_56("在下载方案之前是否要清空当前全部方案？\r\n确定：清空当前全部方案，取消：不清空", false, MessageBoxIcon.Asterisk, ""))
                         {
-                            method_119();
+                            ClearAllSchemes();
                         }
                         int GKSchemeIndex = 0;
                         int GJSchemeIndex = 0;
@@ -186,11 +186,11 @@ namespace IntelligentPlanning
                             {
                                 Class1.smethod_55(Class1.smethod_147("成功下载", GKSchemeIndex, GJSchemeIndex,false), true, MessageBoxIcon.Asterisk, "");
                             }
-                            method_114("");
+                            ExportAllSchemes("");
                             method_149(false,"");
                             Class1.smethod_329(Class11.list_8);
-                            method_120();
-                            method_121();
+                            RefreshSchemeViews();
+                            UpdateSchemeEditState();
                             this.Egv_SchemeList_CellClick(null, null);
                         }
                     }
@@ -203,7 +203,7 @@ namespace IntelligentPlanning
         }
 
         // 分享方案管理
-        private void Ckb_ShareSchemeManage_Click(object sender, EventArgs e)
+        private void CrSyVmxPmo_Click(object sender, EventArgs e)
         {
             FrmSendBets frmSendBets = new FrmSendBets(true, this.string_6, ClientManageMode.CJEncrypt);
             frmSendBets.ShowDialog();
@@ -409,7 +409,7 @@ namespace IntelligentPlanning
         private void method_127()
         {
             string selectLSFN = GetSelectLSFN();
-            ConfigurationStatus.Scheme scheme = method_118(selectLSFN);
+            ConfigurationStatus.Scheme scheme = GetScheme(selectLSFN);
             this.Lbl_LSPlayValue.Text = scheme.fnbase_0.ViewPlay;
             this.Lbl_LSPlayValue.Visible = true;
         }
@@ -428,7 +428,7 @@ namespace IntelligentPlanning
                     {
                         method_127();
                         ConfigurationStatus.LSData lSData = method_128();
-                        lSData.SchemeInfo = method_118(selectLSFN);
+                        lSData.SchemeInfo = GetScheme(selectLSFN);
                         if (lSData.SchemeInfo.Boolean_0)
                         {
                             Class1.smethod_55("【" + selectLSFN + "】属于组合方案类型，无法计算！", true, MessageBoxIcon.Asterisk, "");

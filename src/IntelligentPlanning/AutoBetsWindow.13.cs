@@ -18,7 +18,7 @@ using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using Microsoft.Win32;
 using System.Xml.Serialization;
-using 双面整合;
+using static Class11;
 using WebSocketSharp;
 
 
@@ -101,7 +101,7 @@ namespace IntelligentPlanning
             Egv_TJDataList1.initAll(article, articleName, articleWidth, articleState, articleAutomatic);
             Egv_TJDataList1.MultiSelect = false;
             Egv_TJDataList1.VirtualMode = true;
-            ClassK.G(Egv_TJDataList1, 9d);
+            Class1.smethod_395(Egv_TJDataList1, 9);
             Egv_TJDataList1.Columns[Egv_TJDataList1.Columns.Count - 1].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
             Egv_TJDataList1.Columns[Egv_TJDataList1.Columns.Count - 1].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
             Egv_TJDataList1.CellValueNeeded += Egv_TJDataList1_CellValueNeeded;
@@ -130,17 +130,17 @@ namespace IntelligentPlanning
                 else if (e.ColumnIndex == 3)
                     str = tjdataView1.NoCount.ToString();
                 else if (e.ColumnIndex == 4)
-                    str = tjdataView1.MaxYL.ToString(true);
+                    str = Class1.smethod_254(tjdataView1.MaxYL, true);
                 else if (e.ColumnIndex == 5)
-                    str = tjdataView1.MaxKS.ToString(true);
+                    str = Class1.smethod_254(tjdataView1.MaxKS, true);
                 else if (e.ColumnIndex == 6)
-                    str = tjdataView1.XZMoney.ToString(true);
+                    str = Class1.smethod_254(tjdataView1.XZMoney, true);
                 else if (e.ColumnIndex == 7)
                 {
-                    str = tjdataView1.Gain.ToString(true);
+                    str = Class1.smethod_254(tjdataView1.Gain, true);
                     // The formatted string is parsed back to decide the color, so a positive gain
                     // shows red and anything else gray.
-                    cell.Style.SelectionForeColor = cell.Style.ForeColor = (Convert.ToDouble(str) > 0 ? ConvertController.GetColor(Conv.红色) : ConvertController.GetColor(Conv.灰色));
+                    cell.Style.SelectionForeColor = cell.Style.ForeColor = (Convert.ToDouble(str) > 0 ? Color.Red : Color.Gray);
                 }
                 else if (e.ColumnIndex == 8)
                     str = tjdataView1.MaxLC.ToString();
@@ -213,17 +213,17 @@ namespace IntelligentPlanning
                 articleAutomatic.Add(true);
             }
 
-            articleName = UtilityFunction.列表等长添加<string>(articleName, frozenColName);
-            articleName = UtilityFunction.列表等长添加<string>(articleName, regionName);
+            articleName = articleName.Concat(frozenColName).ToList();
+            articleName = articleName.Concat(regionName).ToList();
 
-            articleWidth = UtilityFunction.列表等长添加<int>(articleWidth, frozenColWidth);
-            articleWidth = UtilityFunction.列表等长添加<int>(articleWidth, regionWidth);
+            articleWidth = articleWidth.Concat(frozenColWidth).ToList();
+            articleWidth = articleWidth.Concat(regionWidth).ToList();
 
             Egv_TJDataList2.initAll(article, articleName, articleWidth, articleState, articleAutomatic);
             Egv_TJDataList2.SelectionMode = DataGridViewSelectionMode.CellSelect;
             Egv_TJDataList2.MultiSelect = true;
             Egv_TJDataList2.VirtualMode = true;
-            ClassK.G(Egv_TJDataList2, 9d);
+            Class1.smethod_395(Egv_TJDataList2, 9);
             Egv_TJDataList2.RowTemplate.DefaultCellStyle.WrapMode = DataGridViewTriState.True;
             Egv_TJDataList2.CellValueNeeded += Egv_TJDataList2_CellValueNeeded;
             for (int i = 0; i < Egv_TJDataList2.ColumnCount; i++)
@@ -263,11 +263,11 @@ namespace IntelligentPlanning
                         value = tjdataView2.Gain2;
                     else if (name.Contains("累计"))
                         value = tjdataView2.Gain3;
-                    str = value.ToString(true);
+                    str = Class1.smethod_254(value, true);
                     // Truncated to 3 decimals before the sign test, so 0.0004 is shown in gray and
                     // not as a win.
                     double val = value == 0 ? 0 : Math.Truncate(value * 1000) / 1000;
-                    cell.Style.SelectionForeColor = cell.Style.ForeColor = (val > 0 ? ConvertController.GetColor(Conv.红色) : ConvertController.GetColor(Conv.灰色));
+                    cell.Style.SelectionForeColor = cell.Style.ForeColor = (val > 0 ? Color.Red : Color.Gray);
                 }
                 else if (tjdataView2.ValueDic.ContainsKey("0"))
                 {
@@ -282,7 +282,7 @@ namespace IntelligentPlanning
                         str = scplan.BetAmount;
                     else if (e.ColumnIndex == 12)
                     {
-                        Scheme sc = CS(scplan.FNName);
+                        Scheme sc = GetScheme(scplan.FNName);
                         if (sc.IsViewFNEncrypt)
                             str = "【密】";
                         else
@@ -303,7 +303,7 @@ namespace IntelligentPlanning
                     // colored by win, and a cancelled plan overrides that with gray.
                     if (!(e.ColumnIndex == 14))
                     {
-                        cell.Style.ForeColor = cell.Style.SelectionForeColor = (scplan.IsWin ? ConvertController.GetColor(Conv.红色) : ConvertController.GetColor(Conv.灰色));
+                        cell.Style.ForeColor = cell.Style.SelectionForeColor = (scplan.IsWin ? Color.Red : Color.Gray);
                         if (scplan.IsCancel)
                             cell.Style.ForeColor = cell.Style.SelectionForeColor = Color.Gray;
                     }
@@ -329,19 +329,19 @@ namespace IntelligentPlanning
 
         private void initTJFN()
         {
-            SetComboBoxItems(Cbb_TJFN, TJ方案名L);
+            Class1.smethod_386(Cbb_TJFN, Class11.list_8);
         }
 
 
         private void Cbb_TJFN_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (bln)
+            if (bool_0)
                 RefereshTJFNSelect();
         }
         private void RefereshTJFNSelect()
         {
             var FNName = GetSelectTJFN();
-            Scheme sc =CS(FNName);
+            Scheme sc =GetScheme(FNName);
             Lbl_TJPlayValue.Text = sc.fnbase_0.ViewPlay;
             Lbl_TJPlayValue.Visible = true;
             TJRefereshPrize();
@@ -367,7 +367,7 @@ namespace IntelligentPlanning
             // the selected day.
             if (!tjdataview1.ZRDic.ContainsKey(index))
             {
-                cu.RDbWN("没有找到符合的凶手！");
+                Class1.smethod_55("没有找到符合的凶手！");
                 return;
             }
 
@@ -394,7 +394,7 @@ namespace IntelligentPlanning
             // Index 0 takes the prize from the platform, so the text box is read-only.
             // TJRefereshPrize fills it only in that case and only while logged in.
             Txt_TJPrize.ReadOnly = Cbb_TJPrize.SelectedIndex == 0 ? true : false;
-            if (bln)
+            if (bool_0)
                 TJRefereshPrize();
         }
 
@@ -409,8 +409,8 @@ namespace IntelligentPlanning
                 {
                     if (PrizeIndex == 0 && ptbase_0.PTLoginStatus)
                     {
-                        var sc = CS(FNName);
-                        string prize = ptbase_0.GetPrize(CConfg.Lottery.Type, sc.fnbase_0.Play);
+                        var sc = GetScheme(FNName);
+                        string prize = ptbase_0.GetPrize(Class11.configurationStatus_0.Lottery.Type, sc.fnbase_0.Play);
                         Txt_TJPrize.Text = prize;
                     }
                 }
@@ -431,7 +431,7 @@ namespace IntelligentPlanning
                 var FNName = GetSelectTJFN();
                 if (FNName == "")
                 {
-                    cu.RDbWN("请选择一个方案进行统计！");
+                    Class1.smethod_55("请选择一个方案进行统计！");
                     return;
                 }
                 RefereshTJFNSelect();
@@ -444,18 +444,18 @@ namespace IntelligentPlanning
 
                 if (Txt_TJPrize.Text == "")
                 {
-                    cu.RDbWN("请输入一个奖金！");
+                    Class1.smethod_55("请输入一个奖金！");
                     Txt_TJPrize.Focus();
                     return;
                 }
 
                 Scheme scheme = null;
-                var schemeDictionary = CS(FNName);
+                var schemeDictionary = GetScheme(FNName);
                 scheme = schemeDictionary;
                 // Combined schemes (Boolean_0) are refused before any replay starts.
                 if (scheme.Boolean_0)
                 {
-                    cu.RDbWN("【" + FNName + "】属于组合方案类型，无法统计！");
+                    Class1.smethod_55("【" + FNName + "】属于组合方案类型，无法统计！");
                     return;
                 }
                 tjdata.Prize = Convert.ToDouble(Txt_TJPrize.Text);
@@ -465,9 +465,9 @@ namespace IntelligentPlanning
                 tjdata.StartTime = Dtp_TJTimeRange1.Value.ToShortTimeString();
                 tjdata.EndTime = Dtp_TJTimeRange2.Value.ToShortTimeString();
                 tjdata.TimeSelect = Ckb_TJTimeRange.Checked;
-                tjdata.lsdata_0 = GetLSData();
+                tjdata.lsdata_0 = method_128();
 
-                var lsdata = GetLSData();
+                var lsdata = method_128();
                 lsdata.RefreshControl = false;
                 tjdata.lsdata_0 = lsdata;
 
@@ -475,9 +475,9 @@ namespace IntelligentPlanning
                 Pnl_TJRight3.Visible = true;
                 // The replay runs on a background thread and hands back to the UI thread through
                 // refreshTJDataLaterDelegate_0 when it finishes.
-                dwm_0.thread_7 = new Thread(refreshTJDataDelegate_0.Invoke);
-                dwm_0.thread_7.IsBackground = true;
-                dwm_0.thread_7.Start(tjdata);
+                Class11.class24_0.thread_7 = new Thread(refreshTJDataDelegate_0.Invoke);
+                Class11.class24_0.thread_7.IsBackground = true;
+                Class11.class24_0.thread_7.Start(tjdata);
             }
             catch
             { }
@@ -485,7 +485,7 @@ namespace IntelligentPlanning
 
         private void Ckb_TJStop_Click(object sender, EventArgs e)
         {
-            var trd = dwm_0.thread_7;
+            var trd = Class11.class24_0.thread_7;
             if (trd.ThreadState != System.Threading.ThreadState.Stopped)
             {
                 trd.Abort();
@@ -497,7 +497,7 @@ namespace IntelligentPlanning
 
         private void Ckb_DownMore_Click(object sender, EventArgs e)
         {
-            if (!cu.RxSbWY("要下载最近的历史开奖号码么？"))
+            if (!Class1.smethod_56("要下载最近的历史开奖号码么？", false, MessageBoxIcon.Asterisk, ""))
                 return;
             SetIsDownMore(true);
             // Both download buttons are disabled until the download is handled.
@@ -509,7 +509,7 @@ namespace IntelligentPlanning
             // Importing is only allowed while logged out of the platform.
             if (ptbase_0.PTLoginStatus)
             {
-                cu.RDbWN("请退出平台登录之后在导入CXG开奖数据！");
+                Class1.smethod_55("请退出平台登录之后在导入CXG开奖数据！");
                 return;
             }
             var filePath = "";
@@ -517,16 +517,16 @@ namespace IntelligentPlanning
                 return;
 
             //检查导入的数据是否正确规范
-            LotteryType type = CConfg.Lottery.Type;
-            var lotteryName = CConfg.Lottery.Name;
-            var list = cu.Hu(filePath);
+            LotteryType type = Class11.configurationStatus_0.Lottery.Type;
+            var lotteryName = Class11.configurationStatus_0.Lottery.Name;
+            var list = Class1.smethod_41(filePath);
             var newList = new List<string>();
             for (int i = 0; i < list.Count; i++)
             {
                 try
                 {
                     var data = list[i];
-                    List<string> list1 = cu.Oc(data, "\t");
+                    List<string> list1 = data.Split('\t').ToList();
                     // Reading stops at the first line without exactly three tab-separated fields,
                     // and every later line is ignored. A line that fails conversion is skipped.
                     if (list1.Count != 3)
@@ -548,7 +548,7 @@ namespace IntelligentPlanning
             // When no line converts, nothing is stored and the import button stays enabled.
             if (newList.Count == 0)
             {
-                cu.RDbWN("导入数据错误，请选择正确的文本！");
+                Class1.smethod_55("导入数据错误，请选择正确的文本！");
                 return;
             }
             ImportOpenData = newList;
@@ -560,9 +560,9 @@ namespace IntelligentPlanning
             var result = new List<OpenData>();
             DateTime startDate = tjdata.StartDate;
             DateTime endDate = tjdata.EndDate;
-            for (int i = 0; i < Class9.G().Count; i++)
+            for (int i = 0; i < Class11.list_0.Count; i++)
             {
-                OpenData opendata = Class9.G()[i];
+                OpenData opendata = Class11.list_0[i];
                 DateTime date = opendata.Time.Date;
                 // A draw without a time gets one from its issue number: the first 8 characters are
                 // read as yyyyMMdd and the rest as a sequence number times the open interval. For
@@ -571,7 +571,7 @@ namespace IntelligentPlanning
                 {
                     string day = opendata.Expect.Substring(0, 8);
                     string number = opendata.Expect.Substring(8, opendata.Expect.Length - 8);
-                    double minutes = double.Parse(number) * CConfg.Lottery.OpenInterval;
+                    double minutes = double.Parse(number) * Class11.configurationStatus_0.Lottery.OpenInterval;
                     date = DateTime.ParseExact(day, "yyyyMMdd", null);
                     date = date.AddMinutes(minutes);
                 }
@@ -607,7 +607,7 @@ namespace IntelligentPlanning
                 var tjdata = tjdataObject as TJData;
                 Scheme sc = null;
                 FNBase fnbase = null;
-                var dict = CS(tjdata.FNName);
+                var dict = GetScheme(tjdata.FNName);
 
                 sc = dict;
                 if (sc == null)
@@ -616,7 +616,7 @@ namespace IntelligentPlanning
                 List<OpenData> list = GetTJOpenDataList(tjdata);
                 int tjCount = list.Count;
 
-                int opendataCount = Class9.G().Count;
+                int opendataCount = Class11.list_0.Count;
                 // Caps the replay length by the draw count minus the scheme's string_3 length
                 // minus one, so the replay never runs past the end of the history.
                 int bettingCount = opendataCount - fnbase.string_3.Length - 1;
@@ -629,7 +629,7 @@ namespace IntelligentPlanning
                 string schemeName = sc.Name;
                 betsscheme.SchemeInfo = sc;
                 
-                if (InitBetsScheme(betsscheme, ref autoBets.ErrorState) && betsscheme.SchemeInfo.fnbase_0.CheckCount(betsscheme, ref autoBets.ErrorState))
+                if (method_87(betsscheme, ref autoBets.ErrorState) && method_88(betsscheme, ref autoBets.ErrorState) && betsscheme.SchemeInfo.fnbase_0.CheckCount(betsscheme, ref autoBets.ErrorState))
                 {
                     betsscheme.lsdata_0 = tjdata.lsdata_0;
                     betsscheme.lsdata_0.SchemeInfo = betsscheme.SchemeInfo;
@@ -681,9 +681,9 @@ namespace IntelligentPlanning
                         int openDataIndexByExpect = GetOpenDataIndexByExpect(opendata.Expect);
                         // Numbers are counted from index + 1 onward, so a draw with no later entry
                         // in the history is never replayed.
-                        if (openDataIndexByExpect + 1 < Class9.G().Count)
+                        if (openDataIndexByExpect + 1 < Class11.list_0.Count)
                         {
-                            Dictionary<string, BetsCode> dictionary = fnbase.CountNumber(betsscheme, Class9.G(), openDataIndexByExpect + 1);
+                            Dictionary<string, BetsCode> dictionary = fnbase.CountNumber(betsscheme, Class11.list_0, openDataIndexByExpect + 1);
                             if (!betsscheme.SchemeInfo.fnbase_0.IsBetsZJ)
                                 method_77(ref dictionary, betsscheme.SchemeInfo.fnbase_0);
                             if (betsscheme.IsQQG)
@@ -893,7 +893,7 @@ namespace IntelligentPlanning
             }
             catch (Exception e)
             {
-                Log.Print(e, "");
+                Class10.smethod_5(e);
             }
             // Runs after the catch as well, so the button is enabled again and the progress panel
             // hidden even when the replay fails.
@@ -902,8 +902,8 @@ namespace IntelligentPlanning
         private void refreshTJDataLater()
         {
             // Clears the detail grid and reloads the daily grid after the lists have been rebuilt.
-            ClearGridTJControl2();
-            RefreshTJControl1();
+            method_145();
+            method_144();
             Btn_TJRefresh.Enabled = true;
             Pnl_TJRight3.Visible= false;
         }

@@ -14,14 +14,14 @@ namespace IntelligentPlanning
 
     private void method_144()
     {
-      int num = this.list_9.Count;
+      int num = this.tjdataList1.Count;
       Class1.smethod_397(this.Egv_TJDataList1, num);
       this.Egv_TJDataList1.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.DisplayedCells);
     }
 
     private void method_145()
     {
-      int num = this.list_10.Count;
+      int num = this.tjdataList2.Count;
       Class1.smethod_397(this.Egv_TJDataList2, num);
     }
 
@@ -630,7 +630,7 @@ namespace IntelligentPlanning
         this.FN_CJKMTM.Visible = scheme.FNCHType == SchemeCHType.CJKMTM;
         this.FN_ZHFNCH.Visible = scheme.FNCHType == SchemeCHType.ZHFNCH;
         this.FN_ZHFNLT.Visible = scheme.FNCHType == SchemeCHType.ZHFNLT;
-        this.method_110(scheme);
+        this.LoadSchemeControlValue(scheme);
         // Encrypted schemes and the NZJH type both show the cover label instead of the scheme
         // details.
         if (scheme.IsViewFNEncrypt || scheme.FNCHType == SchemeCHType.NZJH)

@@ -126,7 +126,7 @@ public partial class AutoBetsWindow : Form
 			{
 			}
 		}
-		method_24(openData_.Expect);
+		SetLeftInfo(openData_.Expect, true);
 		ResetTime();
 		Class11.configurationStatus_0.Lottery.IsLoadServerData = true;
 		if (!string.IsNullOrEmpty(AppStatus.WarnMessage))
@@ -184,13 +184,13 @@ public partial class AutoBetsWindow : Form
 			{
 				if (Ckb_OpenHint.Checked)
 				{
-					method_31(GetOpenDataFirstExpect);
+					ShowOpenDataTip(GetOpenDataFirstExpect);
 				}
 				method_103();
 				WriteDrawArrivalHistory();
 				LoadBetsTime();
 				TV_Main.Tgv_TrendList_CellMouseClick(null, null);
-				method_96(pShowDuoHaoAwardNeedBigBets: true);
+				method_96(refreshLabels: true);
 				RefreshQSGain(pAutoRefresh: true);
 				ReconcileHooks.OnDataRefreshed(dictionary_1, GetOpenDataFirstExpectString);
 			}
@@ -349,11 +349,11 @@ public partial class AutoBetsWindow : Form
 
 	public void method_39(string pValue)
 	{
-		ConfigurationStatus.Scheme scheme = method_118();
+		ConfigurationStatus.Scheme scheme = GetScheme();
 		if (scheme != null)
 		{
 			string name = scheme.Name;
-			method_162(Tap_BTCount.Tag.ToString(), pDirectSelect: true);
+			method_162(Tap_BTCount.Tag.ToString(), selected: true);
 			Class1.smethod_403(Tab_Main, Tap_BTCount.Text);
 			BT_Main.SetSelectBTFN(name, pValue);
 		}
@@ -367,7 +367,7 @@ public partial class AutoBetsWindow : Form
 			Class1.smethod_55("投注正在进行中，无法设置！");
 			return;
 		}
-		method_162(Tap_ZDBets.Tag.ToString(), pDirectSelect: true);
+		method_162(Tap_ZDBets.Tag.ToString(), selected: true);
 		Class1.smethod_403(Tab_Main, Tap_ZDBets.Text);
 		if (Rdb_ShareBets.Text == "跟单投注")
 		{
@@ -421,7 +421,7 @@ public partial class AutoBetsWindow : Form
 	public void LoadTime()
 	{
 		ResetTime();
-		method_42();
+		UpdateCloseTime();
 		if (!timer_0.Enabled)
 		{
 			timer_0.Start();
@@ -458,7 +458,7 @@ public partial class AutoBetsWindow : Form
 		{
 			Class11.scaccountData_0.LoginStatus = false;
 			method_91();
-			method_96(pShowDuoHaoAwardNeedBigBets: true);
+			method_96(refreshLabels: true);
 		}
 		else if (Class11.scaccountData_0.Configuration.bool_0)
 		{
@@ -741,7 +741,7 @@ public partial class AutoBetsWindow : Form
 		// The logged money is the unit money multiplied by the count.
 		oldValue = $"{oldValue},BetTime:{plan.UploadTime:HH:mm:ss},Cycle:{plan.Cycle},Money:{plan.Money * (plan.Number)}";
 		string arg = plan.UnitZWString;
-		int num11 = plan.FNNumber();
+		int num11 = plan.FNNumber("");
 		double num12 = plan.AutoTimes();
 		oldValue = $"{oldValue},Number:{num11},Unit:{arg},Times:{num12}";
 		if (!string.IsNullOrEmpty(plan.BTFNName))
@@ -964,8 +964,8 @@ public partial class AutoBetsWindow : Form
 			Class1.smethod_55("方案名【" + text + "】已存在，请重新输入？");
 		}
 		Class11.list_7.Add(text);
-		Class11.dictionary_15[text] = new ConfigurationStatus.GJBTScheme(null, pZDQRYLGJ: false, pIsLockSelect: false, "");
-		method_150(pIsSelect: true);
+		Class11.dictionary_15[text] = new ConfigurationStatus.GJBTScheme(null, false, false, "");
+		method_150(true, selectLast: true);
 		return text;
 	}
 

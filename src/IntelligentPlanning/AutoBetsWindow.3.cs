@@ -11,7 +11,7 @@ namespace IntelligentPlanning
         /// </summary>
         public void QHBTFN(string pValue)
         {
-            DisposePageFast(Tap_BTFN.Tag.ToString(), true, true);
+            method_162(Tap_BTFN.Tag.ToString(), true, true);
             Class1.smethod_403(Tab_Main, Tap_BTFN.Text);
             Class1.smethod_387(Egv_BTFNMain, pValue, 0);
             Egv_BTFNMain_CellMouseClick(null, null);

@@ -655,7 +655,7 @@ namespace IntelligentPlanning
                 method_58(false, "");
                 method_96(true);
                 method_68();
-                method_46();
+                ShowBalanceLoading();
                 this.SetPTLoginCountData();
                 this.SetLotteryLoginCountData();
                 Class1.smethod_168("登录成功");
@@ -683,13 +683,13 @@ namespace IntelligentPlanning
                 // Enabling the tabs here is the counterpart of disabling them in the constructor.
                 this.Tab_Main.Enabled = true;
                 Class11.ptbase_0.AnalysisVerifyCode = true;
-                method_43();
+                RefreshPTLogin();
                 Class11.ptbase_0.GetAccountsMem(Class11.configurationStatus_0.Lottery.Type, Class11.scaccountData_0);
                 // FN_KMTM is rebuilt before the scheme is loaded and shown, so the scheme appears
                 // in a panel that matches the lottery group.
                 reloadFN();
-                method_113(SchemePath, true);
-                ConfigurationStatus.Scheme scheme = method_118("");
+                LoadSchemes(SchemePath, true);
+                ConfigurationStatus.Scheme scheme = GetScheme("");
                 // When method_118 returns no scheme, nothing is shown and the panels keep their
                 // current contents.
                 if (scheme != null)

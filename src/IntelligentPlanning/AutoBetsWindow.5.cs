@@ -149,7 +149,7 @@ namespace IntelligentPlanning
 				Class11.bool_12 = false;
 				Class11.ptbase_0.PTLoginStatus = false;
 				Class11.ptbase_0.IsLoadBets = true;
-				this.method_43();
+				this.RefreshPTLogin();
 				this.method_101(true);
 				// Bumping the generation marks any plan-view work still in flight as stale. Its
 				// results can then be told apart from those of a later session.
@@ -254,7 +254,7 @@ namespace IntelligentPlanning
 		/// </summary>
 		private void method_50(bool refreshAccount)
 		{
-			this.method_140();
+			this.TJRefereshPrize();
 			if (refreshAccount)
 			{
 				this.method_51();
@@ -772,7 +772,7 @@ namespace IntelligentPlanning
 				// from the registry.
 				this.method_59(this.string_2);
 				Class1.smethod_385(this.Cbb_Lottery, lotteryText);
-				this.method_21();
+				this.InitConfiguration();
 				if (askUser)
 				{
 					Class1.smethod_55("平台线路更新成功！", true, System.Windows.Forms.MessageBoxIcon.Asterisk, "");

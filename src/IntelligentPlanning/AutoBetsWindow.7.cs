@@ -61,7 +61,7 @@ namespace IntelligentPlanning
 				// the user accepts the hint dialog.
 				if (!showHint || beginHint == "" || Class1.smethod_56(beginHint, false, MessageBoxIcon.Asterisk, ""))
 				{
-					bool ready = this.method_44(true);
+					bool ready = this.CheckLoginStatus(true);
 					if (ready)
 					{
 						this.Cbb_BalanceType.Enabled = false;
@@ -251,7 +251,7 @@ namespace IntelligentPlanning
 					this.Rdb_CGBets.Enabled = (this.Rdb_ShareBets.Enabled = !planRun);
 					this.method_53(autoBets);
 					this.method_54(autoBets);
-					this.method_72();
+					this.RefreshPlanView();
 					this.Lbl_BetsGainPlanValue.Text = Class1.smethod_254(autoBets.Gain(false), true);
 					this.Lbl_MNBetsGainPlanValue.Text = Class1.smethod_254(autoBets.Gain(true), true);
 					int expectCount = UpdatePanelTotalLabels(autoBets);

@@ -182,17 +182,17 @@ namespace IntelligentPlanning
         /// </summary>
         private void PreInitConfiguration()
         {
-            InitScheme();                   // 方案配置
+            InitSchemeListGrid();                   // 方案配置
             InitBetsList();                 // 列表(当前开奖)
             InitBTFNConfiguration();        // 倍投配置
             InitMNYZ();                     // 秒投验证
             InitFN_BT_QS();                 // 输赢过滤
             InitRightAreaControl();         // 右侧操作区控件
-            InitBet();                      // 投注/信用配置
+            method_71();                      // 投注/信用配置
             InitLongBet();                  // 趣味投注
             method_146();
             method_153();
-            InitBTFN(false, false);         // 倍投列表
+            method_150(false, false);         // 倍投列表
             executionHistory_init();
         }
 
@@ -206,8 +206,8 @@ namespace IntelligentPlanning
             InitLotteryInfo();              // 彩种相关显示
             // Runs after InitLotteryInfo so the scheme list is built for the newly selected
             // lottery.
-            method_113(SchemePath, true);
-            method_120();
+            LoadSchemes(SchemePath, true);
+            RefreshSchemeViews();
             LoadTime();
             // Created last, once Lottery has been replaced by InitSchemeTools, so it binds to the
             // new lottery ID.
@@ -251,18 +251,18 @@ namespace IntelligentPlanning
                     if (!bool_1)
                     {
                         Egv_SchemeList.ClearSelection();
-                        Cbb_Scheme_SelectedIndexChanged(null, null);
+                        Egv_SchemeList_CellClick(null, null);
                     }
                 }
                 else if (string_0 == Tap_ZDBets.Text)
                 {
                     // 加载自定义列表
-                    InitAutoBets(true);
+                    method_96(true);
                 }
                 else if (string_0 == Tap_BTFN.Text)
                 {
                     // 加载倍投列表
-                    InitBTFN(true, false);
+                    method_150(true, false);
                 }
             }
             catch
@@ -554,7 +554,7 @@ namespace IntelligentPlanning
                 {
                     // The log send is capped at 3000 ms, and any failure is ignored so that it can
                     // never block the exit.
-                    try { WebLog.WebLogAgent.SendLogSync("info", "关闭软件 " + BuildGlobalBetsState(GetAutoBets("")), 3000); } catch { }
+                    try { WebLog.WebLogAgent.SendLogSync("info", "关闭软件 " + BuildGlobalBetsState(method_94("")), 3000); } catch { }
                     if (saveFiles)
                     {
                         SaveControlInfoByReg();
@@ -620,7 +620,7 @@ namespace IntelligentPlanning
             }
 
             //线程
-            DLStopOrderSubmission();
+            method_91();
             dictionary_1.Clear();
 
             // 过滤控件
@@ -744,15 +744,15 @@ namespace IntelligentPlanning
             if (!bool_1)
             {
                 scheme.fnbase_0.list_0 = bts;
-                method_115(schemeName, "");
-                Cbb_Scheme_SelectedIndexChanged(null, null);
+                SaveScheme(schemeName, "");
+                Egv_SchemeList_CellClick(null, null);
                 Class1.smethod_55("成功将倍投导入【" + schemeName + "】", true, MessageBoxIcon.Asterisk, "");
             }
             //单窗体模式时，跳转到方案Tab
             else
             {
                 Class1.smethod_403(Tab_Main, Tap_Scheme.Text);
-                ImportBetsToSchemeDL(scheme, Class1.smethod_95(bts, ","));
+                SetSchemeBTPlanValue(scheme, Class1.smethod_95(bts, ","));
             }
         }
 
@@ -764,7 +764,7 @@ namespace IntelligentPlanning
         private void ImportTimesToScheme(List<ConfigurationStatus.TimesData> pTimesList, ConfigurationStatus.TimesCount timesCount)
         {
             //当前选中的方案名
-            string currentScheme = GetSelectedSchemeInBTFN();
+            string currentScheme = method_152();
             //保存
             if (currentScheme != "")
             {
@@ -788,7 +788,7 @@ namespace IntelligentPlanning
                         timesSchemeList.Add(times_data);
                     }
                 }
-                InitBTFN(true, false);
+                method_150(true, false);
                 Egv_BTFNTimesList.Rows[Egv_BTFNTimesList.RowCount - 1].Selected = true;
                 Class1.smethod_403(Tab_Main, Tap_BTFN.Text);
                 Class1.smethod_55("成功将推波导入【" + currentScheme + "】", true, MessageBoxIcon.Asterisk, "");
@@ -798,7 +798,7 @@ namespace IntelligentPlanning
         private void ImportLineToScheme(List<ConfigurationStatus.TimesData> pTimesList)
         {
             //当前选中的方案名
-            string currentScheme = GetSelectedSchemeInBTFN();
+            string currentScheme = method_152();
             //保存
             if (currentScheme != "")
             {
@@ -817,7 +817,7 @@ namespace IntelligentPlanning
                     };
                     timesSchemeList.Add(times_data);
                 }
-                InitBTFN(true, false);
+                method_150(true, false);
                 Egv_BTFNTimesList.Rows[Egv_BTFNTimesList.RowCount - 1].Selected = true;
                 Class1.smethod_403(Tab_Main, Tap_BTFN.Text);
                 Class1.smethod_55("成功将直线倍投导入【" + currentScheme + "】", true, MessageBoxIcon.Asterisk, "");
@@ -829,7 +829,7 @@ namespace IntelligentPlanning
         /// </summary>
         private void Ckb_TBCount_Click(object sender, EventArgs e)
         {
-            ThreadCountTBCount(Tap_TBCount.Tag.ToString(), true, true);
+            method_162(Tap_TBCount.Tag.ToString(), true, true);
             Class1.smethod_403(Tab_Main, Tap_TBCount.Text);
         }
         #endregion
@@ -871,7 +871,7 @@ namespace IntelligentPlanning
                 Text = string_1 + "  [" + DateTime.Now.ToString("HH:mm:ss") + "]" + (ServerTime.IsSynced ? string.Format("  [{0} {1:HH:mm:ss}  {2:+0.0;-0.0;0.0}s]", ServerTime.AnchorIsPlatform ? "平台" : "校准", ServerTime.Now, ServerTime.OffsetSeconds) : "  [平台 未校准]");
                 if (Class11.ptbase_0.PTLoginStatus)
                 {
-                    ConfigurationStatus.AutoBets autoBets = GetAutoBets("");  // 遍历方案检测相关设置
+                    ConfigurationStatus.AutoBets autoBets = method_94("");  // 遍历方案检测相关设置
                     try
                     {
                         if (Class11.configurationStatus_0 != null && Class11.configurationStatus_0.Lottery != null)
@@ -1070,8 +1070,8 @@ namespace IntelligentPlanning
 
                     Lbl_IDValue.Text = Lbl_BankBalanceValue.Text = Lbl_BetsCountValue.Text = Lbl_BetsGainPlanValue.Text = Lbl_BetsMoneyPlanValue.Text = Lbl_MNBetsGainPlanValue.Text = Lbl_MNBetsMoneyPlanValue.Text = Lbl_LZMaxValue.Text = Lbl_LGMaxValue.Text =Lbl_ZQLValue.Text = Lbl_ZTYLHTValue.Text = Lbl_ZTYLHTGainValue.Text = Lbl_GBQKCKValue.Text = Lbl_GBQKCKGainValue.Text = Lbl_FNZJHTValue.Text = Lbl_ZTCJHTValue.Text = Lbl_DFNYLHTValue.Text = Lbl_DQYLHTValue.Text = Lbl_BDHTValue.Text = "";
                 }
-                LotteryFilter();
-                RefreshMNYZData();
+                method_49();
+                RefreshMNYZControl();
                 method_6();
             }
             catch { }

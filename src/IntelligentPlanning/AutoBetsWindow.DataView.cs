@@ -799,7 +799,7 @@ namespace IntelligentPlanning
 		private void RefreshSchemeViews()
 		{
 			method_126();
-			method_138();
+			initTJFN();
 			RefreshSchemeGrid();//加载方案表格数据
 			BT_Main.RefreshBTList();
 		}

@@ -62,8 +62,8 @@ namespace IntelligentPlanning
 
 				if (Cbb_Lottery.Text == target) { _autoSwitching = false; ProgressBoard.AutoPilotBusy = false; return; }
 
-				ConfigurationStatus.AutoBets ab = GetAutoBets("");
-				if (ab != null && ab.PlanRun) { ProgressBoard.Event("停止目前彩種的自動投注"); StartRunPlanByTT(false); }
+				ConfigurationStatus.AutoBets ab = method_94("");
+				if (ab != null && ab.PlanRun) { ProgressBoard.Event("停止目前彩種的自動投注"); method_90(false); }
 
 				ProgressBoard.Event("切換彩種 → " + target);
 				_autoSwitchTag = tag;
@@ -97,14 +97,14 @@ namespace IntelligentPlanning
 				bool expectOk = false;
 				try { expectOk = Class11.ptbase_0 != null && Class11.ptbase_0.PTLoginStatus && !string.IsNullOrEmpty(Class11.ptbase_0.Expect); } catch { }
 
-				ConfigurationStatus.AutoBets ab = GetAutoBets("");
+				ConfigurationStatus.AutoBets ab = method_94("");
 				if (tgtMatch && expectOk && ab != null && !ab.PlanRun)
 				{
 					_pilotTimer.Stop();
 					_autoSwitching = false;  ProgressBoard.AutoPilotBusy = false; // 解除封鎖後開始投注
 				    _autoSwitchTag = null;
 					ProgressBoard.Event("彩種就緒(" + name + " 期號已刷新) → 自動開啟投注, 冷啟動將匯入下一批");
-					StartRunPlanByTT(false);
+					method_90(false);
 					return;
 				}
 				// 投注已啟動, 停止引導計時器。
@@ -126,10 +126,10 @@ namespace IntelligentPlanning
 			try
 			{
 				TestSkip.ResetForNextBatch(string.IsNullOrEmpty(ProgressBoard.CurrentBatch) ? "起始" : ProgressBoard.CurrentBatch);
-				ResetAutoBetsUiSilent();
+				ClearAllSchemes();
 				try { autoBets_0.BetsSchemeDic.Clear(); autoBets_0.BetsZHFNSchemeDic.Clear(); } catch { }
-				int ndata = LoadBetsData(dir.FullName, false);
-				method_114("");
+				int ndata = LoadSchemes(dir.FullName, false);
+				ExportAllSchemes("");
 				// 若剛載入的整批方案全為未勾選, 自動全部勾選。僅在完全無勾選時觸發。
 				try
 				{
@@ -137,8 +137,8 @@ namespace IntelligentPlanning
 					if (selN == 0 && Class11.scaccountData_0.SchemeDic.Count > 0)
 					{
 						foreach (KeyValuePair<string, ConfigurationStatus.Scheme> kv in Class11.scaccountData_0.SchemeDic) if (kv.Value != null) kv.Value.Selected = true;
-						ConfigureAllGridView();
-					    SaveAccountData();
+						RefreshSchemeGrid();
+					    ExportAllSchemes("");
 						WebLog.WebLogAgent.Info(string.Format("[自動測試] 批次方案未帶勾選狀態, 已自動全選 {0} 支", Class11.scaccountData_0.SchemeDic.Count));
 					}
 				}
@@ -496,7 +496,7 @@ namespace IntelligentPlanning
 			this.SK_EX.SaveControlInfoByReg();
 			this.SK_SX.SaveControlInfoByReg();
 			this.method_60();
-			this.method_114("");
+			this.ExportAllSchemes("");
 			this.method_161();
 			this.SavePTLoginCountInfo();
 			this.SaveLotteryLoginCountInfo();

@@ -869,7 +869,7 @@ namespace IntelligentPlanning
                                 _planViewResyncPosted = false;
                                 try
                                 {
-                                    this.method_72();
+                                    this.RefreshPlanView();
                                 }
                                 catch
                                 {

@@ -78,7 +78,7 @@ namespace IntelligentPlanning
             {
                 result = BetContext.Platform.BetsMain(list, ref autoBets.PTState);
                 if (!result && betsScheme != null && betsScheme.IsQQG)
-                    this.HandleSchemeBetFailure(betsScheme, exepect);
+                    this.method_82(betsScheme, exepect);
             }
             else
             {
@@ -92,7 +92,7 @@ namespace IntelligentPlanning
                     if (flag2)
                         result = true;
                     else if (betsScheme != null && betsScheme.IsQQG)
-                        this.HandleSchemeBetFailure(betsScheme, exepect);
+                        this.method_82(betsScheme, exepect);
                 }
             }
             if (result)
