@@ -84,9 +84,6 @@ namespace IntelligentPlanning
         /// <summary>Lottery names in the order the lottery box lists them.</summary>
         private List<string> PhgVqSkfry = new List<string>();
 
-        /// <summary>Draw lines read from an imported CXG file.</summary>
-        private List<string> ImportOpenData;
-
         private Font _histBoldFont;
 
         private ConfigurationStatus.SCPlan reconcileCacheKey;
