@@ -373,14 +373,6 @@ namespace IntelligentPlanning
 		}
 
 		/// <summary>
-		/// The program's data folder (the folder it runs from), without a trailing separator.
-		/// </summary>
-		public static string smethod_58()
-		{
-			return AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\', '/');
-		}
-
-		/// <summary>
 		/// Folder picker; pPath gets the chosen folder.
 		/// </summary>
 		public static bool smethod_112(ref string pPath, string pName, string pTitle)
