@@ -1,5 +1,6 @@
 using IntelligentPlanning;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Threading.Tasks;
 
 /// <summary>
@@ -118,4 +119,26 @@ partial class Class11
     public static AutoBetsMainDelegate autoBetsMainDelegate_0;
 
     public static SpeedLineLaterDelegate speedLineLaterDelegate_0;
+
+    /// <summary>
+    /// Window and tray icons of the build, chosen by the window's constructor.
+    /// </summary>
+    public static Icon icon_0;
+
+    public static Icon icon_1;
+
+    /// <summary>
+    /// The build's app code (set by the window's constructor; "CXG"/"ZCM" in it switch features).
+    /// </summary>
+    public static string string_3647 = "";
+
+    /// <summary>
+    /// The open 趋势盈亏 window, null while closed.
+    /// </summary>
+    public static FrmQSGain frmQSGain_0;
+
+    /// <summary>
+    /// Stop flags of the line speed-test threads in dictionary_0, by line URL.
+    /// </summary>
+    public static Dictionary<string, Utility.StopFlag> StopFlagDictionary = new Dictionary<string, Utility.StopFlag>();
 }

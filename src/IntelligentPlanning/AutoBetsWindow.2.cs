@@ -238,14 +238,14 @@ public partial class AutoBetsWindow : Form
 			Ckb_DownMore.Enabled = (Ckb_DownMore1.Enabled = true);
 			// The final element is the oldest period, reported as the last downloaded period.
 			string arg = ((Class11.list_0.Count > 0) ? Class11.list_0[Class11.list_0.Count - 1].Expect : "");
-			Class1.smethod_55($"下载历史开奖号码成功！\r\n最后一期的期号为【{arg}】。", pIsShow: true, MessageBoxIcon.Asterisk);
+			Class1.smethod_55($"下载历史开奖号码成功！\r\n最后一期的期号为【{arg}】。", bool_2: true, MessageBoxIcon.Asterisk);
 			Class11.bool_16 = false;
 		}
 		if (Class11.bool_17)
 		{
 			Ckb_ImportCXG.Enabled = true;
 			string arg2 = ((Class11.list_0.Count > 0) ? Class11.list_0[Class11.list_0.Count - 1].Expect : "");
-			Class1.smethod_55($"成功导入开奖数据【{Class11.list_0.Count}】条！\r\n最后一期的期号为【{arg2}】。", pIsShow: true, MessageBoxIcon.Asterisk);
+			Class1.smethod_55($"成功导入开奖数据【{Class11.list_0.Count}】条！\r\n最后一期的期号为【{arg2}】。", bool_2: true, MessageBoxIcon.Asterisk);
 			Class11.bool_17 = false;
 		}
 	}

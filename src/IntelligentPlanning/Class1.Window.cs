@@ -291,22 +291,30 @@ namespace IntelligentPlanning
 		}
 
 		/// <summary>
-		/// Message box; nothing is shown when pIsShow is false. An empty title means the app name.
+		/// Message box without the show switch.
 		/// </summary>
-		public static void smethod_55(string pHint, bool pIsShow = true, MessageBoxIcon pIcon = MessageBoxIcon.Asterisk, string pTitle = "")
+		public static void smethod_54(string pHint, MessageBoxIcon pIcon = MessageBoxIcon.Asterisk)
 		{
-			if (pIsShow)
+			smethod_55(pHint, true, pIcon, "");
+		}
+
+		/// <summary>
+		/// Message box; nothing is shown when bool_2 is false. An empty title means the app name.
+		/// </summary>
+		public static void smethod_55(string pHint, bool bool_2 = true, MessageBoxIcon pIcon = MessageBoxIcon.Asterisk, string pTitle = "")
+		{
+			if (bool_2)
 			{
 				MessageBox.Show(pHint, pTitle == "" ? Class11.AppCnName : pTitle, MessageBoxButtons.OK, pIcon);
 			}
 		}
 
 		/// <summary>
-		/// OK/Cancel question; true when the user answers OK. pDefaultOK makes OK the default button.
+		/// OK/Cancel question; true when the user answers OK. bool_2 makes OK the default button.
 		/// </summary>
-		public static bool smethod_56(string pHint, bool pDefaultOK = true, MessageBoxIcon pIcon = MessageBoxIcon.Asterisk, string pTitle = "")
+		public static bool smethod_56(string pHint, bool bool_2 = true, MessageBoxIcon pIcon = MessageBoxIcon.Asterisk, string pTitle = "")
 		{
-			return MessageBox.Show(pHint, pTitle == "" ? Class11.AppCnName : pTitle, MessageBoxButtons.OKCancel, pIcon, pDefaultOK ? MessageBoxDefaultButton.Button1 : MessageBoxDefaultButton.Button2) == DialogResult.OK;
+			return MessageBox.Show(pHint, pTitle == "" ? Class11.AppCnName : pTitle, MessageBoxButtons.OKCancel, pIcon, bool_2 ? MessageBoxDefaultButton.Button1 : MessageBoxDefaultButton.Button2) == DialogResult.OK;
 		}
 
 		/// <summary>
