@@ -629,17 +629,18 @@ namespace IntelligentPlanning
 					plan.TotalMoney = moneySum;
 					try
 					{
-						CaptureLog.SettleSample(new ap<string, string, string, string, string, double, double, double, Dictionary<string, double>>(
-							ServerTime.Now.ToString("o"),
+						CaptureLog.SettleSample(new
+						{
+							Time = ServerTime.Now.ToString("o"),
 							AppInfo.Biaoshi,
-							plan.CurrentExpect,
+							Expect = plan.CurrentExpect,
 							plan.Play,
 							plan.FNName,
 							plan.Gain,
 							plan.TotalMoney,
 							plan.AutoTotalMode,
 							plan.FNAutoGainDic
-						));
+						});
 					}
 					catch {}
 					try { TestSkip.MarkWon(plan.FNName, plan.AutoTotalMode > 0 ? plan.AutoTotalMode : plan.Gain, plan.IsMNBets); } catch {}

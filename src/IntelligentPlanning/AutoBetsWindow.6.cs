@@ -1,4 +1,3 @@
-using AAClient;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -882,7 +882,7 @@ namespace IntelligentPlanning
 				{
 					return "";
 				}
-				ConfigurationStatus.GJBTScheme gjbtScheme;
+				ConfigurationStatus.GJBTScheme gjbtScheme = null;
 				bool found = Class11.dictionary_15 != null && Class11.dictionary_15.TryGetValue(pBtfnName, out gjbtScheme) && gjbtScheme != null && gjbtScheme.TimesSchemeList != null;
 				if (!found)
 				{

@@ -338,9 +338,9 @@ namespace IntelligentPlanning
 		/// <summary>
 		/// Seconds left on the countdown to the next draw.
 		/// </summary>
-		private string RemainSecNow()
+		private int RemainSecNow()
 		{
-			return ((int)Class11.dateTime_0.TimeOfDay.TotalSeconds).ToString();
+			return (int)Class11.dateTime_0.TimeOfDay.TotalSeconds;
 		}
 
 		/// <summary>
