@@ -441,7 +441,7 @@ namespace IntelligentPlanning
 			this.method_59("");
 			this.method_159();
 			Class1.smethod_1(this.list_17, this.string_6);
-			if (this.CaptureLog.Enabled)
+			if (CaptureLog.Enabled)
 			{
 				Ckb_CombinaBets.Checked = false;
                 Ckb_CombinaBets.Enabled = false;

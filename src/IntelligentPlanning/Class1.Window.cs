@@ -590,6 +590,43 @@ namespace IntelligentPlanning
 		}
 
 		/// <summary>
+		/// The platform of this build bets in 元 only (PlatformProfile.LockUnitToYuan).
+		/// </summary>
+		public static bool ShouldLockUnitToYuan()
+		{
+			return PlatformProfile.Current.LockUnitToYuan;
+		}
+
+		/// <summary>
+		/// Fixes a unit combo box on 元 (its first item) while the platform or the current lottery
+		/// (JNDPC28) allows only 元, and frees it otherwise.
+		/// </summary>
+		public static void LockUnitToYuanIfJNDPC28(ComboBox pUnitComboBox)
+		{
+			bool isLocked = ShouldLockUnitToYuan() || (Class11.configurationStatus_0 != null && Class11.configurationStatus_0.Lottery != null && Class11.configurationStatus_0.Lottery.Type == ConfigurationStatus.LotteryType.JNDPC28);
+			if (isLocked && pUnitComboBox.Items.Count > 0)
+			{
+				pUnitComboBox.SelectedIndex = 0;
+			}
+			pUnitComboBox.Enabled = !isLocked;
+		}
+
+		/// <summary>
+		/// Applies LockUnitToYuanIfJNDPC28 to every unit combo box (Cbb_Unit) under the control.
+		/// </summary>
+		public static void LockAllUnitCbbInTree(Control pRoot)
+		{
+			foreach (Control control in pRoot.Controls)
+			{
+				if (control is ComboBox && control.Name == "Cbb_Unit")
+				{
+					LockUnitToYuanIfJNDPC28((ComboBox)control);
+				}
+				LockAllUnitCbbInTree(control);
+			}
+		}
+
+		/// <summary>
 		/// Brings the window with this handle to the front.
 		/// </summary>
 		public static void SetForegroundWindow(IntPtr pHandle)
