@@ -612,15 +612,17 @@ namespace IntelligentPlanning
 		}
 
 		/// <summary>
-		/// Applies LockUnitToYuanIfJNDPC28 to every unit combo box (Cbb_Unit) under the control.
+		/// Applies LockUnitToYuanIfJNDPC28 to every unit combo box (Cbb_Unit, items 元/角/...) under
+		/// the control.
 		/// </summary>
 		public static void LockAllUnitCbbInTree(Control pRoot)
 		{
 			foreach (Control control in pRoot.Controls)
 			{
-				if (control is ComboBox && control.Name == "Cbb_Unit")
+				ComboBox comboBox = control as ComboBox;
+				if (comboBox != null && (comboBox.Name == "Cbb_Unit" || (comboBox.Items.Count > 1 && comboBox.Items[1].ToString() == "角")))
 				{
-					LockUnitToYuanIfJNDPC28((ComboBox)control);
+					LockUnitToYuanIfJNDPC28(comboBox);
 				}
 				LockAllUnitCbbInTree(control);
 			}
