@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Media;
+using System.Text;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Newtonsoft.Json;
@@ -377,6 +378,69 @@ namespace IntelligentPlanning
 					text = text.Replace(c.ToString(), "");
 				}
 				return text;
+			}
+		}
+
+		/// <summary>
+		/// Text of a file (UTF-8), "" when it is missing.
+		/// </summary>
+		public static string smethod_40(string pPath)
+		{
+			return File.Exists(pPath) ? File.ReadAllText(pPath, Encoding.UTF8) : "";
+		}
+
+		/// <summary>
+		/// Lines of a file (UTF-8), none when it is missing.
+		/// </summary>
+		public static List<string> smethod_41(string pPath)
+		{
+			return File.Exists(pPath) ? new List<string>(File.ReadAllLines(pPath, Encoding.UTF8)) : new List<string>();
+		}
+
+		public static void smethod_47(string pPath, List<string> pLines)
+		{
+			smethod_49(pPath, string.Join("\r\n", pLines));
+		}
+
+		/// <summary>
+		/// Writes a text file (UTF-8), creating its folder first.
+		/// </summary>
+		public static void smethod_49(string pPath, string pText)
+		{
+			string folder = Path.GetDirectoryName(pPath);
+			if (!string.IsNullOrEmpty(folder))
+			{
+				smethod_129(folder);
+			}
+			File.WriteAllText(pPath, pText, Encoding.UTF8);
+		}
+
+		public static void smethod_129(string pFolder)
+		{
+			if (!Directory.Exists(pFolder))
+			{
+				Directory.CreateDirectory(pFolder);
+			}
+		}
+
+		/// <summary>
+		/// Copies the scheme files of the old folder into the new one, leaving files the new folder
+		/// already has as they are.
+		/// </summary>
+		public static void smethod_143(string pOldFolder, string pFolder)
+		{
+			if (!Directory.Exists(pOldFolder))
+			{
+				return;
+			}
+			smethod_129(pFolder);
+			foreach (string file in Directory.GetFiles(pOldFolder, "*.txt"))
+			{
+				string target = Path.Combine(pFolder, Path.GetFileName(file));
+				if (!File.Exists(target))
+				{
+					File.Copy(file, target);
+				}
 			}
 		}
 
