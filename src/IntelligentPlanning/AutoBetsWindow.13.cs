@@ -253,7 +253,7 @@ namespace IntelligentPlanning
                     str = tjdataView2.Expect;
                 else if (e.ColumnIndex >= 3 && e.ColumnIndex < 8)
                     str = tjdataView2.CodeList[e.ColumnIndex - 3];
-                else if (e.ColumnIndex >= TIMES_FIELD_MAX && e.ColumnIndex <= 17)
+                else if (e.ColumnIndex >= 15 && e.ColumnIndex <= 17)
                 {
                     String name = Egv_TJDataList2.Columns[e.ColumnIndex].HeaderText;
                     double value = 0;
