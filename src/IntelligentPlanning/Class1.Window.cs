@@ -632,9 +632,16 @@ namespace IntelligentPlanning
 		public static void smethod_398(DataGridView pGrid, int pRowCount, bool pNewestFirst)
 		{
 			smethod_397(pGrid, pRowCount);
-			if (pGrid.RowCount > 0)
+			try
 			{
-				pGrid.FirstDisplayedScrollingRowIndex = pNewestFirst ? 0 : pGrid.RowCount - 1;
+				if (pGrid.RowCount > 0)
+				{
+					pGrid.FirstDisplayedScrollingRowIndex = pNewestFirst ? 0 : pGrid.RowCount - 1;
+				}
+			}
+			catch (InvalidOperationException)
+			{
+				// A grid that is not shown yet has no rows to scroll to.
 			}
 		}
 
