@@ -474,10 +474,10 @@ namespace IntelligentPlanning
                 text = "";
             }
             long num = Convert.ToInt64(text3) + 1;
-            int num2 = Class11.configurationStatus_0.Lottery.Expect;
-            if (text2 != "" && num2 > 0 && num > num2)
+            int num2 = Class11.configurationStatus_0?.Lottery?.Expect ?? 0;
+            if (num2 > 0 && num > num2 && DateTime.TryParseExact(text2, "yyyyMMdd", null, System.Globalization.DateTimeStyles.None, out DateTime dateTime))
             {
-                text2 = DateTime.ParseExact(text2, "yyyyMMdd", null).AddDays(1.0).ToString("yyyyMMdd");
+                text2 = dateTime.AddDays(1.0).ToString("yyyyMMdd");
                 num = 1;
             }
             return text2 + ((text2 != "") ? text : "") + num.ToString().PadLeft(text3.Length, '0');
@@ -651,6 +651,133 @@ namespace IntelligentPlanning
         }
 
         /// <summary>
+        /// 和值玩法（如 PK10 猜冠亚和值）
+        /// </summary>
+        public static bool smethod_257(string pPlay)
+        {
+            return pPlay.Contains("和值");
+        }
+
+        /// <summary>
+        /// 号码连成一串投注的玩法（不定位）
+        /// </summary>
+        public static bool smethod_267(string pPlay)
+        {
+            return pPlay.Contains("不定位");
+        }
+
+        /// <summary>
+        /// 号码为一组选择的组选玩法（组选120、组选24）
+        /// </summary>
+        public static bool smethod_272(string pPlay)
+        {
+            return pPlay.Contains("组选120") || pPlay.Contains("组选24");
+        }
+
+        /// <summary>
+        /// 组选类玩法
+        /// </summary>
+        public static bool smethod_273(string pPlay)
+        {
+            return pPlay.Contains("组");
+        }
+
+        /// <summary>
+        /// 号码用逗号列出的玩法（和值、跨度）
+        /// </summary>
+        public static bool smethod_274(string pPlay)
+        {
+            return smethod_257(pPlay) || pPlay.Contains("跨度");
+        }
+
+        /// <summary>
+        /// 名次或位置："第三名" 为 3，"第十名" 为 10；没有时为 0
+        /// </summary>
+        public static int smethod_298(string pPlay)
+        {
+            int index = pPlay.IndexOf('第');
+            if (index < 0 || index + 1 >= pPlay.Length)
+            {
+                return 0;
+            }
+            return "一二三四五六七八九十".IndexOf(pPlay[index + 1]) + 1;
+        }
+
+        /// <summary>
+        /// 号码直接连接
+        /// </summary>
+        public static string rbriGeXpnX(List<string> pNumberList)
+        {
+            return smethod_95(pNumberList, "");
+        }
+
+        /// <summary>
+        /// 多组号码转嵌套数组文本，引号已转义为 \"（平台把它放在另一个 JSON 字符串里）
+        /// </summary>
+        public static string smethod_327(List<List<string>> pList)
+        {
+            return Newtonsoft.Json.JsonConvert.SerializeObject(pList).Replace("\"", "\\\"");
+        }
+
+        /// <summary>
+        /// 倍数是否正确（大于 0 的数字）
+        /// </summary>
+        public static bool smethod_281(string pTimes, ref string pHint)
+        {
+            if (!double.TryParse(pTimes, out double num) || num <= 0.0)
+            {
+                pHint = string.Format("倍数【{0}】不正确！", pTimes);
+                return false;
+            }
+            return true;
+        }
+
+        public static double smethod_282(string pTimes)
+        {
+            return Convert.ToDouble(pTimes);
+        }
+
+        /// <summary>
+        /// 金额保留两位小数
+        /// </summary>
+        public static double smethod_253(double pValue)
+        {
+            return Math.Round(pValue, 2);
+        }
+
+        /// <summary>
+        /// 名称排序
+        /// </summary>
+        public static void smethod_329(List<string> pList)
+        {
+            pList.Sort();
+        }
+
+        /// <summary>
+        /// 玩法类型下的玩法名称（当前彩种的玩法配置）
+        /// </summary>
+        public static List<string> smethod_288(string pPlayType)
+        {
+            List<string> list = new List<string>();
+            XmlNode xmlNode = Class11.configurationStatus_0.Lottery.XmlPlayNode;
+            if (xmlNode == null)
+            {
+                return list;
+            }
+            foreach (XmlNode node in xmlNode.ChildNodes)
+            {
+                if (smethod_162(node, "Name", "") == pPlayType)
+                {
+                    foreach (XmlNode node2 in node.ChildNodes)
+                    {
+                        list.Add(smethod_162(node2, "Name", ""));
+                    }
+                }
+            }
+            return list;
+        }
+
+        /// <summary>
         /// 龙虎结果：前一位大为龙，后一位大为虎，相同为和
         /// </summary>
         public static string smethod_235(string pCode, string pCode2)
@@ -802,7 +929,8 @@ namespace IntelligentPlanning
         }
 
         /// <summary>
-        /// 11选5 任选：N 不超过 5 时中奖注数为 C(开出的所选号码数, N)；N 超过 5 时须 5 个开奖号码都在所选号码中
+        /// 11选5 任选：所选号码为单个号码时，N 不超过 5 的中奖注数为 C(开出的所选号码数, N)，N 超过 5 时须 5 个开奖号码都在所选号码中；
+        /// 每项为一注（单式或已组合好的号码）时逐注判断
         /// </summary>
         private static int CountRXHits(string pPlay, List<string> pOpenList, List<string> pCodeList)
         {
@@ -812,7 +940,7 @@ namespace IntelligentPlanning
             {
                 return 0;
             }
-            if (smethod_259(pPlay))
+            if (smethod_259(pPlay) || pCodeList.Any(t => SplitCode(t).Count > 1))
             {
                 int num2 = 0;
                 foreach (string code in pCodeList)
@@ -988,7 +1116,7 @@ namespace IntelligentPlanning
             if (pPlay.StartsWith("任选"))
             {
                 GetRXNM(pPlay, out int num2, out int _);
-                if (smethod_259(pPlay))
+                if (smethod_259(pPlay) || list.Any(t => SplitCode(t).Count > 1))
                 {
                     return list.Count;
                 }
@@ -1079,15 +1207,16 @@ namespace IntelligentPlanning
         }
 
         /// <summary>
-        /// 把号码文本拆成一注一项：两位数分组且一注多个号码时，注与注用 , ; | 或换行分开、注内号码用空格分开；
-        /// 其余用空白或这些符号分开。一注一个号码时，连写的 "01234"（两位数分组为 "010203"）逐个拆开。
+        /// 把号码文本拆成一注一项：两位数分组的单式一注多个号码时，注与注用 , ; | 或换行分开、注内号码用空格分开；
+        /// 其余用空白或这些符号分开。一注一个号码时，连写的 "01234"（两位数分组为 "010203"）逐个拆开（和值、跨度除外）。
         /// </summary>
-        private static List<string> SplitBets(string pValue, int pCodeCount)
+        private static List<string> SplitBets(string pValue, int pCodeCount, string pPlay)
         {
             string text = (pValue ?? "").Replace("，", ",").Replace("；", ";").Replace("\t", " ");
             bool flag = IsWideCodeGroup();
+            bool flag2 = smethod_259(pPlay) && pCodeCount > 1;
             List<string> list;
-            if (flag && pCodeCount > 1)
+            if (flag && flag2)
             {
                 list = text.Split(new char[] { ',', ';', '|', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries).Select(t => GetStringCombine(t.Trim(), " ")).Where(t => t != "").ToList();
             }
@@ -1095,7 +1224,7 @@ namespace IntelligentPlanning
             {
                 list = text.Split(new char[] { ',', ';', '|', ' ', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries).ToList();
             }
-            if (pCodeCount <= 1 && list.Count == 1 && list[0].Length > 1 && list[0].All(char.IsDigit))
+            if (!flag2 && !pPlay.Contains("和值") && !pPlay.Contains("跨度") && list.Count == 1 && list[0].Length > (flag ? 2 : 1) && list[0].All(char.IsDigit))
             {
                 list = SplitCode(list[0]);
             }
@@ -1111,7 +1240,7 @@ namespace IntelligentPlanning
             {
                 return (pValue ?? "").Replace("，", ",").Split(new char[] { ',', '|' }, StringSplitOptions.RemoveEmptyEntries).Select(t => t.Trim()).ToList();
             }
-            return SplitBets(pValue, GetCodeCount(pPlay));
+            return SplitBets(pValue, GetCodeCount(pPlay), pPlay);
         }
 
         /// <summary>
