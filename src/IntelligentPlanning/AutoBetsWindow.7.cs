@@ -26,7 +26,7 @@ namespace IntelligentPlanning
 				logText = "关闭自动投注";
 				this.gb_currency.Enabled = true;
 			}
-			AppStatus.AddErrorMessage(new Models.ExecutionHistory
+			AppStatus.AddErrorMessage(new global::Models.ExecutionHistory
 			{
 				Type = AppStatus.ProcessLogText,
 				Message = logText

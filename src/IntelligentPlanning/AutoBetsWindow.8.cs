@@ -537,7 +537,7 @@ namespace IntelligentPlanning
 					od.Expect, od.Code, now, gapDesc, period, RemainSecNow(), delayFlag);
 				diagLastDrawExpect = od.Expect;
 				diagLastDrawTime = now;
-				if (AppStatus.AddErrorMessageDedup(new Models.ExecutionHistory()
+				if (AppStatus.AddErrorMessageDedup(new global::Models.ExecutionHistory()
 				{
 					Type = "开奖",
 					Message = msg,
@@ -652,7 +652,7 @@ namespace IntelligentPlanning
 			CheckExpectGap(exepect); // 補跳期歷史(若中間跳期)
 			diagRoundStart = DateTime.Now; diagRoundAbandoned = false;
 			string msg = "第" + exepect + "期开始：" + schemeCount + " 支方案" + (isCombina ? "（合并投注）" : "");
-			if (AppStatus.AddErrorMessageDedup(new Models.ExecutionHistory()
+			if (AppStatus.AddErrorMessageDedup(new global::Models.ExecutionHistory()
 			{
 				Type = "自动投注",
 				Message = msg,
@@ -712,7 +712,7 @@ namespace IntelligentPlanning
 			}
 			if (ok == 0) sb.Append("\u3000⚠ 本期无任何方案投注成功");
 			if (!string.IsNullOrEmpty(hint)) sb.Append("\u3000→ ").Append(hint);
-			if (AppStatus.AddErrorMessageDedup(new Models.ExecutionHistory()
+			if (AppStatus.AddErrorMessageDedup(new global::Models.ExecutionHistory()
 			{
 				Type = ok > 0 ? "投注结束" : "投注失败",
 				Message = sb.ToString(),
@@ -798,7 +798,7 @@ namespace IntelligentPlanning
 					_srcShort.Clear();
 					_srcDetail.Clear();
 				}
-				if (AppStatus.AddErrorMessageDedup(new Models.ExecutionHistory()
+				if (AppStatus.AddErrorMessageDedup(new global::Models.ExecutionHistory()
 				{
 					Type = "方案来源",
 					Message = summary,
@@ -841,7 +841,7 @@ namespace IntelligentPlanning
 		private void WritePeriodSuccessHistory(string exepect)
 		{
 			string msg = "第" + exepect + "期投注成功";
-			if (AppStatus.AddErrorMessageDedup(new Models.ExecutionHistory()
+			if (AppStatus.AddErrorMessageDedup(new global::Models.ExecutionHistory()
 			{
 				Type = "自动投注",
 				Message = msg,
@@ -887,7 +887,7 @@ namespace IntelligentPlanning
 		{
 			try
 			{
-				if (!AppStatus.AddErrorMessageDedup(new Models.ExecutionHistory()
+				if (!AppStatus.AddErrorMessageDedup(new global::Models.ExecutionHistory()
 				{
 					Type = type,
 					Message = message,

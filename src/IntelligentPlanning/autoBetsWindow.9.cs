@@ -119,7 +119,7 @@ namespace IntelligentPlanning
                     string partialMsg = string.Format("第{0}期方案【{1}】多位置部分失败: {2}/{3} 個 sub 被拒 ({4})", exepect, plan.FNName, failures.Count, count, string.Join(",", failNames));
                     // The history grid is refreshed only when a new, non-duplicate entry was
                     // actually added.
-                    var addRes = AppStatus.AddErrorMessageDedup(new Models.ExecutionHistory { Type = "投注失败", Message = partialMsg, DateTime = DateTime.Now });
+                    var addRes = AppStatus.AddErrorMessageDedup(new global::Models.ExecutionHistory { Type = "投注失败", Message = partialMsg, DateTime = DateTime.Now });
                     if (addRes)
                     {
                         this.Invoke(new EventHandler(delegate (object o, EventArgs e)
