@@ -1,0 +1,172 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace IntelligentPlanning
+{
+	/// <summary>
+	/// The platform session of one lottery: method_3 logs in through ptbase_0 on its own thread and
+	/// reports back through the Class11 hooks; method_0 (Class24.thread_0) fetches the draws every
+	/// AppInfo.OpenCodeInterval while logged in and hands them to refreshListDelegate_0.
+	/// </summary>
+	public class Class14
+	{
+		public PTBase ptbase_0;
+
+		/// <summary>
+		/// Set when the lottery's worker ends: the draw monitor leaves its loop.
+		/// </summary>
+		public volatile bool bool_0;
+
+		private readonly string lotteryID;
+
+		private List<string> openDataList = new List<string>();
+
+		public Class14(string pLotteryID, PTBase pPT)
+		{
+			lotteryID = pLotteryID;
+			ptbase_0 = pPT;
+		}
+
+		private static ConfigurationStatus.LotteryType LotteryType => Class11.configurationStatus_0.Lottery.Type;
+
+		/// <summary>
+		/// Logs in on a background thread: success goes to gdelegate1_0 (OnPlatformLogin), a
+		/// failure or a cancel (Class11.bool_5) to removeLoginLockDelegate_0 with the reason.
+		/// </summary>
+		public void method_3()
+		{
+			ptbase_0.IsLoginRun = true;
+			Class11.bool_5 = false;
+			Thread thread = new Thread((ThreadStart)delegate
+			{
+				string pHint = "";
+				bool flag = false;
+				try
+				{
+					flag = ptbase_0.WebLoginMain(Class11.scaccountData_0.PTID, Class11.scaccountData_0.PTPW, ref pHint);
+				}
+				catch (Exception ex)
+				{
+					pHint = ex.Message;
+				}
+				ptbase_0.IsLoginRun = false;
+				if (flag && !Class11.bool_5)
+				{
+					Post(delegate
+					{
+						Class11.gdelegate1_0(pHint);
+					});
+					method_2();
+				}
+				else
+				{
+					Post(delegate
+					{
+						Class11.removeLoginLockDelegate_0(Class11.bool_5 ? "已取消登录" : pHint);
+					});
+				}
+			});
+			thread.IsBackground = true;
+			thread.Start();
+		}
+
+		/// <summary>
+		/// Ends the session on logout: the platform is told and the login state cleared.
+		/// </summary>
+		public void method_448()
+		{
+			try
+			{
+				ptbase_0.QuitPT();
+			}
+			catch
+			{
+			}
+			ptbase_0.PTLoginStatus = false;
+			openDataList = new List<string>();
+		}
+
+		/// <summary>
+		/// Draw monitor: fetches the draw list every OpenCodeInterval while logged in.
+		/// </summary>
+		public void method_0()
+		{
+			while (!bool_0)
+			{
+				if (ptbase_0.PTLoginStatus && Class11.configurationStatus_0.Lottery.ID == lotteryID)
+				{
+					method_2();
+				}
+				for (int i = 0; i < AppInfo.OpenCodeInterval / 200 && !bool_0 && !Class11.bool_16; i++)
+				{
+					Thread.Sleep(200);
+				}
+			}
+		}
+
+		/// <summary>
+		/// One fetch: the platform's draws ("code\texpect\ttime" lines, newest first) go to the window
+		/// when they differ from the last ones, or when more history was asked for (Class11.bool_16).
+		/// </summary>
+		private void method_2()
+		{
+			try
+			{
+				bool more = Class11.bool_16;
+				List<string> list = ptbase_0.GetOpenDataList(LotteryType, more ? 1000 : 200);
+				if (list == null || list.Count == 0 || (!more && list.SequenceEqual(openDataList)))
+				{
+					return;
+				}
+				openDataList = list;
+				Refresh(list);
+			}
+			catch (Exception pException)
+			{
+				Class10.smethod_5(pException);
+			}
+		}
+
+		/// <summary>
+		/// A draw pushed by the platform ("expect\tcode", e.g. over its web socket) joins the list.
+		/// </summary>
+		public void SetOpenCode(string data)
+		{
+			string[] array = data.Split('\t');
+			if (array.Length < 2)
+			{
+				return;
+			}
+			List<string> list = new List<string>(openDataList);
+			list.RemoveAll((string t) => t.Split('\t').Length > 1 && t.Split('\t')[1] == array[0]);
+			list.Insert(0, array[1] + "\t" + array[0]);
+			openDataList = list;
+			Refresh(list);
+		}
+
+		private void Refresh(List<string> pList)
+		{
+			List<string> list = new List<string>(pList);
+			Post(delegate
+			{
+				Class11.refreshListDelegate_0?.Invoke(list, LotteryType, list.Count);
+			});
+		}
+
+		private static void Post(Action pAction)
+		{
+			Form form = Class0.form_0;
+			if (form != null && form.IsHandleCreated)
+			{
+				form.BeginInvoke(pAction);
+			}
+			else
+			{
+				pAction();
+			}
+		}
+	}
+}
