@@ -213,7 +213,7 @@ namespace IntelligentPlanning
         /// </summary>
         protected string GetVerifyCode(byte[] pImage)
         {
-            Directory.CreateDirectory(Path.GetDirectoryName(AutoBetsWindow.VerifyCodeFile));
+            Directory.CreateDirectory(AutoBetsWindow.VerifyCodePath);
             File.WriteAllBytes(AutoBetsWindow.VerifyCodeFile, pImage);
             return Class11.analysisVerifyCodeDelegate_0();
         }
