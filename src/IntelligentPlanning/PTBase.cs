@@ -203,7 +203,8 @@ namespace IntelligentPlanning
             ThreadPool.QueueUserWorkItem(delegate
             {
                 Thread.Sleep(pSeconds * 1000);
-                Class11.loginMainDelegate_0(pSwitch, "");
+                // The login runs on the window's thread.
+                Class0.form_0.BeginInvoke(new Action(() => Class11.loginMainDelegate_0(pSwitch, "")));
             });
         }
 
