@@ -1,20 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
-using System.Text.RegularExpressions;
-using Newtonsoft.Json;
 
 namespace IntelligentPlanning
 {
     // Play-name tests and number formatting the platform adapters call.
     public static partial class Class1
     {
-        /// <summary>Turns \uXXXX escapes into their characters.</summary>
-        public static string smethod_195(string pValue)
-        {
-            return Regex.Replace(pValue ?? "", "\\\\u([0-9a-fA-F]{4})", m => ((char)int.Parse(m.Groups[1].Value, NumberStyles.HexNumber)).ToString());
-        }
-
         /// <summary>The forms a 特殊号 play bets on, in the platform's order.</summary>
         public static readonly List<string> SpecialNumberForms = new List<string> { "豹子", "顺子", "对子" };
 
