@@ -203,7 +203,8 @@ namespace IntelligentPlanning
             ThreadPool.QueueUserWorkItem(delegate
             {
                 Thread.Sleep(pSeconds * 1000);
-                Class11.loginMainDelegate_0(pSwitch, "");
+                // The login runs on the window's thread.
+                Class0.form_0.BeginInvoke(new Action(() => Class11.loginMainDelegate_0(pSwitch, "")));
             });
         }
 
@@ -213,7 +214,7 @@ namespace IntelligentPlanning
         /// </summary>
         protected string GetVerifyCode(byte[] pImage)
         {
-            Directory.CreateDirectory(Path.GetDirectoryName(AutoBetsWindow.VerifyCodeFile));
+            Directory.CreateDirectory(AutoBetsWindow.VerifyCodePath);
             File.WriteAllBytes(AutoBetsWindow.VerifyCodeFile, pImage);
             return Class11.analysisVerifyCodeDelegate_0();
         }
