@@ -4,6 +4,9 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Threading;
 
+// The tests read and set the application state.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("IntelligentPlanning.Tests")]
+
 partial class Class11
 {
     /// <summary>
@@ -26,6 +29,14 @@ partial class Class11
     public static string AppCnName = "";
 
     public static string AppVer = "";
+
+    /// <summary>
+    /// The vendor's configuration grants the 360 lotteries to this app.
+    /// </summary>
+    public static bool isFBSskPermissions()
+    {
+        return scaccountData_0.Configuration.FBSskPermissions;
+    }
 
     /// <summary>
     /// Names of lotteries not offered in the lottery list.
@@ -118,6 +129,11 @@ partial class Class11
     /// Times schemes (倍投方案) by name.
     /// </summary>
     public static Dictionary<string, ConfigurationStatus.GJBTScheme> dictionary_15 = new Dictionary<string, ConfigurationStatus.GJBTScheme>();
+
+    /// <summary>
+    /// The running lottery's worker state (threads, stop flags), made when a lottery is opened.
+    /// </summary>
+    public static Class24 class24_0;
 
     public static ConfigurationStatus.MNYZ mnyz_0;
 
