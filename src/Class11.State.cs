@@ -99,7 +99,7 @@ partial class Class11
     /// <summary>
     /// Sum ranges of the PK10 和值 plays.
     /// </summary>
-    public static Dictionary<string, List<int>> dictionary_7 = new Dictionary<string, List<int>>();
+    public static Dictionary<string, List<string>> dictionary_7 = new Dictionary<string, List<string>>();
 
     /// <summary>
     /// Lottery name → lottery id of the lotteries offered.
@@ -222,4 +222,10 @@ partial class Class11
     /// A slow line.
     /// </summary>
     public static Color color_18 = Color.Red;
+
+    /// <summary>
+    /// Constants of the missing part of Class11 whose text the code keeps hidden; they are left
+    /// without a value.
+    /// </summary>
+    public static string string_3159, string_3009, string_3203, string_2641;
 }

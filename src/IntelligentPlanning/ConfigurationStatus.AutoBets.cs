@@ -189,7 +189,7 @@ namespace IntelligentPlanning
 
 			private double fnphMaxBetsMoney = -1.0;
 
-			public AutoBets(string pName)
+			public AutoBets(string pName = "")
 			{
 				this.Name = pName;
 			}

@@ -188,6 +188,20 @@ namespace IntelligentPlanning
             pInfo.BankBalance = info.Balance;
         }
 
+        public override List<string> GetOpenDataList(ConfigurationStatus.LotteryType pType, int pCount)
+        {
+            List<string> list = new List<string>();
+            CyterelOpenCode openCode = GetIssueInfo(pType, pCount);
+            if (openCode?.OldIssues != null)
+            {
+                foreach (OldIssue item in openCode.OldIssues)
+                {
+                    list.Add(item.WinningNumber + "\t" + item.SerialNumber);
+                }
+            }
+            return list;
+        }
+
         /// <summary>
         /// Current issue and the last pOldIssueLength draws (newest first); the current issue's serial
         /// number becomes Expect. Null when the platform does not answer.

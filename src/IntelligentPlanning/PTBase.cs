@@ -113,6 +113,12 @@ namespace IntelligentPlanning
             return line.Trim().TrimEnd('/');
         }
 
+        /// <summary>
+        /// The last pCount draws as "code\texpect" lines, newest first; also sets Expect to the
+        /// issue now on sale. Empty when the platform gives none.
+        /// </summary>
+        public virtual List<string> GetOpenDataList(ConfigurationStatus.LotteryType pType, int pCount) => new List<string>();
+
         public virtual string GetLineString(string pResponseText) => pResponseText;
 
         public virtual string GetHostLine() => GetLine();
