@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -60,17 +61,30 @@ namespace IntelligentPlanning
 
     public static class CommonHelper
     {
-        private static Mutex runningMutex;
-
         /// <summary>
-        /// True when another copy runs from the same folder (one copy per folder).
+        /// True when another copy runs from the same folder (one copy per folder): the folder's
+        /// running.pid names a live process of this program. Otherwise this copy writes its own id.
         /// </summary>
         public static bool IsAlreadyRunning()
         {
-            string name = "IntelligentPlanning_" + Application.StartupPath.ToLowerInvariant().GetHashCode().ToString("X8");
-            bool createdNew;
-            runningMutex = new Mutex(true, name, out createdNew);
-            return !createdNew;
+            string path = System.IO.Path.Combine(Application.StartupPath, "running.pid");
+            Process current = Process.GetCurrentProcess();
+            try
+            {
+                if (int.TryParse(System.IO.File.ReadAllText(path).Trim(), out int id) && id != current.Id)
+                {
+                    Process other = Process.GetProcessById(id);
+                    if (!other.HasExited && other.ProcessName == current.ProcessName)
+                    {
+                        return true;
+                    }
+                }
+            }
+            catch
+            {
+            }
+            System.IO.File.WriteAllText(path, current.Id.ToString());
+            return false;
         }
 
         public static void ShowMessage(string pHint, bool pIsShow, MessageBoxIcon pIcon, string pTitle)

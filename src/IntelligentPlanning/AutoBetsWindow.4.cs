@@ -497,6 +497,7 @@ namespace IntelligentPlanning
                 Class11.AppVer = AppInfo.AppVer;
                 Class11.ptbase_0 = Class11.valvolia;
             }
+            Class11.ApplyVendorUrlSetting();
             // The plan panels must exist before InitializeComponent, which may reference these
             // fields. They are added to Pnl_SchemeInfo further down.
             this.FN_JKKMTM = new FNJKKMTMLine();

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using IntelligentPlanning.CustomControls;
 
 namespace IntelligentPlanning
 {
@@ -10,6 +11,24 @@ namespace IntelligentPlanning
     /// </summary>
     public partial class AutoBetsWindow
     {
+        // The scheme editors, one per scheme kind; the constructor creates them.
+        private FNJKKMTMLine FN_JKKMTM;
+        private FNKMTMLine FN_KMTM;
+        private FNYLCHLine FN_YLCH;
+        private FNZJCHLine FN_ZJCH;
+        private FNZGCHLine fNZGCHLine;
+        private FNGJDMLHLine FN_GJDMLH;
+        private FNSJCHLine FN_SJCH;
+        private FNWJJHLine FN_WJJH;
+        private FNLRWCHLine FN_LRWCH;
+        private FNGJKMTMLine FN_GJKMTM;
+        private FNLHKMTMLine FN_LHKMTM;
+        private FNDMLHLine FN_DMLH;
+        private FNGDQMLine FN_GDQM;
+        private FNCJKMTMLine FN_CJKMTM;
+        private FNZHFNCHLine FN_ZHFNCH;
+        private FNZHFNLTLine FN_ZHFNLT;
+
         /// <summary>
         /// Milliseconds: how long isPlanEncrypt reuses its result ("结果缓存 1 秒"), the factor that
         /// turns the bet delay in seconds into a sleep, and the 1/1000 step plan modes are floored to.

@@ -31,6 +31,19 @@ namespace IntelligentPlanning
 		}
 
 		/// <summary>
+		/// F9 opens the profit/loss reconcile window (盈亏对账) over the running tasks.
+		/// </summary>
+		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+		{
+			if (keyData == Keys.F9)
+			{
+				FrmReconcile.ShowWindow(this.dictionary_1);
+				return true;
+			}
+			return base.ProcessCmdKey(ref msg, keyData);
+		}
+
+		/// <summary>
 		/// 登录: the login button toggles login and logout through method_47.
 		/// </summary>
 		private async Task LoginAction()
