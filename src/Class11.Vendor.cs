@@ -34,4 +34,18 @@ partial class Class11
             string_3648 = vendorUrlSetting.EndsWith("/") ? vendorUrlSetting : vendorUrlSetting + "/";
         }
     }
+
+    /// <summary>
+    /// The app configuration (ScrollText, lottery lists, limits, colours, ...) from the vendor's
+    /// settings server; the window's start reads it before anything else. Kept as it is when the
+    /// server gives nothing.
+    /// </summary>
+    public static void LoadAppConfiguration()
+    {
+        string text = IntelligentPlanning.HttpHelper.GetWebData("Configuration", "");
+        if (text != "")
+        {
+            scaccountData_0.Configuration = Newtonsoft.Json.JsonConvert.DeserializeObject<IntelligentPlanning.ConfigurationStatus.AppConfiguration>(text);
+        }
+    }
 }

@@ -22,6 +22,7 @@ namespace IntelligentPlanning
 		private void AutoBetsWindow_Load(object sender, EventArgs e)
 		{
 			this.string_1 = this.Text;
+			Class11.LoadAppConfiguration();
 			this.AppConfig();
 			this.PreInitConfiguration();
 			this.SetControlInfoByReg();
