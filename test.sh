@@ -1,15 +1,27 @@
 #!/usr/bin/env bash
-# Builds the program and its tests, then runs the xunit tests under Mono and Xvfb.
+# Builds the program, its tests and the stand-in servers, starts the stand-ins on 127.0.0.1, then runs the
+# xunit tests under Mono and Xvfb. Ports: STANDIN_PLATFORM_PORT (18080), STANDIN_VENDOR_PORT (18081).
 set -euo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
-dotnet build -nologo -v q tests/IntelligentPlanning.Tests/IntelligentPlanning.Tests.csproj -o build/tests
+platform_port=${STANDIN_PLATFORM_PORT:-18080}
+vendor_port=${STANDIN_VENDOR_PORT:-18081}
+out=${TEST_BUILD_DIR:-build}
+dotnet build -nologo -v q tests/IntelligentPlanning.Tests/IntelligentPlanning.Tests.csproj -o "$out/tests"
+dotnet build -nologo -v q stubs/StandIn/StandIn.csproj -o "$out/standin"
+mono "$out/standin/StandIn.exe" --platform "$platform_port" --vendor "$vendor_port" --data stubs/StandIn/data > "$out/standin.log" 2>&1 &
+standin=$!
+trap 'kill $standin 2>/dev/null || true' EXIT
+export STANDIN_LOG="$PWD/$out/standin.log"
+export STANDIN_PLATFORM_URL="http://127.0.0.1:$platform_port"
+export INTELLIGENTPLANNING_VENDOR_URL="http://127.0.0.1:$vendor_port/"
+for i in $(seq 50); do curl -sf "${INTELLIGENTPLANNING_VENDOR_URL}api/Synchronize/OBVELIX" >/dev/null && break; sleep 0.2; done
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 set +e
-xvfb-run -a mono "$runner" build/tests/IntelligentPlanning.Tests.dll -noappdomain -noshadow "$@" | tee build/test-output.txt
+xvfb-run -a -s "-screen 0 1600x1000x24" mono "$runner" "$out/tests/IntelligentPlanning.Tests.dll" -noappdomain -noshadow "$@" | tee "$out/test-output.txt"
 rc=${PIPESTATUS[0]}
 set -e
-summary=$(grep -E "Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+" build/test-output.txt | tail -1)
+summary=$(grep -E "Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+" "$out/test-output.txt" | tail -1)
 total=$(sed -E 's/.*Total: ([0-9]+).*/\1/' <<<"$summary")
 failed=$(sed -E 's/.*Failed: ([0-9]+).*/\1/' <<<"$summary")
 errors=$(sed -E 's/.*Errors: ([0-9]+).*/\1/' <<<"$summary")
