@@ -1332,12 +1332,12 @@ namespace IntelligentPlanning.CustomControls
             // The count is refreshed before any re-sort, so it reflects the raw text. The re-sort
             // then triggers another count.
             UpdateBetsValueCount();
-            if (Class1.IsSortNumPlatform)
+            string text = Txt_BetsValue.Text;
+            // The text is sorted here with the last flag false, while Leave passes true. It is
+            // rewritten only when sorting changes it, as the rewrite raises TextChanged again.
+            if (Class1.IsSortNumPlatform && Class1.sortNum(text, PlayInfo, false, false, false) != text)
             {
-                string text = Txt_BetsValue.Text;
                 Txt_BetsValue.Clear();
-                // The text is sorted here with the last flag false, while Leave passes true.
-                // AppendText raises TextChanged again on the sorted text.
                 Txt_BetsValue.AppendText(Class1.sortNum(text, PlayInfo, false, false, false));
             }
         }
