@@ -1102,6 +1102,7 @@ namespace IntelligentPlanning
             this.Pnl_LSDataRight.Name = "Pnl_LSDataRight";
             this.Pnl_LSDataRight.AutoSize = true;
             this.Pnl_LSDataRight.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.Pnl_LSDataRight.Visible = false;
             this.Egv_LSDataList.Name = "Egv_LSDataList";
             this.Egv_LSDataList.Size = new System.Drawing.Size(980, 420);
             this.flowLayoutPanel10.Name = "flowLayoutPanel10";
@@ -1736,14 +1737,14 @@ namespace IntelligentPlanning
             this.flowLayoutPanel10.Controls.Add(this.Lbl_LSPlayValue);
             this.flowLayoutPanel10.Controls.Add(this.Dtp_LSDataRange);
             this.flowLayoutPanel10.Controls.Add(this.Btn_LSRefresh);
-            this.flowLayoutPanel10.Controls.Add(this.Ckb_LSStop);
+            this.flowLayoutPanel10.Controls.Add(this.Pnl_LSDataRight);
             this.flowLayoutPanel10.Controls.Add(this.Lbl_LSRefreshHint);
             this.flowLayoutPanel10.Controls.Add(this.Ckb_LSAutoRefresh);
             this.flowLayoutPanel10.Controls.Add(this.Ckb_DownMore1);
-            this.flowLayoutPanel10.Controls.Add(this.Pnl_LSDataRight);
+            this.flowLayoutPanel10.Controls.Add(this.Ckb_LSBJ);
+            this.flowLayoutPanel10.Controls.Add(this.flowLayoutPanel11);
             this.flowLayoutPanel10.Controls.Add(this.Egv_LSDataList);
-            this.Pnl_LSDataRight.Controls.Add(this.Ckb_LSBJ);
-            this.Pnl_LSDataRight.Controls.Add(this.flowLayoutPanel11);
+            this.Pnl_LSDataRight.Controls.Add(this.Ckb_LSStop);
             this.flowLayoutPanel11.Controls.Add(this.Rdb_LSBJType);
             this.flowLayoutPanel11.Controls.Add(this.Cbb_LSBJType);
             this.flowLayoutPanel11.Controls.Add(this.Rdb_LSBJExpect);
@@ -1874,7 +1875,7 @@ namespace IntelligentPlanning
             this.flowLayoutPanel9.SetFlowBreak(this.Egv_BTFNTimesList, true);
             this.flowLayoutPanel9.SetFlowBreak(this.Lbl_GJFNEncrypt, true);
             this.flowLayoutPanel10.SetFlowBreak(this.Ckb_DownMore1, true);
-            this.flowLayoutPanel10.SetFlowBreak(this.Pnl_LSDataRight, true);
+            this.flowLayoutPanel10.SetFlowBreak(this.flowLayoutPanel11, true);
             this.flowLayoutPanel12.SetFlowBreak(this.Pnl_TJRight2, true);
             this.flowLayoutPanel12.SetFlowBreak(this.Pnl_TJRight3, true);
             this.flowLayoutPanel12.SetFlowBreak(this.Ckb_TJFindXS, true);
