@@ -1,0 +1,204 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using IntelligentPlanning.CustomControls;
+using Xunit;
+using static IntelligentPlanning.ConfigurationStatus;
+
+namespace IntelligentPlanning.Tests
+{
+	/// <summary>
+	/// The scheme tab, the times-scheme tab, the tool tabs and the statistics views, driven through the
+	/// main window's own handlers the way a user's clicks reach them.
+	/// </summary>
+	[Collection("Class11")]
+	public class SchemeTests
+	{
+		private static AutoBetsWindow window;
+
+		/// <summary>
+		/// The main window as the program opens it (Show runs its Load), once for the class.
+		/// </summary>
+		private static AutoBetsWindow Window()
+		{
+			if (window == null)
+			{
+				window = new AutoBetsWindow(new string[0]);
+				window.Show();
+				Application.DoEvents();
+				// The tabs open at login.
+				Get<Control>(window, "Tab_Main").Enabled = true;
+			}
+			Class11.list_0 = new List<OpenData>();
+			Call("ClearAllSchemes");
+			return window;
+		}
+
+		private static object Call(string pName, params object[] pArgs)
+		{
+			return typeof(AutoBetsWindow).GetMethod(pName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(window, pArgs);
+		}
+
+		private static void Click(string pHandler)
+		{
+			Call(pHandler, null, EventArgs.Empty);
+		}
+
+		private static T Get<T>(object pOwner, string pField)
+		{
+			return (T)pOwner.GetType().GetField(pField, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(pOwner);
+		}
+
+		/// <summary>
+		/// Runs a click that opens modal dialogs: each one opened gets pFill (if any), then OK.
+		/// </summary>
+		private static void Answer(Action pClick, Action<Form> pFill = null)
+		{
+			using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+			{
+				timer.Tick += delegate
+				{
+					Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+					if (dialog != null)
+					{
+						pFill?.Invoke(dialog);
+						dialog.DialogResult = DialogResult.OK;
+					}
+				};
+				timer.Start();
+				pClick();
+			}
+		}
+
+		private static void AddScheme(string pName, string pKind)
+		{
+			Get<ComboBox>(window, "Cbb_FNCHType").SelectedItem = pKind;
+			Answer(() => Click("Ckb_AddScheme_Click"), f => f.Controls.OfType<TextBox>().First().Text = pName);
+		}
+
+		[Fact]
+		public void Scheme_AddedEditedAndSaved_LoadsBackFromItsFile()
+		{
+			Window();
+			AddScheme("测试", "遗漏出号");
+			string file = window.SchemePath + "测试-遗漏出号.txt";
+			Assert.True(File.Exists(file));
+			Click("Ckb_EditScheme_Click");
+			Get<TextBox>(Get<FNYLCHLine>(window, "FN_YLCH"), "Txt_YLValue").Text = "7";
+			Click("Ckb_SaveScheme_Click");
+			Assert.Contains("遗漏出号期数=7", File.ReadAllText(file));
+			Call("LoadSchemes", window.SchemePath, true);
+			Assert.Equal("7", ((FNYLCH)Class11.scaccountData_0.SchemeDic["测试"].fnbase_0).YLValue);
+			Answer(() => Click("Ckb_DeleteScheme_Click"));
+			Assert.False(File.Exists(file));
+			Assert.DoesNotContain("测试", Class11.list_8);
+		}
+
+		[Fact]
+		public void Schemes_ExportedToAFolder_ImportBackWithTheirTimesSchemes()
+		{
+			Window();
+			AddScheme("甲", "定码轮换");
+			Class11.dictionary_15["倍投1"] = new GJBTScheme(new List<TimesScheme> { new TimesScheme(1) { Times = 3, YesAfter = 1, NoAfter = 1 } });
+			string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "schemes-" + Guid.NewGuid().ToString("N"))).FullName + "\\";
+			Call("ExportAllSchemes", folder);
+			Call("method_149", false, folder + "GJBTScheme\\");
+			Call("ClearAllSchemes");
+			Assert.Empty(Class11.scaccountData_0.SchemeDic);
+			Assert.Equal(1, Call("LoadSchemes", folder, false));
+			Assert.Equal(1, Call("method_147", folder + "GJBTScheme\\"));
+			Assert.Equal(SchemeCHType.DMLH, Class11.scaccountData_0.SchemeDic["甲"].FNCHType);
+			Assert.Equal(3, Class11.dictionary_15["倍投1"].TimesSchemeList[0].Times);
+		}
+
+		[Fact]
+		public void TimesScheme_BatchArithmetic_SkipsZeroRowsWhenAsked()
+		{
+			Window();
+			Answer(() => Click("Ckb_AddBTFN_Click"), f => f.Controls.OfType<TextBox>().First().Text = "倍投2");
+			List<TimesScheme> rows = Class11.dictionary_15["倍投2"].TimesSchemeList;
+			rows.Clear();
+			rows.Add(new TimesScheme(1) { Times = 3, YesAfter = 1, NoAfter = 2 });
+			rows.Add(new TimesScheme(2) { Times = 0, YesAfter = 1, NoAfter = 1 });
+			Get<ComboBox>(window, "Cbb_BTFNEdit").SelectedItem = "*";
+			Get<NumericUpDown>(window, "Nm_BTFNEdit").Value = 4;
+			Get<CheckBox>(window, "Ckb_BTFNEditSkip").Checked = true;
+			Answer(() => Click("Ckb_BTFNEdit_Click"));
+			Assert.Equal(new[] { 12, 0 }, rows.Select(r => r.Times));
+			Get<ComboBox>(window, "Cbb_BTFNEdit").SelectedItem = "-";
+			Get<NumericUpDown>(window, "Nm_BTFNEdit").Value = 20;
+			Get<CheckBox>(window, "Ckb_BTFNEditSkip").Checked = false;
+			Answer(() => Click("Ckb_BTFNEdit_Click"));
+			Assert.Equal(new[] { 0, 0 }, rows.Select(r => r.Times));
+			Answer(() => Click("Ckb_SaveTimes_Click"));
+			Assert.True(File.Exists(AutoBetsWindow.BTFNPath + "倍投2.txt"));
+		}
+
+		/// <summary>
+		/// Draws of today, newest first, no two alike; each shows a 0 (the 固定取码 default trigger), and 万位 is pTops[i].
+		/// </summary>
+		private static List<OpenData> Draws(params int[] pTops)
+		{
+			DateTime day = DateTime.Today;
+			return pTops.Select((top, i) =>
+			{
+				string code = top + "," + i + ",5,5,0";
+				int number = pTops.Length - i;
+				return new OpenData { Expect = day.ToString("yyyyMMdd") + "-" + number.ToString("0000"), Code = code, CodeList = code.Split(',').ToList(), Time = day.AddMinutes(number) };
+			}).ToList();
+		}
+
+		private static void WaitFor(Thread pThread)
+		{
+			while (pThread.IsAlive)
+			{
+				Application.DoEvents();
+				Thread.Sleep(10);
+			}
+			Application.DoEvents();
+		}
+
+		[Fact]
+		public void Statistics_ReplayTheSchemeOverTheDraws()
+		{
+			Window();
+			AddScheme("统计", "固定取码");
+			// The default bets 1 2 3 on 万位: hits on the draws whose 万位 is 1 (newest first).
+			Class11.list_0 = Draws(5, 5, 1, 5, 5, 1, 5, 5, 1, 5);
+			Call("RefreshSchemeViews");
+			Get<ComboBox>(window, "Cbb_LSFN").SelectedItem = "统计";
+			Click("Btn_LSRefresh_Click");
+			WaitFor(Class11.class24_0.thread_6);
+			LSDataView ls = Get<List<LSDataView>>(window, "list_8").Single();
+			Assert.Equal("2", ls.LGExpect);
+			Assert.Equal("1,2,3", ls.Value);
+			Get<ComboBox>(window, "Cbb_TJFN").SelectedItem = "统计";
+			Get<TextBox>(window, "Txt_TJPrize").Text = "19.6";
+			Click("Btn_TJRefresh_Click");
+			WaitFor(Class11.class24_0.thread_7);
+			TJDataView1 total = Get<List<TJDataView1>>(window, "tjdataList1").Last();
+			Assert.Equal("合计", total.Date);
+			Assert.Equal(new[] { 9, 3, 6 }, new[] { total.BetsCount, total.YesCount, total.NoCount });
+		}
+
+		[Fact]
+		public void JKKMTMEditor_OnASortingPlatform_KeepsTheBetText()
+		{
+			// The DD platform sorts typed bets; the sort rewrote the text from its own change event.
+			Class11.ptbase_0 = Class11.jallavik;
+			Class11.configurationStatus_0 = new ConfigurationStatus(new List<string> { "TXFFC" });
+			Class11.configurationStatus_0.Lottery = Class11.configurationStatus_0.LotteryDic["TXFFC"];
+			using (var editor = new FNJKKMTMLine())
+			{
+				editor.SetControlValue(new FNJKKMTM(""));
+				TextBoxBase bets = Get<TextBoxBase>(editor, "Txt_BetsValue");
+				bets.Text = "1 3 2";
+				Assert.Equal(Class1.sortNum("1 3 2", editor.PlayInfo, false, false, false), bets.Text);
+			}
+		}
+	}
+}
