@@ -88,14 +88,58 @@ namespace IntelligentPlanning.Tests
 			string file = window.SchemePath + "测试-遗漏出号.txt";
 			Assert.True(File.Exists(file));
 			Click("Ckb_EditScheme_Click");
+			// While editing, save is at hand and the list's import/export are not.
+			Assert.True(Get<Control>(window, "Ckb_SaveScheme").Enabled);
+			Assert.False(Get<Control>(window, "Ckb_ExportScheme").Enabled);
 			Get<TextBox>(Get<FNYLCHLine>(window, "FN_YLCH"), "Txt_YLValue").Text = "7";
 			Click("Ckb_SaveScheme_Click");
+			Assert.False(Get<Control>(window, "Ckb_SaveScheme").Enabled);
+			Assert.True(Get<Control>(window, "Ckb_ExportScheme").Enabled);
 			Assert.Contains("遗漏出号期数=7", File.ReadAllText(file));
 			Call("LoadSchemes", window.SchemePath, true);
 			Assert.Equal("7", ((FNYLCH)Class11.scaccountData_0.SchemeDic["测试"].fnbase_0).YLValue);
 			Answer(() => Click("Ckb_DeleteScheme_Click"));
 			Assert.False(File.Exists(file));
 			Assert.DoesNotContain("测试", Class11.list_8);
+		}
+
+		[Fact]
+		public void SchemeList_ClickAndTick_ActOnTheRowClicked()
+		{
+			Window();
+			AddScheme("丙", "定码轮换");
+			AddScheme("丁", "遗漏出号");
+			Get<TabControl>(window, "Tab_Main").SelectedTab = Get<TabPage>(window, "Tap_Scheme");
+			Application.DoEvents();
+			EgvGridView grid = Get<EgvGridView>(window, "Egv_SchemeList");
+			int row = Class11.list_8.IndexOf("丙");
+			MethodInfo raise(string pName) => typeof(DataGridView).GetMethod(pName, BindingFlags.Instance | BindingFlags.NonPublic);
+			// Mono raises CellClick on the mouse-down, before that click selects the row.
+			raise("OnCellClick").Invoke(grid, new object[] { new DataGridViewCellEventArgs(1, row) });
+			grid.ClearSelection();
+			grid.Rows[row].Selected = true;
+			Application.DoEvents();
+			Assert.Equal("丙", Get<TextBox>(window, "Txt_FNName").Text);
+			// Ticking a scheme selects it for betting and saves it at once.
+			grid.CurrentCell = grid.Rows[row].Cells[0];
+			raise("OnCellContentClick").Invoke(grid, new object[] { new DataGridViewCellEventArgs(0, row) });
+			Assert.True(Class11.scaccountData_0.SchemeDic["丙"].Selected);
+			Assert.Contains("方案选择=True", File.ReadAllText(window.SchemePath + "丙-定码轮换.txt"));
+		}
+
+		[Fact]
+		public void TimesCalculator_FromTheEditor_PutsItsTimesIntoTheScheme()
+		{
+			Window();
+			AddScheme("乙", "定码轮换");
+			// 计算倍投 in the editor opens the calculator on the scheme's plan.
+			Call("method_39", "1,3,9");
+			BTMain calculator = Get<BTMain>(window, "BT_Main");
+			DataGridViewRow last = Get<EgvGridView>(calculator, "Egv_TimesList").Rows.Cast<DataGridViewRow>().Last();
+			Assert.Equal(new object[] { "3", 9.0, "18", "26" }, last.Cells.Cast<DataGridViewCell>().Take(4).Select(c => c.Value));
+			calculator.Invoke(new Action(() => Answer(() => typeof(BTMain).GetMethod("Btn_ImportScheme_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(calculator, new object[] { null, EventArgs.Empty }))));
+			Assert.Equal(new[] { "1", "3", "9" }, Class11.scaccountData_0.SchemeDic["乙"].fnbase_0.BTPlanList);
+			Assert.Contains("倍投计划=1,3,9", File.ReadAllText(window.SchemePath + "乙-定码轮换.txt"));
 		}
 
 		[Fact]
