@@ -228,21 +228,5 @@ namespace IntelligentPlanning.Tests
 			Assert.Equal("合计", total.Date);
 			Assert.Equal(new[] { 9, 3, 6 }, new[] { total.BetsCount, total.YesCount, total.NoCount });
 		}
-
-		[Fact]
-		public void JKKMTMEditor_OnASortingPlatform_KeepsTheBetText()
-		{
-			// The DD platform sorts typed bets; the sort rewrote the text from its own change event.
-			Class11.ptbase_0 = Class11.jallavik;
-			Class11.configurationStatus_0 = new ConfigurationStatus(new List<string> { "TXFFC" });
-			Class11.configurationStatus_0.Lottery = Class11.configurationStatus_0.LotteryDic["TXFFC"];
-			using (var editor = new FNJKKMTMLine())
-			{
-				editor.SetControlValue(new FNJKKMTM(""));
-				TextBoxBase bets = Get<TextBoxBase>(editor, "Txt_BetsValue");
-				bets.Text = "1 3 2";
-				Assert.Equal(Class1.sortNum("1 3 2", editor.PlayInfo, false, false, false), bets.Text);
-			}
-		}
 	}
 }

@@ -1332,13 +1332,18 @@ namespace IntelligentPlanning.CustomControls
             // The count is refreshed before any re-sort, so it reflects the raw text. The re-sort
             // then triggers another count.
             UpdateBetsValueCount();
-            string text = Txt_BetsValue.Text;
-            // The text is sorted here with the last flag false, while Leave passes true. It is
-            // rewritten only when sorting changes it, as the rewrite raises TextChanged again.
-            if (Class1.IsSortNumPlatform && Class1.sortNum(text, PlayInfo, false, false, false) != text)
+            if (Class1.IsSortNumPlatform)
             {
-                Txt_BetsValue.Clear();
-                Txt_BetsValue.AppendText(Class1.sortNum(text, PlayInfo, false, false, false));
+                string text = Txt_BetsValue.Text;
+                // The text is sorted here with the last flag false, while Leave passes true.
+                // Only a text that sorting changes is rewritten: Clear and AppendText raise
+                // TextChanged again, and the sorted text then stays as it is.
+                string sorted = Class1.sortNum(text, PlayInfo, false, false, false);
+                if (sorted != text)
+                {
+                    Txt_BetsValue.Clear();
+                    Txt_BetsValue.AppendText(sorted);
+                }
             }
         }
 
