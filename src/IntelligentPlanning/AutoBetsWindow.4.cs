@@ -685,7 +685,7 @@ namespace IntelligentPlanning
                 this.Tab_Main.Enabled = true;
                 Class11.ptbase_0.AnalysisVerifyCode = true;
                 RefreshPTLogin();
-                Class11.ptbase_0.GetAccountsMem(Class11.configurationStatus_0.Lottery.Type, Class11.scaccountData_0);
+                method_51();
                 // FN_KMTM is rebuilt before the scheme is loaded and shown, so the scheme appears
                 // in a panel that matches the lottery group.
                 reloadFN();

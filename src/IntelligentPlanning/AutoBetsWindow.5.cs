@@ -87,10 +87,10 @@ namespace IntelligentPlanning
 				}
 				Class11.ptbase_0.UserID = Class11.scaccountData_0.PTID;
 				// A LineIndex of -1 means no line was chosen yet, so the row selected in the line
-				// grid is used. This needs at least one selected row.
+				// grid is used, else the first line (the hidden grid has no selection).
 				if (Class11.ptbase_0.LineIndex == -1)
 				{
-					Class11.ptbase_0.LineIndex = this.Egv_PTLineList.SelectedRows[0].Index;
+					Class11.ptbase_0.LineIndex = this.getLineSelectIndex() ?? 0;
 				}
 				// LoginUrl is derived from LineIndex, so it has to be resolved after the index
 				// above.
