@@ -24,6 +24,9 @@ namespace IntelligentPlanning
 
 		private List<string> openDataList = new List<string>();
 
+		/// <summary>Lines tried in a row by failed logins (each tries the next line once).</summary>
+		private int lineTries;
+
 		public Class14(string pLotteryID, PTBase pPT)
 		{
 			lotteryID = pLotteryID;
@@ -34,7 +37,8 @@ namespace IntelligentPlanning
 
 		/// <summary>
 		/// Logs in on a background thread: success goes to gdelegate1_0 (OnPlatformLogin), a
-		/// failure or a cancel (Class11.bool_5) to removeLoginLockDelegate_0 with the reason.
+		/// failure or a cancel (Class11.bool_5) to removeLoginLockDelegate_0 with the reason; when
+		/// the line does not answer, loginMainDelegate_0 then tries the next untried line.
 		/// </summary>
 		public void method_3()
 		{
@@ -55,14 +59,25 @@ namespace IntelligentPlanning
 				ptbase_0.IsLoginRun = false;
 				if (flag && !Class11.bool_5)
 				{
+					lineTries = 0;
 					Post(delegate
 					{
 						Class11.gdelegate1_0(pHint);
 					});
 					method_2();
 				}
+				else if (!Class11.bool_5 && ++lineTries < ptbase_0.LineList.Count && !ptbase_0.SpeedLineMain(ptbase_0.GetIndexLine()))
+				{
+					// The line does not answer: the window logs in again on the next line.
+					Post(delegate
+					{
+						Class11.removeLoginLockDelegate_0(pHint);
+						Class11.loginMainDelegate_0(true, "");
+					});
+				}
 				else
 				{
+					lineTries = 0;
 					Post(delegate
 					{
 						Class11.removeLoginLockDelegate_0(Class11.bool_5 ? "已取消登录" : pHint);
