@@ -1467,13 +1467,11 @@ namespace IntelligentPlanning
             this.vlsMqSojrp.AutoSize = true;
             this.vlsMqSojrp.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.PK_CodeSmall.Name = "PK_CodeSmall";
-            this.PK_CodeSmall.Dock = System.Windows.Forms.DockStyle.Fill;
             this.Pnl_CurrentCode2.Name = "Pnl_CurrentCode2";
             this.Pnl_CurrentCode2.AutoSize = true;
             this.Pnl_CurrentCode2.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.Pnl_CurrentCode2.Visible = false;
             this.PK6CodeSmall.Name = "PK6CodeSmall";
-            this.PK6CodeSmall.Dock = System.Windows.Forms.DockStyle.Fill;
             this.Pnl_PK6OpenCode.Name = "Pnl_PK6OpenCode";
             this.Pnl_PK6OpenCode.AutoSize = true;
             this.Pnl_PK6OpenCode.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
