@@ -164,8 +164,21 @@ namespace IntelligentPlanning
             }
         }
 
+        /// <summary>Ends the platform session while its token is still held.</summary>
+        public override void QuitPT()
+        {
+            if (string.IsNullOrEmpty(HttpHelper.BetsToken))
+            {
+                return;
+            }
+            string responseText = "";
+            HttpHelper.GetResponse1(ref responseText, GetLine() + "/api/Member/Logout", "POST", string.Empty, GetIndexLine(), 10000, "UTF-8", true);
+        }
+
+        /// <summary>The window resets the session before Class14 ends it, so the platform is told here first.</summary>
         public override void DefaultOption()
         {
+            QuitPT();
             base.DefaultOption();
             tokenTime = DateTime.MinValue;
             lock (betTypeDic)
