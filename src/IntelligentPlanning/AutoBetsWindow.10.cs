@@ -1275,6 +1275,8 @@ namespace IntelligentPlanning
                     }
                 }
             }
+            // The bet loop (method_97) refreshes the balance and the plan view after a round that placed bets.
+            autoBets_0.IsBetsYes = betsPlaced;
         }
 
     }

@@ -453,6 +453,7 @@ namespace IntelligentPlanning
 				this.IsDQ = false;
 				this.IsBetsTime = false;
 				this.IsOutLoop = false;
+				this.IsBetsYes = false;
 				this.IsStopAddFN = false;
 				this.BetsNumber = 0;
 				this.EndTime = "";
