@@ -62,6 +62,19 @@ namespace IntelligentPlanning.Tests
 		}
 
 		[Fact]
+		public void Logout_EndsThePlatformSession()
+		{
+			JALLAVIK pt = LoggedIn();
+			string token = HttpHelper.BetsTokenValue, text = "";
+			pt.DefaultOption();
+			Assert.Equal("", HttpHelper.BetsTokenValue);
+			HttpHelper.BetsTokenKey = "Authorization";
+			HttpHelper.BetsTokenValue = token;
+			Assert.Equal(System.Net.HttpStatusCode.Unauthorized, HttpHelper.GetResponse1(ref text, pt.GetAccountsMemLine(LotteryType.TXFFC), "GET", "", ""));
+			HttpHelper.BetsTokenValue = "";
+		}
+
+		[Fact]
 		public void Draws_AndCountdown_FollowTheStandInsIssue()
 		{
 			JALLAVIK pt = LoggedIn();
