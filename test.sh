@@ -12,7 +12,7 @@ dotnet build -nologo -v q stubs/StandIn/StandIn.csproj -o "$out/standin"
 mono "$out/standin/StandIn.exe" --platform "$platform_port" --vendor "$vendor_port" --data stubs/StandIn/data > "$out/standin.log" 2>&1 &
 standin=$!
 trap 'kill $standin 2>/dev/null || true' EXIT
-export STANDIN_LOG="$PWD/$out/standin.log"
+export STANDIN_LOG="$(cd "$out" && pwd)/standin.log"
 export STANDIN_PLATFORM_URL="http://127.0.0.1:$platform_port"
 export INTELLIGENTPLANNING_VENDOR_URL="http://127.0.0.1:$vendor_port/"
 for i in $(seq 50); do curl -sf "${INTELLIGENTPLANNING_VENDOR_URL}api/Synchronize/OBVELIX" >/dev/null && break; sleep 0.2; done
