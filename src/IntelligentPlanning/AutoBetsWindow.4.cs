@@ -497,6 +497,7 @@ namespace IntelligentPlanning
                 Class11.AppVer = AppInfo.AppVer;
                 Class11.ptbase_0 = Class11.valvolia;
             }
+            Class11.ApplyVendorUrlSetting();
             // The plan panels must exist before InitializeComponent, which may reference these
             // fields. They are added to Pnl_SchemeInfo further down.
             this.FN_JKKMTM = new FNJKKMTMLine();
@@ -613,15 +614,15 @@ namespace IntelligentPlanning
             Class11.refreshUserMainDelegate_0 = method_50;
             Class11.refreshLSDataDelegate_0 = method_129;
             Class11.refreshLSDataLaterDelegate_0 = method_130;
-            Class11.refreshTJDataDelegate_0 = method_142;
-            Class11.refreshTJDataLaterDelegate_0 = method_143;
+            Class11.refreshTJDataDelegate_0 = refreshTJData;
+            Class11.refreshTJDataLaterDelegate_0 = refreshTJDataLater;
             Class11.gdelegate1_0 = OnPlatformLogin;
-            Class11.loadConfigurationDelegate_0 = method_17;
-            Class11.loadConfigurationLaterDelegate_0 = method_18;
+            Class11.loadConfigurationDelegate_0 = LoadConfigurationInfo;
+            Class11.loadConfigurationLaterDelegate_0 = LoadConfigurationInfoLater;
             Class11.refreshLoginHintDelegate_0 = method_7;
-            Class11.btimportDelegate_0 = method_36;
-            Class11.tbtoBTFNDelegate_0 = method_37;
-            Class11.bttoBTFNDelegate_0 = method_38;
+            Class11.btimportDelegate_0 = ImportBetsToScheme;
+            Class11.tbtoBTFNDelegate_0 = ImportTimesToScheme;
+            Class11.bttoBTFNDelegate_0 = ImportLineToScheme;
             Class11.autoBetsMainDelegate_0 = method_90;
             // The speed-line callback is assigned last; the order of these assignments has no
             // effect on one another.
@@ -655,7 +656,7 @@ namespace IntelligentPlanning
                 method_58(false, "");
                 method_96(true);
                 method_68();
-                method_46();
+                ShowBalanceLoading();
                 this.SetPTLoginCountData();
                 this.SetLotteryLoginCountData();
                 Class1.smethod_168("登录成功");
@@ -683,13 +684,13 @@ namespace IntelligentPlanning
                 // Enabling the tabs here is the counterpart of disabling them in the constructor.
                 this.Tab_Main.Enabled = true;
                 Class11.ptbase_0.AnalysisVerifyCode = true;
-                method_43();
+                RefreshPTLogin();
                 Class11.ptbase_0.GetAccountsMem(Class11.configurationStatus_0.Lottery.Type, Class11.scaccountData_0);
                 // FN_KMTM is rebuilt before the scheme is loaded and shown, so the scheme appears
                 // in a panel that matches the lottery group.
                 reloadFN();
-                method_113(SchemePath, true);
-                ConfigurationStatus.Scheme scheme = method_118("");
+                LoadSchemes(SchemePath, true);
+                ConfigurationStatus.Scheme scheme = GetScheme("");
                 // When method_118 returns no scheme, nothing is shown and the panels keep their
                 // current contents.
                 if (scheme != null)
