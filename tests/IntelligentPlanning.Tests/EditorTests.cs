@@ -53,6 +53,12 @@ namespace IntelligentPlanning.Tests
 			Type editorType = typeof(FNBaseLine).Assembly.GetType("IntelligentPlanning.CustomControls.FN" + pKind + "Line");
 			FNBase scheme = (FNBase)Activator.CreateInstance(modelType, "");
 			pComplete(scheme);
+			// Shared settings away from their defaults, so a mix-up in the common part shows.
+			scheme.IsBetsZJ = false;
+			scheme.Mode = SchemeMode.LGNHH;
+			scheme.ModeExpect = 3;
+			scheme.KSStopSelect = true;
+			scheme.KSStopValue = "300";
 			using (var editor = (FNBaseLine)((pKind == "KMTM") ? Activator.CreateInstance(editorType, new object[] { false }) : Activator.CreateInstance(editorType)))
 			{
 				string error = "";
