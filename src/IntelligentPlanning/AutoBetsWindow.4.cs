@@ -44,7 +44,7 @@ namespace IntelligentPlanning
 
         private string Biaoshi = AppInfo.Biaoshi;
 
-        private IContainer components = null;
+        private IContainer icontainer_0 = null;
 
         private bool mainFlag = false;
 
@@ -60,23 +60,23 @@ namespace IntelligentPlanning
 
         private List<ComboBox> comboBoxList = null;
 
-        private Dictionary<string, ConfigurationStatus.PTLine> ptLineMap = new Dictionary<string, ConfigurationStatus.PTLine>();
+        private Dictionary<string, ConfigurationStatus.PTLine> dictionary_0 = new Dictionary<string, ConfigurationStatus.PTLine>();
 
-        private Dictionary<string, ConfigurationStatus.AutoBets> autoBetsMap = new Dictionary<string, ConfigurationStatus.AutoBets>();
+        private Dictionary<string, ConfigurationStatus.AutoBets> dictionary_1 = new Dictionary<string, ConfigurationStatus.AutoBets>();
 
         private List<string> nameList = new List<string>();
 
         private Dictionary<string, string> textMap = new Dictionary<string, string>();
 
-        private List<ConfigurationStatus.LSDataView> lsDataViews = new List<ConfigurationStatus.LSDataView>();
+        private List<ConfigurationStatus.LSDataView> list_8 = new List<ConfigurationStatus.LSDataView>();
 
-        private List<ConfigurationStatus.TJDataView1> tjDataViews1 = new List<ConfigurationStatus.TJDataView1>();
+        private List<ConfigurationStatus.TJDataView1> tjdataList1 = new List<ConfigurationStatus.TJDataView1>();
 
-        private List<ConfigurationStatus.TJDataView2> tjDataViews2 = new List<ConfigurationStatus.TJDataView2>();
+        private List<ConfigurationStatus.TJDataView2> tjdataList2 = new List<ConfigurationStatus.TJDataView2>();
 
         private Dictionary<string, string> valueMap = new Dictionary<string, string>();
 
-        private Dictionary<string, int> countMap = new Dictionary<string, int>();
+        private Dictionary<string, int> dictionary_4 = new Dictionary<string, int>();
 
         private List<string> keyList = new List<string>();
 
@@ -90,7 +90,7 @@ namespace IntelligentPlanning
 
         private string hintText = "";
 
-        private List<ConfigurationStatus.ShowTap> showTaps = new List<ConfigurationStatus.ShowTap>();
+        private List<ConfigurationStatus.ShowTap> list_14 = new List<ConfigurationStatus.ShowTap>();
 
         private string[] startupArgs = null;
 

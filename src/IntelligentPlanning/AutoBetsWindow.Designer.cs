@@ -2004,7 +2004,6 @@ namespace IntelligentPlanning
             this.PerformLayout();
         }
 
-        private System.ComponentModel.IContainer icontainer_0;
         private System.Windows.Forms.ToolTip toolTip_0;
         private System.Windows.Forms.ErrorProvider errorProvider_0;
         private System.Windows.Forms.Timer timer_0;

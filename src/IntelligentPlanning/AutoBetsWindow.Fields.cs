@@ -64,32 +64,21 @@ namespace IntelligentPlanning
 
         private bool PlanViewReadOnlyPrize;
 
-        /// <summary>Platform lines by platform name.</summary>
-        private Dictionary<string, ConfigurationStatus.PTLine> dictionary_0 = new Dictionary<string, ConfigurationStatus.PTLine>();
 
-        /// <summary>Saved auto-bet plans by file name.</summary>
-        private Dictionary<string, ConfigurationStatus.AutoBets> dictionary_1 = new Dictionary<string, ConfigurationStatus.AutoBets>();
 
         /// <summary>Draw expects already handled by the plan view.</summary>
         private Dictionary<string, string> dictionary_3 = new Dictionary<string, string>();
 
-        /// <summary>Per-scheme counters of the statistics run, by ZuKey.</summary>
-        private Dictionary<string, int> dictionary_4 = new Dictionary<string, int>();
 
         /// <summary>Number-choosing kinds offered for the current lottery group.</summary>
         private List<string> list_7 = new List<string>();
 
-        private List<ConfigurationStatus.LSDataView> list_8 = new List<ConfigurationStatus.LSDataView>();
 
-        /// <summary>Rows of the two statistics grids.</summary>
-        private List<ConfigurationStatus.TJDataView1> tjdataList1 = new List<ConfigurationStatus.TJDataView1>();
 
-        private List<ConfigurationStatus.TJDataView2> tjdataList2 = new List<ConfigurationStatus.TJDataView2>();
 
         /// <summary>Keys of bets that failed, so a failure is reported once.</summary>
         private List<string> list_11 = new List<string>();
 
-        private List<ConfigurationStatus.ShowTap> list_14 = new List<ConfigurationStatus.ShowTap>();
 
         /// <summary>Every page of Tab_Main that can be shown or hidden, in its default order.</summary>
         private List<TabPage> list_16 = new List<TabPage>();
