@@ -622,6 +622,11 @@ namespace IntelligentPlanning
 		public static void smethod_397(DataGridView pGrid, int pRowCount)
 		{
 			pGrid.RowCount = Math.Max(0, pRowCount);
+			// As .NET's grid does once it has rows: the first row is current, so a selection exists.
+			if (pGrid.RowCount > 0 && pGrid.SelectedRows.Count == 0 && pGrid.SelectionMode == DataGridViewSelectionMode.FullRowSelect)
+			{
+				pGrid.Rows[0].Selected = true;
+			}
 			pGrid.Invalidate();
 		}
 
