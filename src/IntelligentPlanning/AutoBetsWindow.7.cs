@@ -131,6 +131,7 @@ namespace IntelligentPlanning
 				{
 				}
 				this.method_93(taskName);
+				autoBets.PlanRun = false;
 				autoBets.DefaultOption(true);
 			}
 			catch (Exception ex)

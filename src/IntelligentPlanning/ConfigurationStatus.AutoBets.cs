@@ -302,7 +302,7 @@ namespace IntelligentPlanning
 				int result = 0;
 				foreach (ConfigurationStatus.SCPlan plan in this.SettledPlanList)
 				{
-					num = (plan.IsWin == pIsWin) ? (num + 1) : 0;
+					num = (plan.CheckPlanStringIsWIn() == pIsWin) ? (num + 1) : 0;
 					result = Math.Max(result, num);
 				}
 				return result;
@@ -336,7 +336,7 @@ namespace IntelligentPlanning
 					{
 						return "0.00%";
 					}
-					double num = (double)settledPlanList.Count((ConfigurationStatus.SCPlan t) => t.IsWin) / (double)settledPlanList.Count;
+					double num = (double)settledPlanList.Count((ConfigurationStatus.SCPlan t) => t.CheckPlanStringIsWIn()) / (double)settledPlanList.Count;
 					return num.ToString("0.00%");
 				}
 			}
