@@ -864,7 +864,8 @@ public partial class AutoBetsWindow : Form
 			double num = autoBets.PlanGain(pIgnoreLock, sCPlan);
 			double num2 = autoBets.PlanMoney(pIgnoreLock, sCPlan);
 			// The first plan seen for a period sets the totals. Later plans for the same period
-			// only add to Gain, Money and FNCount.
+			// add to Gain, Money and FNCount; in the oldest-first view a later plan settled later,
+			// so its running totals (all schemes up to this period) replace the first one's.
 			if (!Class11.dictionary_13.ContainsKey(currentExpect))
 			{
 				ConfigurationStatus.QSGain qSGain = new ConfigurationStatus.QSGain();
@@ -880,6 +881,11 @@ public partial class AutoBetsWindow : Form
 			qSGain2.Gain += num;
 			qSGain2.Money += num2;
 			qSGain2.FNCount++;
+			if (!Ckb_BetsSort.Checked)
+			{
+				qSGain2.TotalGain = sCPlan.GetTotalFNGain(pIgnoreLock);
+				qSGain2.TotalMoney = sCPlan.GetTotalFNMoney(pIgnoreLock);
+			}
 		}
 		if (Class11.frmQSGain_0 == null)
 		{

@@ -1335,10 +1335,15 @@ namespace IntelligentPlanning.CustomControls
             if (Class1.IsSortNumPlatform)
             {
                 string text = Txt_BetsValue.Text;
-                Txt_BetsValue.Clear();
                 // The text is sorted here with the last flag false, while Leave passes true.
-                // AppendText raises TextChanged again on the sorted text.
-                Txt_BetsValue.AppendText(Class1.sortNum(text, PlayInfo, false, false, false));
+                // Only a text that sorting changes is rewritten: Clear and AppendText raise
+                // TextChanged again, and the sorted text then stays as it is.
+                string sorted = Class1.sortNum(text, PlayInfo, false, false, false);
+                if (sorted != text)
+                {
+                    Txt_BetsValue.Clear();
+                    Txt_BetsValue.AppendText(sorted);
+                }
             }
         }
 
