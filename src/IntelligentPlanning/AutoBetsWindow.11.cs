@@ -55,6 +55,14 @@ namespace IntelligentPlanning
 								bool hasLottery = plan.LotteryName != null;
 								if (hasLottery)
 								{
+									// The stake of a settled plan is not in the record; it is
+									// counted again from its numbers and multipliers, as method_104 does.
+									if (!plan.CheckPlanIsWait())
+									{
+										List<ConfigurationStatus.SCPlan> views = new List<ConfigurationStatus.SCPlan>();
+										this.method_74(plan, views, null);
+										plan.TotalMoney = views.Sum((ConfigurationStatus.SCPlan t) => t.FNAutoTotalMoney);
+									}
 									autoBets.PlanList.Add(plan);
 								}
 							}
