@@ -41,6 +41,7 @@ namespace IntelligentPlanning.Tests
 			string hint = "";
 			Assert.True(pt.WebLoginMain("u1", "pass123", ref hint), hint);
 			pt.PTLoginStatus = true;
+			Class11.scaccountData_0.ID = Class11.scaccountData_0.PTID = pt.UserID = "u1";
 			Class11.scaccountData_0.SchemeDic.Clear();
 			Class11.list_8.Clear();
 			foreach (string[] item in new[] { new[] { "方案3", "定码轮换" }, new[] { "方案8", "随机出号" } })
@@ -52,23 +53,87 @@ namespace IntelligentPlanning.Tests
 			return window;
 		}
 
-		[Fact]
-		public void AutoBets_BetsEachSelectedSchemeOnThePlatformWithItsMultiplier()
+		/// <summary>One period's bets of the two schemes, as the betting loop places them.</summary>
+		private static AutoBets BetOnePeriod(AutoBetsWindow pWindow)
 		{
-			AutoBetsWindow window = LoggedInWindow();
-			AutoBets autoBets = (AutoBets)Call(window, "method_94", "");
-			Assert.True((bool)Call(window, "method_85", autoBets));
+			AutoBets autoBets = (AutoBets)Call(pWindow, "method_94", "");
+			Assert.True((bool)Call(pWindow, "method_85", autoBets));
 			((DDYL)Class11.ptbase_0).GetIssueInfo(Class11.configurationStatus_0.Lottery.Type);
 			autoBets.Expect = Class11.ptbase_0.Expect;
-			Assert.True((bool)Call(window, "method_98", autoBets), autoBets.ErrorState);
-			Call(window, "method_99", autoBets);
+			Assert.True((bool)Call(pWindow, "method_98", autoBets), autoBets.ErrorState);
+			Call(pWindow, "method_99", autoBets);
 			Assert.Equal("投注成功", autoBets.PTState);
+			return autoBets;
+		}
+
+		/// <summary>
+		/// The period is drawn with 万位 on a number 方案8 bet and 方案3 ("1 2 3") did not, and settled.
+		/// </summary>
+		private static void Draw(AutoBetsWindow pWindow, AutoBets pBets)
+		{
+			SCPlan random = pBets.PlanList.Single(t => t.FNName == "方案8");
+			string wan = random.GetPTNumberList(null).SelectMany(t => t.Split(',')).First(t => t != "1" && t != "2" && t != "3");
+			List<string> code = new List<string> { wan, "0", "0", "0", "0" };
+			Class11.list_0.Insert(0, new OpenData { Expect = pBets.Expect, Code = string.Join(",", code), CodeList = code, Time = DateTime.Now });
+			Call(pWindow, "method_103");
+		}
+
+		[Fact]
+		public void AutoBets_BetsEachSelectedSchemeWithItsMultiplier_SettlesTheDraw_AndStopsByRuleAndButton()
+		{
+			AutoBetsWindow window = LoggedInWindow();
+			AutoBets autoBets = BetOnePeriod(window);
 			Assert.Equal(new[] { "方案3", "方案8" }, autoBets.PlanList.Select(t => t.FNName).OrderBy(t => t));
 			List<PTBetRecord> records = Class11.ptbase_0.QueryBetRecords(Class11.configurationStatus_0.Lottery.Type, DateTime.Now.AddMinutes(-5), DateTime.Now.AddMinutes(5), new List<string> { autoBets.Expect });
 			// Both schemes bet 定位胆万位 in 分 (0.02 a bet) at the first step of their times plan (x2).
 			Assert.Equal(0.12, records.Single(t => t.Content == "1,2,3").Amount, 4);
 			Assert.Equal(0.2, records.Single(t => t.Content.Split(',').Length == 5).Amount, 4);
 			Assert.All(records, t => Assert.Equal("定位胆万位", t.PlayName));
+
+			Draw(window, autoBets);
+			// A hit pays 19.6 a 2-yuan bet: 0.196 in 分, x2.
+			Assert.Equal(new[] { "挂", "中" }, autoBets.PlanList.OrderBy(t => t.FNName).Select(t => t.State));
+			Assert.Equal(new[] { -0.12, 0.192 }, autoBets.PlanList.OrderBy(t => t.FNName).Select(t => Math.Round(t.Gain, 4)));
+			Assert.Equal(0.072, autoBets.Gain(false), 4);
+
+			// 盈利停投 0.05: the gain of 0.072 blocks the next bet.
+			Field<TextBox>(window, "Txt_YLStopBets").Text = "0.05";
+			Call(window, "method_98", autoBets);
+			Assert.False(window.method_102(autoBets, autoBets.PlanList[0], autoBets.BetsSchemeDic[autoBets.PlanList[0].FNName]));
+			Assert.Equal("目前总盈利不在设定的投注范围内", autoBets.ErrorState);
+
+			// The stop button (method_90's stop branch) ends the run: the panel shows 开启 again.
+			autoBets.PlanRun = true;
+			Call(window, "method_92", autoBets);
+			Assert.False(autoBets.PlanRun);
+		}
+
+		[Fact]
+		public void BetList_KeepsStakesAndResultsOverARestart_ShowsThePeriodGain_AndClears()
+		{
+			AutoBetsWindow window = LoggedInWindow();
+			AutoBets autoBets = BetOnePeriod(window);
+			Draw(window, autoBets);
+			// The list view as RefreshPlanView builds it (oldest first), then 趋势盈亏.
+			Call(window, "ComputePlanView", autoBets);
+			window.RefreshQSGain(false);
+			QSGain period = Class11.dictionary_13[autoBets.Expect];
+			Class11.frmQSGain_0.Close();
+			Assert.Equal(new[] { 2, 0.32, 0.072, 0.32, 0.072 }, new[] { period.FNCount, period.Money, period.Gain, period.TotalMoney, period.TotalGain }.Select(t => Math.Round(Convert.ToDouble(t), 4)));
+
+			// A restart reloads the list from its file: stakes and hit counts stand.
+			autoBets.PlanRun = true;
+			Call(window, "method_101", false);
+			Call(window, "method_100");
+			AutoBets reloaded = (AutoBets)Call(window, "method_94", "");
+			Assert.NotSame(autoBets, reloaded);
+			Assert.Equal(0.32, reloaded.Money(false), 4);
+			Assert.Equal(0.072, reloaded.Gain(false), 4);
+			Assert.Equal(new[] { 1, 1 }, new[] { reloaded.MaxLZ, reloaded.MaxLG });
+			Assert.Equal("50.00%", reloaded.ZQL);
+
+			Call(window, "method_105", false);
+			Assert.Empty(((AutoBets)Call(window, "method_94", "")).PlanList);
 		}
 
 		[Fact]
