@@ -137,6 +137,40 @@ namespace IntelligentPlanning.Tests
 		}
 
 		[Fact]
+		public void Simulation_ReplaysMadeDrawsWithPaperBetsAndNoPlatformBet()
+		{
+			AutoBetsWindow window = LoggedInWindow();
+			LotteryType type = Class11.configurationStatus_0.Lottery.Type;
+			int platformBets = Class11.ptbase_0.QueryBetRecords(type, DateTime.Now.AddHours(-1), DateTime.Now.AddHours(1), null).Count;
+			// Ten made draws, newest first; 万位 runs 9,8,...,0.
+			List<string> draws = Enumerable.Range(0, 10).Select(i => (9 - i) + ",5,5,5,5\t20261218-" + (10 - i).ToString("0000")).ToList();
+			window.LoadDataList(draws);
+			Field<ComboBox>(window, "Cbb_MNYZExpect1").Text = "20261218-0001";
+			Field<ComboBox>(window, "Cbb_MNYZExpect2").Text = "最新一期";
+			Field<CheckBox>(window, "Ckb_MNYZ").Checked = true;
+			AutoBets autoBets = (AutoBets)Call(window, "method_94", "");
+			Call(window, "method_90", false);
+			for (DateTime end = DateTime.Now.AddSeconds(60); autoBets.PlanRun && DateTime.Now < end; System.Threading.Thread.Sleep(10))
+			{
+				Application.DoEvents();
+			}
+			Assert.False(autoBets.PlanRun);
+			Assert.True(Field<CheckBox>(window, "Ckb_MNBets").Checked);
+			// 方案3 bets "1 2 3" on 万位 every replayed period, on paper, and hits when 万位 is 1-3.
+			List<SCPlan> plans = autoBets.PlanList.Where(t => t.FNName == "方案3").ToList();
+			Assert.Equal(10, plans.Count);
+			foreach (SCPlan plan in plans)
+			{
+				Assert.True(plan.IsMNBets);
+				string wan = plan.Code.Split(',')[0];
+				Assert.Equal(wan == "1" || wan == "2" || wan == "3" ? "中" : "挂", plan.State);
+			}
+			Assert.Equal(0.0, autoBets.Gain(false));
+			Assert.NotEqual(0.0, autoBets.Gain(true));
+			Assert.Equal(platformBets, Class11.ptbase_0.QueryBetRecords(type, DateTime.Now.AddHours(-1), DateTime.Now.AddHours(1), null).Count);
+		}
+
+		[Fact]
 		public void JkKmtmEditor_SortsTypedNumbersWithoutEndlessRewrites()
 		{
 			UseLottery("TXFFC");
