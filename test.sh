@@ -12,10 +12,11 @@ dotnet build -nologo -v q stubs/StandIn/StandIn.csproj -o "$out/standin"
 mono "$out/standin/StandIn.exe" --platform "$platform_port" --vendor "$vendor_port" --data stubs/StandIn/data > "$out/standin.log" 2>&1 &
 standin=$!
 trap 'kill $standin 2>/dev/null || true' EXIT
-export STANDIN_LOG="$PWD/$out/standin.log"
+export STANDIN_LOG="$(cd "$out" && pwd)/standin.log"
 export STANDIN_PLATFORM_URL="http://127.0.0.1:$platform_port"
 export INTELLIGENTPLANNING_VENDOR_URL="http://127.0.0.1:$vendor_port/"
 for i in $(seq 50); do curl -sf "${INTELLIGENTPLANNING_VENDOR_URL}api/Synchronize/OBVELIX" >/dev/null && break; sleep 0.2; done
+kill -0 $standin 2>/dev/null || { cat "$out/standin.log"; echo "the stand-in servers did not start"; exit 1; }
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 set +e
 xvfb-run -a -s "-screen 0 1600x1000x24" mono "$runner" "$out/tests/IntelligentPlanning.Tests.dll" -noappdomain -noshadow "$@" | tee "$out/test-output.txt"

@@ -1468,13 +1468,11 @@ namespace IntelligentPlanning
             this.vlsMqSojrp.AutoSize = true;
             this.vlsMqSojrp.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.PK_CodeSmall.Name = "PK_CodeSmall";
-            this.PK_CodeSmall.Dock = System.Windows.Forms.DockStyle.Fill;
             this.Pnl_CurrentCode2.Name = "Pnl_CurrentCode2";
             this.Pnl_CurrentCode2.AutoSize = true;
             this.Pnl_CurrentCode2.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.Pnl_CurrentCode2.Visible = false;
             this.PK6CodeSmall.Name = "PK6CodeSmall";
-            this.PK6CodeSmall.Dock = System.Windows.Forms.DockStyle.Fill;
             this.Pnl_PK6OpenCode.Name = "Pnl_PK6OpenCode";
             this.Pnl_PK6OpenCode.AutoSize = true;
             this.Pnl_PK6OpenCode.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
@@ -2007,7 +2005,6 @@ namespace IntelligentPlanning
             this.PerformLayout();
         }
 
-        private System.ComponentModel.IContainer icontainer_0;
         private System.Windows.Forms.ToolTip toolTip_0;
         private System.Windows.Forms.ErrorProvider errorProvider_0;
         private System.Windows.Forms.Timer timer_0;

@@ -302,7 +302,7 @@ namespace IntelligentPlanning
 				int result = 0;
 				foreach (ConfigurationStatus.SCPlan plan in this.SettledPlanList)
 				{
-					num = (plan.IsWin == pIsWin) ? (num + 1) : 0;
+					num = (plan.CheckPlanStringIsWIn() == pIsWin) ? (num + 1) : 0;
 					result = Math.Max(result, num);
 				}
 				return result;
@@ -336,7 +336,7 @@ namespace IntelligentPlanning
 					{
 						return "0.00%";
 					}
-					double num = (double)settledPlanList.Count((ConfigurationStatus.SCPlan t) => t.IsWin) / (double)settledPlanList.Count;
+					double num = (double)settledPlanList.Count((ConfigurationStatus.SCPlan t) => t.CheckPlanStringIsWIn()) / (double)settledPlanList.Count;
 					return num.ToString("0.00%");
 				}
 			}
@@ -453,6 +453,7 @@ namespace IntelligentPlanning
 				this.IsDQ = false;
 				this.IsBetsTime = false;
 				this.IsOutLoop = false;
+				this.IsBetsYes = false;
 				this.IsStopAddFN = false;
 				this.BetsNumber = 0;
 				this.EndTime = "";
