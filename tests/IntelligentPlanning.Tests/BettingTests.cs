@@ -25,12 +25,15 @@ namespace IntelligentPlanning.Tests
 		private static object Call(object pOwner, string pName, params object[] pArgs) => pOwner.GetType().GetMethod(pName, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).Invoke(pOwner, pArgs);
 
 		/// <summary>
-		/// The main window as the user has it after start and login on the stand-in (u1), 腾讯分分彩,
+		/// The main window as the user has it after start and login on the stand-in (u1, or u2 who answers
+		/// the security question), 腾讯分分彩,
 		/// with two default schemes selected, 方案3 (定码轮换, "1 2 3") and 方案8 (随机出号, 5 numbers), both
 		/// 定位胆万位 in 分 with the times plan 2,4,8,..., and the bet list empty.
 		/// </summary>
-		private static AutoBetsWindow LoggedInWindow()
+		private static AutoBetsWindow LoggedInWindow(string pID = "u1", string pPassword = "pass123")
 		{
+			// A replay or paper run of an earlier test leaves its global switches on.
+			Class11.bool_19 = Class11.bool_20 = false;
 			AutoBetsWindow window = new AutoBetsWindow(new string[0]);
 			IntPtr handle = window.Handle;
 			Call(window, "AutoBetsWindow_Load", null, EventArgs.Empty);
@@ -39,9 +42,10 @@ namespace IntelligentPlanning.Tests
 			pt.LineList = new List<string> { StandIn.PlatformUrl };
 			pt.LineIndex = 0;
 			string hint = "";
-			Assert.True(pt.WebLoginMain("u1", "pass123", ref hint), hint);
+			Class11.gdelegate0_0 = question => "杭州";
+			Assert.True(pt.WebLoginMain(pID, pPassword, ref hint), hint);
 			pt.PTLoginStatus = true;
-			Class11.scaccountData_0.ID = Class11.scaccountData_0.PTID = pt.UserID = "u1";
+			Class11.scaccountData_0.ID = Class11.scaccountData_0.PTID = pt.UserID = pID;
 			Class11.scaccountData_0.SchemeDic.Clear();
 			Class11.list_8.Clear();
 			foreach (string[] item in new[] { new[] { "方案3", "定码轮换" }, new[] { "方案8", "随机出号" } })
@@ -168,6 +172,40 @@ namespace IntelligentPlanning.Tests
 			Assert.Equal(0.0, autoBets.Gain(false));
 			Assert.NotEqual(0.0, autoBets.Gain(true));
 			Assert.Equal(platformBets, Class11.ptbase_0.QueryBetRecords(type, DateTime.Now.AddHours(-1), DateTime.Now.AddHours(1), null).Count);
+		}
+
+		[Fact]
+		public void Reconcile_F9RunMatchesTheBetListWithThePlatformRecordsAndWritesTheReport()
+		{
+			// u2 has this period's bets to itself (the other tests bet as u1).
+			AutoBetsWindow window = LoggedInWindow("u2", "pass456");
+			AutoBets autoBets = BetOnePeriod(window);
+			// The stand-in draws the issue on the minute and settles the bets; the window gets the draw.
+			LotteryType type = Class11.configurationStatus_0.Lottery.Type;
+			List<string> draws = null;
+			for (DateTime end = DateTime.Now.AddSeconds(75); DateTime.Now < end && (draws == null || !draws.Any(t => t.EndsWith("\t" + autoBets.Expect))); System.Threading.Thread.Sleep(1000))
+			{
+				draws = Class11.ptbase_0.GetOpenDataList(type, 5);
+			}
+			window.LoadDataList(draws);
+			Call(window, "method_103");
+			Call(window, "ComputePlanView", autoBets);
+
+			Message key = new Message();
+			Assert.True((bool)Call(window, "ProcessCmdKey", key, Keys.F9));
+			Form reconcile = (Form)typeof(FrmReconcile).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+			ReconcileHooks.LastResult = null;
+			Call(reconcile, "BtnRun_Click", null, EventArgs.Empty);
+			for (DateTime end = DateTime.Now.AddSeconds(30); ReconcileHooks.LastResult == null && DateTime.Now < end; System.Threading.Thread.Sleep(10))
+			{
+				Application.DoEvents();
+			}
+			reconcile.Close();
+			ReconcilePeriodResult period = ReconcileHooks.LastResult.Periods.Single(t => t.Expect == autoBets.Expect);
+			Assert.Equal(ReconcilePeriodStatus.OK, period.Status);
+			Assert.Equal(2, period.BetLines.Count(t => t.IsOk));
+			Assert.Equal(autoBets.Gain(false), period.PtGain, 3);
+			Assert.True(System.IO.File.Exists(ReconcileHooks.LastReportPath));
 		}
 
 		[Fact]
