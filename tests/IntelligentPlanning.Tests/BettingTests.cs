@@ -177,8 +177,8 @@ namespace IntelligentPlanning.Tests
 		[Fact]
 		public void Reconcile_F9RunMatchesTheBetListWithThePlatformRecordsAndWritesTheReport()
 		{
-			// u2 has this period's bets to itself (the other tests bet as u1).
-			AutoBetsWindow window = LoggedInWindow("u2", "pass456");
+			// u4 has this period's bets to itself (the other tests bet as u1 and u3).
+			AutoBetsWindow window = LoggedInWindow("u4", "pass000");
 			AutoBets autoBets = BetOnePeriod(window);
 			// The stand-in draws the issue on the minute and settles the bets; the window gets the draw.
 			LotteryType type = Class11.configurationStatus_0.Lottery.Type;

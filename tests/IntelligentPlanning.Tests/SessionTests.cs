@@ -31,11 +31,11 @@ namespace IntelligentPlanning.Tests
 			return pt;
 		}
 
-		private static JALLAVIK LoggedIn()
+		private static JALLAVIK LoggedIn(string pID = "u1", string pPW = "pass123")
 		{
 			JALLAVIK pt = NewPlatform();
 			string hint = "";
-			Assert.True(pt.WebLoginMain("u1", "pass123", ref hint), hint);
+			Assert.True(pt.WebLoginMain(pID, pPW, ref hint), hint);
 			pt.PTLoginStatus = true;
 			return pt;
 		}
@@ -94,7 +94,8 @@ namespace IntelligentPlanning.Tests
 		[Fact]
 		public void Bet_DebitsTheBalance_AndItsRecordIsQueriedAndReconciled()
 		{
-			JALLAVIK pt = LoggedIn();
+			// u3 has its bets to itself (the other tests bet as u1 and u4).
+			JALLAVIK pt = LoggedIn("u3", "pass789");
 			pt.GetIssueInfo(LotteryType.TXFFC, 1);
 			pt.GetAccountsMem(LotteryType.TXFFC, Class11.scaccountData_0);
 			double before = Class11.scaccountData_0.BankBalance;
@@ -111,7 +112,7 @@ namespace IntelligentPlanning.Tests
 			PTBetRecord record = Assert.Single(records, r => r.Expect == pt.Expect);
 			Assert.Equal(2, record.Amount, 3);
 			ReconcilePlanRow row = new ReconcilePlanRow { Expect = pt.Expect, Money = 2, IsWait = true, UploadTime = DateTime.Now };
-			ReconcileRunResult result = new ReconcileEngine().Run(new List<ReconcilePlanRow> { row }, null, pt, LotteryType.TXFFC, "示例平台18", "u1", "腾讯分分彩", null);
+			ReconcileRunResult result = new ReconcileEngine().Run(new List<ReconcilePlanRow> { row }, null, pt, LotteryType.TXFFC, "示例平台18", "u3", "腾讯分分彩", null);
 			// Until the issue draws the record is pending; then its gain is compared.
 			Assert.Contains(result.Periods.Single().Status, new[] { ReconcilePeriodStatus.Pending, ReconcilePeriodStatus.OK, ReconcilePeriodStatus.Mismatch });
 			Assert.Equal(0, result.Periods.Single().MoneyDiff, 3);
