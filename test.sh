@@ -17,7 +17,10 @@ export STANDIN_PLATFORM_URL="http://127.0.0.1:$platform_port"
 export INTELLIGENTPLANNING_VENDOR_URL="http://127.0.0.1:$vendor_port/"
 for i in $(seq 50); do curl -sf "${INTELLIGENTPLANNING_VENDOR_URL}api/Synchronize/OBVELIX" >/dev/null && break; sleep 0.2; done
 kill -0 $standin 2>/dev/null || { cat "$out/standin.log"; echo "the stand-in servers did not start"; exit 1; }
-runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+# The runner runs from a copy beside the tests, so the program's files (schemes, logs) land in the build folder.
+mkdir -p "$out/runner"
+cp -r ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/. "$out/runner/"
+runner="$out/runner/xunit.console.exe"
 set +e
 xvfb-run -a -s "-screen 0 1600x1000x24" mono "$runner" "$out/tests/IntelligentPlanning.Tests.dll" -noappdomain -noshadow "$@" | tee "$out/test-output.txt"
 rc=${PIPESTATUS[0]}
