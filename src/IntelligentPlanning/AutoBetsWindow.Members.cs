@@ -21,6 +21,7 @@ namespace IntelligentPlanning
 		/// </summary>
 		private void AutoBetsWindow_Load(object sender, EventArgs e)
 		{
+			this.Text = Class11.AppCnName + "V" + Class11.AppVer;
 			this.string_1 = this.Text;
 			Class11.LoadAppConfiguration();
 			this.AppConfig();
