@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace IntelligentPlanning
 {
@@ -554,11 +555,20 @@ namespace IntelligentPlanning
 
 			/// <summary>
 			/// SJCount codes of the play's full code list, in random order of choice but listed in
-			/// code order. A count above the list size takes the whole list.
+			/// code order. A count above the list size takes the whole list. 直选复式 bets one code
+			/// per position (as 冷热温出号 does): SJCount single codes for each position.
 			/// </summary>
 			public List<string> GetBetsCode()
 			{
-				List<string> all = CommFunc.GetCombinaList(CommFunc.GetCombinaType(this.Play), this.PlayInfo.CodeCount, -1, -1);
+				if (Class1.smethod_258(this.Play))
+				{
+					return this.PlayInfo.IndexList.Select(t => CommFunc.JoinCodes(this.GetBetsCode(CommFunc.GetCombinaList(ConfigurationStatus.CombinaType.ZX, 1, -1, -1)))).ToList();
+				}
+				return this.GetBetsCode(CommFunc.GetCombinaList(CommFunc.GetCombinaType(this.Play), this.PlayInfo.CodeCount, -1, -1));
+			}
+
+			private List<string> GetBetsCode(List<string> all)
+			{
 				int count = Math.Min(Convert.ToInt32(this.SJCount), all.Count);
 				List<int> picked = new List<int>();
 				while (picked.Count < count)
@@ -709,14 +719,22 @@ namespace IntelligentPlanning
 				return num;
 			}
 
-			public List<string> GetBetsCode(List<ConfigurationStatus.OpenData> pDataList, int pIndex)
+			/// <summary>
+			/// 直选复式 bets one code per position (as 冷热温出号 does): the single codes whose omission
+			/// at that position (pPosition, 1-based) fits.
+			/// </summary>
+			public List<string> GetBetsCode(List<ConfigurationStatus.OpenData> pDataList, int pIndex, int pPosition = 0)
 			{
+				if (pPosition == 0 && Class1.smethod_258(this.Play))
+				{
+					return this.PlayInfo.IndexList.Select(p => CommFunc.JoinCodes(this.GetBetsCode(pDataList, pIndex, p))).ToList();
+				}
 				List<string> list = new List<string>();
 				int value = Convert.ToInt32(this.YLValue);
-				List<string> all = CommFunc.GetCombinaList(CommFunc.GetCombinaType(this.Play), this.PlayInfo.CodeCount, -1, -1);
+				List<string> all = CommFunc.GetCombinaList((pPosition == 0) ? CommFunc.GetCombinaType(this.Play) : ConfigurationStatus.CombinaType.ZX, (pPosition == 0) ? this.PlayInfo.CodeCount : 1, -1, -1);
 				foreach (string pCode in all)
 				{
-					int omission = this.GetOmission(pCode, pDataList, pIndex);
+					int omission = (pPosition == 0) ? this.GetOmission(pCode, pDataList, pIndex) : pDataList.Skip(pIndex).TakeWhile(t => t.CodeList[pPosition - 1] != pCode).Count();
 					bool flag = false;
 					switch (this.ylchType)
 					{
