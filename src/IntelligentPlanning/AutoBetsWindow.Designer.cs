@@ -1549,6 +1549,7 @@ namespace IntelligentPlanning
             this.Name = "AutoBetsWindow";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.AutoBetsWindow_FormClosed);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.AutoBetsWindow_FormClosing);
             this.Load += new System.EventHandler(this.AutoBetsWindow_Load);
             this.contextMenuStrip_0.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.Tsm_Vis, this.Tsm_Colse });
             this.Pnl_BetsType.Controls.Add(this.Rdb_CGBets);

@@ -330,6 +330,18 @@ namespace IntelligentPlanning
 		}
 
 		/// <summary>
+		/// 关闭时最小化: closing by the user hides the window to the tray instead.
+		/// </summary>
+		private void AutoBetsWindow_FormClosing(object sender, FormClosingEventArgs e)
+		{
+			if (e.CloseReason == CloseReason.UserClosing && Ckb_CloseMin.Checked)
+			{
+				e.Cancel = true;
+				HideToTray();
+			}
+		}
+
+		/// <summary>
 		/// Asks the draw thread for the longer history; LoadDataList reports and clears it.
 		/// </summary>
 		private void SetIsDownMore(bool pIsDownMore)

@@ -439,6 +439,7 @@ namespace IntelligentPlanning
 			};
 			Class1.smethod_116();
 			this.method_59("");
+			this.list_16 = new List<TabPage> { this.Tap_BTCount, this.Tap_TBCount, this.Tap_LSData, this.Tap_TJData, this.Tap_TrendView, this.Tap_HJFG, this.Tap_SKEX, this.Tap_SKSX, this.Tap_ExecutionHistory, this.Tap_Setting };
 			this.method_159();
 			Class1.smethod_1(this.list_17, this.string_6);
 			if (CaptureLog.Enabled)
