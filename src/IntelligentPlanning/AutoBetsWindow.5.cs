@@ -792,7 +792,7 @@ namespace IntelligentPlanning
 					return;
 				}
 				Uri uri = new Uri(line);
-				line = uri.Scheme + "://" + uri.Host;
+				line = uri.Scheme + "://" + uri.Authority;
 				if (!Class11.ptbase_0.LineList.Contains(line))
 				{
 					break;
