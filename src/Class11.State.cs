@@ -191,7 +191,7 @@ partial class Class11
 
     public static int int_7 = 10000;
 
-    public static int int_9;
+    public static int int_9 = 5000;
 
     /// <summary>
     /// Follow-bets multiplier factor (-1 = none) and whether it multiplies (0) or divides (1).

@@ -342,7 +342,7 @@ public partial class AutoBetsWindow : Form
 
 	public void ThreadEnd()
 	{
-		runProgress.Close();
+		runProgress?.Close();
 		Class1.smethod_167();
 		Class1.SetForegroundWindow(Handle);
 	}

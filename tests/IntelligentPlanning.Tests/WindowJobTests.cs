@@ -1,0 +1,262 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace IntelligentPlanning.Tests
+{
+	/// <summary>
+	/// The window's small jobs (exit, settings, lines, lottery choice, history, tray and title), driven
+	/// through its own handlers the way a user's clicks reach them.
+	/// </summary>
+	[Collection("Class11")]
+	public class WindowJobTests
+	{
+		private const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+		private static AutoBetsWindow Open()
+		{
+			AutoBetsWindow window = new AutoBetsWindow(new string[0]);
+			IntPtr handle = window.Handle;
+			Call(window, "AutoBetsWindow_Load", null, EventArgs.Empty);
+			while (Class11.class24_0.thread_5.IsAlive)
+			{
+				Application.DoEvents();
+			}
+			return window;
+		}
+
+		private static void Close(AutoBetsWindow pWindow)
+		{
+			Class11.class24_0.method_1();
+			pWindow.Dispose();
+		}
+
+		private static object Call(AutoBetsWindow pWindow, string pName, params object[] pArgs) => typeof(AutoBetsWindow).GetMethod(pName, All).Invoke(pWindow, pArgs);
+
+		private static void Click(AutoBetsWindow pWindow, string pHandler) => Call(pWindow, pHandler, null, EventArgs.Empty);
+
+		private static T Get<T>(object pOwner, string pField) => (T)pOwner.GetType().GetField(pField, All).GetValue(pOwner);
+
+		/// <summary>Runs a click that opens modal dialogs: each one gets pFill (if any), then OK.</summary>
+		private static void Answer(Action pClick, Action<Form> pFill = null)
+		{
+			using (var timer = new Timer { Interval = 200 })
+			{
+				timer.Tick += delegate
+				{
+					Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && !f.IsDisposed);
+					if (dialog != null)
+					{
+						pFill?.Invoke(dialog);
+						dialog.DialogResult = DialogResult.OK;
+					}
+				};
+				timer.Start();
+				pClick();
+			}
+		}
+
+		private static IEnumerable<Control> Descendants(Control pControl) => pControl.Controls.Cast<Control>().SelectMany(t => new[] { t }.Concat(Descendants(t)));
+
+		private static void Type(Form pDialog, string pText) => pDialog.Controls.OfType<TextBox>().ToList().ForEach(t => t.Text = pText);
+
+		[Fact]
+		public void TrayExit_SavesTheSettingsAndTheNextStartRestoresThem_ClosingEndsTheMonitor()
+		{
+			AutoBetsWindow window = Open();
+			NumericUpDown delay = Get<NumericUpDown>(window, "Nm_BetsTime");
+			decimal oldDelay = delay.Value;
+			delay.Value = oldDelay + 1;
+			Get<TextBox>(window, "Txt_KSStopBets").Text = "321";
+			bool hint = Get<CheckBox>(window, "Ckb_OpenHint").Checked = !Get<CheckBox>(window, "Ckb_OpenHint").Checked;
+			Answer(() => Click(window, "Tsm_Colse_Click"));
+			Application.DoEvents();
+			Assert.True(window.IsDisposed);
+			Assert.True(Class11.class24_0.class14_0.bool_0);
+			window = Open();
+			try
+			{
+				Assert.Equal(oldDelay + 1, Get<NumericUpDown>(window, "Nm_BetsTime").Value);
+				Assert.Equal("321", Get<TextBox>(window, "Txt_KSStopBets").Text);
+				Assert.Equal(hint, Get<CheckBox>(window, "Ckb_OpenHint").Checked);
+				Get<NumericUpDown>(window, "Nm_BetsTime").Value = oldDelay;
+				Get<TextBox>(window, "Txt_KSStopBets").Text = "";
+				window.SaveControlInfoByReg();
+				// Closed without 关闭时最小化, FormClosed ends the draw monitor.
+				Get<CheckBox>(window, "Ckb_CloseMin").Checked = false;
+				window.Show();
+				window.Close();
+				Assert.False(Class11.class24_0.thread_0.IsAlive);
+			}
+			finally
+			{
+				Close(window);
+			}
+		}
+
+		[Fact]
+		public void VisibleTabsList_ShowsAndHidesATabAndRenumbersThem()
+		{
+			AutoBetsWindow window = Open();
+			try
+			{
+				TabControl tabs = Get<TabControl>(window, "Tab_Main");
+				DataGridView list = Get<DataGridView>(window, "Egv_ShowTapList");
+				TabPage history = Get<TabPage>(window, "Tap_ExecutionHistory");
+				// Every page but 软件设置 (always shown) is listed.
+				Assert.Equal(9, list.RowCount);
+				int row = Enumerable.Range(0, list.RowCount).First(t => (string)list[1, t].Value == "执行历程");
+				bool shown = history.Parent == tabs;
+				Call(window, "Egv_ShowTapList_CellValuePushed", list, new DataGridViewCellValueEventArgs(0, row) { Value = !shown });
+				Assert.Equal(!shown, history.Parent == tabs);
+				Assert.Equal(tabs.TabPages.Count + "-软件设置", Get<TabPage>(window, "Tap_Setting").Text);
+				Call(window, "Egv_ShowTapList_CellValuePushed", list, new DataGridViewCellValueEventArgs(0, row) { Value = shown });
+				Assert.Equal(shown, history.Parent == tabs);
+			}
+			finally
+			{
+				Close(window);
+			}
+		}
+
+		[Fact]
+		public void Lines_AddedKeepTheirPortDeletedGo_SpeedTestPutsTheLiveLineFirst()
+		{
+			AutoBetsWindow window = Open();
+			PTBase pt = Class11.ptbase_0;
+			try
+			{
+				string dead = "http://127.0.0.1:" + new Random().Next(2, 1000);
+				Answer(() => Click(window, "Ckb_AddLine_Click"), f => Type(f, dead + "/path"));
+				Assert.Equal(dead, pt.LineList[0]);
+				Class11.scaccountData_0.Configuration.IsSpeedLine = true;
+				Call(window, "method_64");
+				DateTime end = DateTime.Now.AddSeconds(20);
+				while (pt.LineList.Last() != dead && DateTime.Now < end)
+				{
+					Application.DoEvents();
+				}
+				Assert.Equal(dead, pt.LineList.Last());
+				// The grid's row is read as the index in the platform's own (unsorted) list, where it is first.
+				DataGridView grid = Get<DataGridView>(window, "Egv_PTLineList");
+				grid.ClearSelection();
+				grid.Rows[0].Selected = true;
+				Answer(() => Click(window, "Ckb_DeleteLine_Click"));
+				Assert.DoesNotContain(dead, pt.LineList);
+			}
+			finally
+			{
+				Class11.scaccountData_0.Configuration.IsSpeedLine = false;
+				Close(window);
+			}
+		}
+
+		[Fact]
+		public void LotterySelected_SchemeKindsFollowItsGroup()
+		{
+			AutoBetsWindow window = Open();
+			try
+			{
+				ComboBox lottery = Get<ComboBox>(window, "Cbb_Lottery");
+				ComboBox kinds = Get<ComboBox>(window, "Cbb_FNCHType");
+				foreach (var item in new[] { ("腾讯分分彩", 15), ("上海1分11选5", 7), ("幸运飞艇", 11) })
+				{
+					lottery.SelectedItem = lottery.Items.Cast<object>().First(t => t.ToString() == item.Item1);
+					Assert.Equal(item.Item1, Class11.configurationStatus_0.Lottery.Name);
+					Assert.Equal(item.Item2, kinds.Items.Count);
+				}
+			}
+			finally
+			{
+				Get<ComboBox>(window, "Cbb_Lottery").SelectedIndex = 0;
+				Close(window);
+			}
+		}
+
+		[Fact]
+		public void ImportDrawFile_LoggedOut_LoadsItsDraws()
+		{
+			string file = Path.GetFullPath("import-draws.txt");
+			File.WriteAllLines(file, new[] { "TXFFC\t1,2,3,4,5\t20261218-0001", "TXFFC\t6,7,8,9,0\t20261218-0002", "end" });
+			AutoBetsWindow window = Open();
+			try
+			{
+				Class11.ptbase_0.PTLoginStatus = false;
+				// The open-file dialog takes the file's name and opens it.
+				Answer(() => Click(window, "Ckb_ImportCXG_Click"), delegate (Form f)
+				{
+					List<Control> controls = Descendants(f).ToList();
+					controls.OfType<ComboBox>().First(t => t.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+					controls.OfType<Button>().First(t => t.Text == "Open").PerformClick();
+				});
+				Answer(() => Application.DoEvents());
+				Assert.Equal(new[] { "20261218-0001", "20261218-0002" }, Class11.list_0.Select(t => t.Expect));
+				Assert.Equal("6,7,8,9,0", Class11.list_0[1].Code);
+			}
+			finally
+			{
+				Close(window);
+			}
+		}
+
+		[Fact]
+		public void ExecutionHistory_ShowsBetAndSkipEntries_TheTypeFilterCountsItsOwn()
+		{
+			AutoBetsWindow window = Open();
+			try
+			{
+				AppStatus.ErrorMessage.Clear();
+				Call(window, "WritePeriodStartHistory", "20261218-0001", 2, false);
+				Call(window, "WriteBetsSkipHistory", "未投注", "第20261218-0002期未投注 - 测试");
+				Application.DoEvents();
+				Assert.Equal(2, Get<DataGridView>(window, "egv_ExecutionHistory").RowCount);
+				ComboBox type = Get<ComboBox>(window, "Cbb_HistType");
+				type.Items.Add("未投注");
+				type.SelectedItem = "未投注";
+				Assert.Equal("符合 1 笔 / 共 2 笔", Get<Label>(window, "Lbl_HistCount").Text);
+			}
+			finally
+			{
+				Close(window);
+			}
+		}
+
+		[Fact]
+		public void TitleRenamePasswordPasteTrayAndLinks()
+		{
+			AutoBetsWindow window = Open();
+			try
+			{
+				string title = window.Text;
+				Get<TextBox>(window, "Txt_AppName").Text = "我的挂机";
+				Click(window, "Ckb_AppName_Click");
+				Assert.Equal("我的挂机", window.Text);
+				Get<TextBox>(window, "Txt_AppName").Text = "";
+				Click(window, "Ckb_AppName_Click");
+				Assert.Equal(Get<string>(window, "string_1"), window.Text);
+				Clipboard.SetText(" pw123 ");
+				Click(window, "Ckb_PWPaste_Click");
+				Assert.Equal("pw123", Get<TextBox>(window, "Txt_PW").Text);
+				// With 关闭时最小化, closing hides to the tray; the tray menu shows the window again.
+				window.Show();
+				Get<CheckBox>(window, "Ckb_CloseMin").Checked = true;
+				window.Close();
+				Assert.False(window.Visible);
+				Assert.True(Get<NotifyIcon>(window, "notifyIcon_0").Visible);
+				Click(window, "Tsm_Vis_Click");
+				Assert.True(window.Visible);
+				Call(window, "Lbl_Web_LinkClicked", null, null);
+				Click(window, "Tsp_QQValue_Click");
+			}
+			finally
+			{
+				Get<CheckBox>(window, "Ckb_CloseMin").Checked = false;
+				Close(window);
+			}
+		}
+	}
+}
