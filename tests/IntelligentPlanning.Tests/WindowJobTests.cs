@@ -85,6 +85,7 @@ namespace IntelligentPlanning.Tests
 				Assert.Equal(hint, Get<CheckBox>(window, "Ckb_OpenHint").Checked);
 				Get<NumericUpDown>(window, "Nm_BetsTime").Value = oldDelay;
 				Get<TextBox>(window, "Txt_KSStopBets").Text = "";
+				Get<CheckBox>(window, "Ckb_OpenHint").Checked = !hint;
 				window.SaveControlInfoByReg();
 				// Closed without 关闭时最小化, FormClosed ends the draw monitor.
 				Get<CheckBox>(window, "Ckb_CloseMin").Checked = false;
