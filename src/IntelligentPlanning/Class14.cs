@@ -111,9 +111,16 @@ namespace IntelligentPlanning
 		{
 			while (!bool_0)
 			{
-				if (ptbase_0.PTLoginStatus && Class11.configurationStatus_0.Lottery.ID == lotteryID)
+				try
 				{
-					method_2();
+					if (ptbase_0.PTLoginStatus && Class11.configurationStatus_0.Lottery.ID == lotteryID)
+					{
+						method_2();
+					}
+				}
+				catch (Exception pException)
+				{
+					Class10.smethod_5(pException);
 				}
 				for (int i = 0; i < AppInfo.OpenCodeInterval / 200 && !bool_0 && !Class11.bool_16; i++)
 				{
