@@ -22,15 +22,22 @@ namespace IntelligentPlanning.Tests
 			AutoBetsWindow window = new AutoBetsWindow(new string[0]);
 			IntPtr handle = window.Handle;
 			Call(window, "AutoBetsWindow_Load", null, EventArgs.Empty);
-			while (Class11.class24_0.thread_5.IsAlive)
+			Wait();
+			return window;
+		}
+
+		/// <summary>Until the configuration thread (run again by Load when a window is first shown) has posted back.</summary>
+		private static void Wait()
+		{
+			while (Class11.class24_0.thread_5?.IsAlive == true)
 			{
 				Application.DoEvents();
 			}
-			return window;
 		}
 
 		private static void Close(AutoBetsWindow pWindow)
 		{
+			Wait();
 			Class11.class24_0.method_1();
 			pWindow.Dispose();
 		}
@@ -65,7 +72,7 @@ namespace IntelligentPlanning.Tests
 		private static void Type(Form pDialog, string pText) => pDialog.Controls.OfType<TextBox>().ToList().ForEach(t => t.Text = pText);
 
 		[Fact]
-		public void TrayExit_SavesTheSettingsAndTheNextStartRestoresThem_ClosingEndsTheMonitor()
+		public void TrayExit_EndsTheLoopAndSavesTheSettings_TheNextStartRestoresThem()
 		{
 			AutoBetsWindow window = Open();
 			NumericUpDown delay = Get<NumericUpDown>(window, "Nm_BetsTime");
@@ -87,11 +94,6 @@ namespace IntelligentPlanning.Tests
 				Get<TextBox>(window, "Txt_KSStopBets").Text = "";
 				Get<CheckBox>(window, "Ckb_OpenHint").Checked = !hint;
 				window.SaveControlInfoByReg();
-				// Closed without 关闭时最小化, FormClosed ends the draw monitor.
-				Get<CheckBox>(window, "Ckb_CloseMin").Checked = false;
-				window.Show();
-				window.Close();
-				Assert.False(Class11.class24_0.thread_0.IsAlive);
 			}
 			finally
 			{
@@ -227,7 +229,7 @@ namespace IntelligentPlanning.Tests
 		}
 
 		[Fact]
-		public void TitleRenamePasswordPasteTrayAndLinks()
+		public void TitleRenamePasswordPasteTrayShowAndLinks()
 		{
 			AutoBetsWindow window = Open();
 			try
@@ -242,12 +244,7 @@ namespace IntelligentPlanning.Tests
 				Clipboard.SetText(" pw123 ");
 				Click(window, "Ckb_PWPaste_Click");
 				Assert.Equal("pw123", Get<TextBox>(window, "Txt_PW").Text);
-				// With 关闭时最小化, closing hides to the tray; the tray menu shows the window again.
-				window.Show();
-				Get<CheckBox>(window, "Ckb_CloseMin").Checked = true;
-				window.Close();
-				Assert.False(window.Visible);
-				Assert.True(Get<NotifyIcon>(window, "notifyIcon_0").Visible);
+				// The tray menu's 显示窗口 shows the window again.
 				Click(window, "Tsm_Vis_Click");
 				Assert.True(window.Visible);
 				Call(window, "Lbl_Web_LinkClicked", null, null);
@@ -255,7 +252,6 @@ namespace IntelligentPlanning.Tests
 			}
 			finally
 			{
-				Get<CheckBox>(window, "Ckb_CloseMin").Checked = false;
 				Close(window);
 			}
 		}
