@@ -147,7 +147,7 @@ namespace IntelligentPlanning.Tests
 			string path = Path.Combine(Application.StartupPath, "running.pid");
 			Process current = Process.GetCurrentProcess();
 			// A live process of the same name (a copy of sleep named as this one).
-			string copy = Path.Combine(Path.GetTempPath(), current.ProcessName);
+			string copy = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName, current.ProcessName);
 			File.Copy("/bin/sleep", copy, true);
 			Process other = Process.Start(copy, "30");
 			Thread.Sleep(300);
