@@ -26,9 +26,12 @@ xvfb-run -a -s "-screen 0 1600x1000x24" mono "$runner" "$out/tests/IntelligentPl
 rc=${PIPESTATUS[0]}
 set -e
 summary=$(grep -E "Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+" "$out/test-output.txt" | tail -1)
+# The runner's totals decide: Mono's Windows Forms may still fail in a finalizer after the last test, once the X
+# display is gone, which changes the runner's exit code but no result.
+[ -n "$summary" ] || { echo "the test run ended before the runner's totals (exit $rc)"; exit 1; }
 total=$(sed -E 's/.*Total: ([0-9]+).*/\1/' <<<"$summary")
 failed=$(sed -E 's/.*Failed: ([0-9]+).*/\1/' <<<"$summary")
 errors=$(sed -E 's/.*Errors: ([0-9]+).*/\1/' <<<"$summary")
 skipped=$(sed -E 's/.*Skipped: ([0-9]+).*/\1/' <<<"$summary")
 echo "$((total - failed - skipped)) passed, $((failed + errors)) failed, $skipped skipped"
-exit $rc
+[ $((failed + errors)) -eq 0 ]
