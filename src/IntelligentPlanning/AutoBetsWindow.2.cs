@@ -235,11 +235,12 @@ public partial class AutoBetsWindow : Form
 		bool visible = (Ckb_DownMore1.Visible = (Ckb_DownMore.Visible = Class11.scaccountData_0.Configuration.DownMore));
 		if (Class11.bool_16)
 		{
+			// Cleared before the message: the draw monitor fetches more while it is set.
+			Class11.bool_16 = false;
 			Ckb_DownMore.Enabled = (Ckb_DownMore1.Enabled = true);
 			// The final element is the oldest period, reported as the last downloaded period.
 			string arg = ((Class11.list_0.Count > 0) ? Class11.list_0[Class11.list_0.Count - 1].Expect : "");
 			Class1.smethod_55($"下载历史开奖号码成功！\r\n最后一期的期号为【{arg}】。", bool_2: true, MessageBoxIcon.Asterisk);
-			Class11.bool_16 = false;
 		}
 		if (Class11.bool_17)
 		{

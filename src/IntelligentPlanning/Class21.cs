@@ -15,7 +15,8 @@ namespace IntelligentPlanning
     public static class Class21
     {
         /// <summary>
-        /// Follow plans of one scheme name share one BetsScheme, so a plan is bet once per draw.
+        /// Follow plans of one scheme name share one BetsScheme per logged-in account, so a plan is bet once per
+        /// draw by each account.
         /// </summary>
         private static readonly Dictionary<string, ConfigurationStatus.BetsScheme> dictionary_0 = new Dictionary<string, ConfigurationStatus.BetsScheme>();
 
@@ -268,11 +269,12 @@ namespace IntelligentPlanning
                 {
                     continue;
                 }
-                if (!dictionary_0.ContainsKey(plan.FNName))
+                string key = Class11.scaccountData_0.ID + ";" + plan.FNName;
+                if (!dictionary_0.ContainsKey(key))
                 {
-                    dictionary_0[plan.FNName] = new ConfigurationStatus.BetsScheme();
+                    dictionary_0[key] = new ConfigurationStatus.BetsScheme();
                 }
-                plan.SchemeInfo = dictionary_0[plan.FNName];
+                plan.SchemeInfo = dictionary_0[key];
                 if (index < pPlanList.Count)
                 {
                     pPlanList[index] = plan;

@@ -144,8 +144,8 @@ namespace IntelligentPlanning
 		}
 
 		/// <summary>
-		/// 投注来源: own scheme, shared (sent) plans, followed plans, ranking follow (方案排行),
-		/// master follow (方案大师), cloud, relay and CG bets.
+		/// 投注来源: own scheme, shared (sent) plans, followed plans, ranking follow (方案排行, also named
+		/// CloudBets), master follow (方案大师, also named RelayBets) and CG bets.
 		/// </summary>
 		public enum BetsType
 		{
@@ -154,9 +154,9 @@ namespace IntelligentPlanning
 			FollowBets,
 			const_3,
 			const_4,
-			CloudBets,
-			RelayBets,
-			CGBets
+			CGBets,
+			CloudBets = const_3,
+			RelayBets = const_4
 		}
 
 		/// <summary>

@@ -81,7 +81,7 @@ namespace StandIn
 				draws[lot.Id] = new SortedDictionary<string, string>(StringComparer.Ordinal);
 				// history before the start, so OldIssues has numbers at once
 				DateTime start = IssueStart(lot, DateTime.Now);
-				for (int i = 50; i >= 1; i--) draws[lot.Id][Serial(lot, start.AddSeconds(-i * lot.IntervalSeconds))] = DrawNumbers(lot.Kind);
+				for (int i = 300; i >= 1; i--) draws[lot.Id][Serial(lot, start.AddSeconds(-i * lot.IntervalSeconds))] = DrawNumbers(lot.Kind);
 			}
 			new Thread(DrawLoop) { IsBackground = true }.Start();
 		}
@@ -274,6 +274,7 @@ namespace StandIn
 			lock (rnd) code = rnd.Next(10000).ToString("D4");
 			lock (gate) captchas[id] = code;
 			Console.WriteLine("captcha " + id + " " + code);   // for scripted runs, which can't read the picture
+			lock (Program.Drawing)
 			using (var bmp = new Bitmap(100, 36))
 			using (var g = Graphics.FromImage(bmp))
 			using (var font = new Font(FontFamily.GenericSansSerif, 20, FontStyle.Bold, GraphicsUnit.Pixel))

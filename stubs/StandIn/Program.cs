@@ -46,6 +46,9 @@ namespace StandIn
 
 	public static class Program
 	{
+		/// <summary>Mono's libgdiplus corrupts its heap when pictures are drawn at once: both servers draw under this.</summary>
+		public static readonly object Drawing = new object();
+
 		public static int Main(string[] args)
 		{
 			int platformPort = 0, vendorPort = 0;

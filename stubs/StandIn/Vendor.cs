@@ -34,14 +34,12 @@
 //   POST api/Cloud/BetsFetch              {"UserID":sender,"LotteryID","Expect","Indexes":[i,...]}
 //                                         -> {"Success":bool,"Message":"..","Plans":[{"Index":i,"Value":"<plan text>"},...]}
 //   POST api/Cloud/FNPH                   an FNPH object (ranking entry) -> {"Success":true} (latest per AppName;PTName;UserID;PTID;LotteryID)
-//   GET  api/Cloud/FNPHList?lottery=<id>  -> [FNPH,...] highest BetsGain first, without their Password field
 // Data: lines.txt ("{PLATFORM}" = the platform stand-in's address), configuration.json, cloud.json (PeopleMin/Max,
 // FollowUsers and CJEncrypt per user id). State stays in memory.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
@@ -158,11 +156,6 @@ namespace StandIn
 						rankings[string.Join(";", new[] { "AppName", "PTName", "UserID", "PTID", "LotteryID" }.Select(f => (string)o[f]))] = o;
 						r.Json(new { Success = true });
 						return;
-					case "GET FNPHList":
-						r.Json(rankings.Values.Where(x => Text(r, "lottery") == "" || (string)x["LotteryID"] == Text(r, "lottery"))
-							.OrderByDescending(x => { double g; double.TryParse((string)x["BetsGain"], NumberStyles.Float, CultureInfo.InvariantCulture, out g); return g; })
-							.Select(x => { var c = (JObject)x.DeepClone(); c.Remove("Password"); return c; }));   // the list goes to everyone
-						return;
 				}
 			}
 			r.Text("Not Found", 404);
@@ -183,6 +176,7 @@ namespace StandIn
 
 		void Image(Req r, string file)
 		{
+			lock (Program.Drawing)
 			using (var bmp = new Bitmap(240, 80))
 			using (var g = Graphics.FromImage(bmp))
 			using (var font = new Font(FontFamily.GenericSansSerif, 16, GraphicsUnit.Pixel))

@@ -20,9 +20,9 @@ namespace IntelligentPlanning.Tests
 			return Class11.configurationStatus_0.Lottery;
 		}
 
-		private static T Field<T>(object pOwner, string pName) => (T)pOwner.GetType().GetField(pName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pOwner);
+		internal static T Field<T>(object pOwner, string pName) => (T)pOwner.GetType().GetField(pName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pOwner);
 
-		private static object Call(object pOwner, string pName, params object[] pArgs) => pOwner.GetType().GetMethod(pName, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).Invoke(pOwner, pArgs);
+		internal static object Call(object pOwner, string pName, params object[] pArgs) => pOwner.GetType().GetMethod(pName, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).Invoke(pOwner, pArgs);
 
 		/// <summary>
 		/// The main window as the user has it after start and login on the stand-in (u1, or u2 who answers
@@ -30,7 +30,7 @@ namespace IntelligentPlanning.Tests
 		/// with two default schemes selected, 方案3 (定码轮换, "1 2 3") and 方案8 (随机出号, 5 numbers), both
 		/// 定位胆万位 in 分 with the times plan 2,4,8,..., and the bet list empty.
 		/// </summary>
-		private static AutoBetsWindow LoggedInWindow(string pID = "u1", string pPassword = "pass123")
+		internal static AutoBetsWindow LoggedInWindow(string pID = "u1", string pPassword = "pass123")
 		{
 			// A replay or paper run of an earlier test leaves its global switches on.
 			Class11.bool_19 = Class11.bool_20 = false;
@@ -58,7 +58,7 @@ namespace IntelligentPlanning.Tests
 		}
 
 		/// <summary>One period's bets of the two schemes, as the betting loop places them.</summary>
-		private static AutoBets BetOnePeriod(AutoBetsWindow pWindow)
+		internal static AutoBets BetOnePeriod(AutoBetsWindow pWindow)
 		{
 			AutoBets autoBets = (AutoBets)Call(pWindow, "method_94", "");
 			Assert.True((bool)Call(pWindow, "method_85", autoBets));

@@ -181,6 +181,37 @@ namespace IntelligentPlanning.Tests
 		}
 
 		[Fact]
+		public void DownMore_LoggedIn_TheDrawMonitorFetchesTheLongerHistory_AndSaysSoOnce()
+		{
+			// As Program.Main has it: the draw monitor posts to the main window's thread.
+			AutoBetsWindow window = BettingTests.LoggedInWindow();
+			Program.MainForm = window;
+			try
+			{
+				CheckBox button = Get<CheckBox>(window, "Ckb_DownMore");
+				Answer(() => Click(window, "Ckb_DownMore_Click"));
+				Assert.False(button.Enabled);
+				// The draw monitor fetches the longer history; the window says so once and enables the button again.
+				HashSet<Form> messages = new HashSet<Form>();
+				DateTime end = DateTime.Now.AddSeconds(20);
+				Answer(delegate
+				{
+					while (DateTime.Now < end && (!button.Enabled || DateTime.Now < end.AddSeconds(-15)))
+					{
+						Application.DoEvents();
+					}
+				}, f => messages.Add(f));
+				Assert.Single(messages);
+				Assert.True(Class11.list_0.Count > 200);
+			}
+			finally
+			{
+				Program.MainForm = null;
+				Close(window);
+			}
+		}
+
+		[Fact]
 		public void ImportDrawFile_LoggedOut_LoadsItsDraws()
 		{
 			string file = Path.GetFullPath("import-draws.txt");

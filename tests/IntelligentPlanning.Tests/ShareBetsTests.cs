@@ -1,0 +1,83 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+using static IntelligentPlanning.ConfigurationStatus;
+using static IntelligentPlanning.Tests.BettingTests;
+
+namespace IntelligentPlanning.Tests
+{
+	[Collection("Class11")]
+	public class ShareBetsTests
+	{
+		private static string[] Records(string pExpect) => Class11.ptbase_0.QueryBetRecords(Class11.configurationStatus_0.Lottery.Type, DateTime.Now.AddMinutes(-5), DateTime.Now.AddMinutes(5), new List<string> { pExpect }).Where(t => t.Expect == pExpect).Select(t => t.Content).OrderBy(t => t).ToArray();
+
+		/// <summary>Ends the window's draw monitor and the window (the next login starts its own).</summary>
+		private static void Close(AutoBetsWindow pWindow)
+		{
+			Class11.class24_0.method_1();
+			pWindow.Dispose();
+		}
+
+		/// <summary>A follower's window in 跟单投注, its follow choice kept under pSettings as FrmFollowBets keeps it.</summary>
+		private static AutoBetsWindow Follower(string pID, string pPassword, params string[] pSettings)
+		{
+			AutoBetsWindow window = LoggedInWindow(pID, pPassword);
+			Class11.scaccountData_0.Configuration.IsSendUserID = false;
+			Call(window, "UpdateBetsTypePanel");
+			Field<RadioButton>(window, "Rdb_ShareBets").Checked = true;
+			for (int i = 0; i < pSettings.Length; i += 2)
+			{
+				Class1.smethod_13(Field<string>(window, "string_6"), pSettings[i], pSettings[i + 1]);
+			}
+			return window;
+		}
+
+		/// <summary>
+		/// u1 bets a period with 共享投注 and sends its plans as the bet loop does; u3 (on u1's FollowUsers) follows
+		/// by u1's share code, u4 by a ranking entry (方案排行) naming u1: in method_99 each fetches the plans and
+		/// bets the same numbers on the platform in the same period.
+		/// </summary>
+		[Fact]
+		public void FollowBets_ByShareCodeOrRanking_BetThePlansTheSenderShared()
+		{
+			// The three accounts bet one 60 s period: start with a fresh one.
+			if (DateTime.Now.Second > 5)
+			{
+				Thread.Sleep((61 - DateTime.Now.Second) * 1000);
+			}
+			AutoBetsWindow sender = LoggedInWindow();
+			Call(sender, "UpdateBetsTypePanel");
+			Field<RadioButton>(sender, "Rdb_ShareBets").Checked = true;
+			AutoBets sent = BetOnePeriod(sender);
+			Assert.Equal(2, sent.ShareBetsInfo.SendPlanList.Count);
+			string hint = "";
+			Assert.True(Class21.smethod_31(sent, sent.ShareBetsInfo.SendPlanList, ref hint), hint);
+			Class21.smethod_32(sent, 2, true);
+			string[] numbers = sent.ShareBetsInfo.SendPlanList.Select(t => string.Join(",", t.GetPTNumberList(null))).ToArray();
+			string ranking = string.Join(";", Class11.scaccountData_0.AppName, "", "u1", sent.LotteryID);
+			Close(sender);
+
+			// One window at a time: the login sets the program's one platform session.
+			foreach (Func<AutoBetsWindow> open in new Func<AutoBetsWindow>[]
+			{
+				() => Follower("u3", "pass789", "ShareCode", ShareBets.GetEncodeShareCode("u1")),
+				() => Follower("u4", "pass000", "FollowSelect", "False", "FNPHSelect", "True", "FollowFNPHKey", ranking)
+			})
+			{
+				AutoBetsWindow follower = open();
+				// Each may hold bets of other tests in this period: the follow adds exactly the shared ones.
+				string[] before = Records(sent.Expect);
+				AutoBets follow = BetOnePeriod(follower);
+				Class1.smethod_13(Field<string>(follower, "string_6"), "FollowSelect", "True");
+				Class1.smethod_13(Field<string>(follower, "string_6"), "FNPHSelect", "False");
+				Class1.smethod_13(Field<string>(follower, "string_6"), "ShareCode", "");
+				Assert.Equal(sent.Expect, follow.Expect);
+				Assert.Equal(before.Concat(numbers).OrderBy(t => t), Records(sent.Expect));
+				Close(follower);
+			}
+		}
+	}
+}
