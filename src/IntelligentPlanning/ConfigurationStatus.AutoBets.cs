@@ -448,7 +448,6 @@ namespace IntelligentPlanning
 			{
 				this.ErrorState = "";
 				this.PTState = "";
-				this.StartBets = false;
 				this.IsSleepTime = false;
 				this.IsDQ = false;
 				this.IsBetsTime = false;
@@ -467,6 +466,8 @@ namespace IntelligentPlanning
 				this.int_5 = -1;
 				if (pAll)
 				{
+					// A pass keeps StartBets: the bet loop tries the period again until it is bet or closed.
+					this.StartBets = false;
 					this.FirstLoad = true;
 					this.TZFNName = "";
 					this.BetsSchemeDic.Clear();

@@ -36,9 +36,9 @@ namespace IntelligentPlanning.Tests
 		}
 
 		/// <summary>
-		/// u1 bets a period with 共享投注 and sends its plans as the bet loop does; u3 (on u1's FollowUsers) follows
-		/// by u1's share code, u4 by a ranking entry (方案排行) naming u1: in method_99 each fetches the plans and
-		/// bets the same numbers on the platform in the same period.
+		/// u1 bets a period with 共享投注; u3 (on u1's FollowUsers) runs its bet loop with u1's share code and asks
+		/// before u1 has sent the plans, then follows them when they come; u4 follows by a ranking entry (方案排行)
+		/// naming u1. Each bets the same numbers on the platform in the same period.
 		/// </summary>
 		[Fact]
 		public void FollowBets_ByShareCodeOrRanking_BetThePlansTheSenderShared()
@@ -53,31 +53,47 @@ namespace IntelligentPlanning.Tests
 			Field<RadioButton>(sender, "Rdb_ShareBets").Checked = true;
 			AutoBets sent = BetOnePeriod(sender);
 			Assert.Equal(2, sent.ShareBetsInfo.SendPlanList.Count);
-			string hint = "";
-			Assert.True(Class21.smethod_31(sent, sent.ShareBetsInfo.SendPlanList, ref hint), hint);
-			Class21.smethod_32(sent, 2, true);
 			string[] numbers = sent.ShareBetsInfo.SendPlanList.Select(t => string.Join(",", t.GetPTNumberList(null))).ToArray();
 			string ranking = string.Join(";", Class11.scaccountData_0.AppName, "", "u1", sent.LotteryID);
 			Close(sender);
 
-			// One window at a time: the login sets the program's one platform session.
-			foreach (Func<AutoBetsWindow> open in new Func<AutoBetsWindow>[]
+			AutoBetsWindow follower = Follower("u3", "pass789", "ShareCode", ShareBets.GetEncodeShareCode("u1"));
+			// Each may hold bets of other tests in this period: the follow adds exactly the shared ones.
+			string[] before = Records(sent.Expect);
+			AutoBets follow = (AutoBets)Call(follower, "method_94", "");
+			// No draw arrives meanwhile (the draw monitor ends): only the loop's own next try can catch the plans.
+			Wait(() => Class11.class24_0.thread_5?.IsAlive != true);
+			Class11.class24_0.class14_0.bool_0 = true;
+			Call(follower, "method_90", false);
+			Wait(() => !string.IsNullOrEmpty(follow.ShareBetsInfo.FollowErrorHint));
+			// u1's bet loop sends its plans now (as u1's copy of the program does, under u1's id).
+			Class11.scaccountData_0.PTID = "u1";
+			string hint = "";
+			Assert.True(Class21.smethod_31(sent, sent.ShareBetsInfo.SendPlanList, ref hint), hint);
+			Class21.smethod_32(sent, 2, true);
+			Class11.scaccountData_0.PTID = "u3";
+			Wait(() => follow.IsBetsYes);
+			Call(follower, "method_92", follow);
+			Class1.smethod_13(Field<string>(follower, "string_6"), "ShareCode", "");
+			Assert.Equal(before.Concat(numbers).OrderBy(t => t), Records(sent.Expect));
+			Close(follower);
+
+			follower = Follower("u4", "pass000", "FollowSelect", "False", "FNPHSelect", "True", "FollowFNPHKey", ranking);
+			before = Records(sent.Expect);
+			Assert.Equal(sent.Expect, BetOnePeriod(follower).Expect);
+			Class1.smethod_13(Field<string>(follower, "string_6"), "FollowSelect", "True");
+			Class1.smethod_13(Field<string>(follower, "string_6"), "FNPHSelect", "False");
+			Assert.Equal(before.Concat(numbers).OrderBy(t => t), Records(sent.Expect));
+			Close(follower);
+		}
+
+		private static void Wait(Func<bool> pDone)
+		{
+			for (DateTime end = DateTime.Now.AddSeconds(20); !pDone() && DateTime.Now < end; Thread.Sleep(10))
 			{
-				() => Follower("u3", "pass789", "ShareCode", ShareBets.GetEncodeShareCode("u1")),
-				() => Follower("u4", "pass000", "FollowSelect", "False", "FNPHSelect", "True", "FollowFNPHKey", ranking)
-			})
-			{
-				AutoBetsWindow follower = open();
-				// Each may hold bets of other tests in this period: the follow adds exactly the shared ones.
-				string[] before = Records(sent.Expect);
-				AutoBets follow = BetOnePeriod(follower);
-				Class1.smethod_13(Field<string>(follower, "string_6"), "FollowSelect", "True");
-				Class1.smethod_13(Field<string>(follower, "string_6"), "FNPHSelect", "False");
-				Class1.smethod_13(Field<string>(follower, "string_6"), "ShareCode", "");
-				Assert.Equal(sent.Expect, follow.Expect);
-				Assert.Equal(before.Concat(numbers).OrderBy(t => t), Records(sent.Expect));
-				Close(follower);
+				Application.DoEvents();
 			}
+			Assert.True(pDone());
 		}
 	}
 }
