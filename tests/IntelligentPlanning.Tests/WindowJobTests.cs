@@ -275,7 +275,12 @@ namespace IntelligentPlanning.Tests
 				Clipboard.SetText(" pw123 ");
 				Click(window, "Ckb_PWPaste_Click");
 				Assert.Equal("pw123", Get<TextBox>(window, "Txt_PW").Text);
-				// The tray menu's 显示窗口 shows the window again.
+				// 关闭时最小化: the user's close hides the window to the tray; the tray menu's 显示窗口 shows it again.
+				window.Show();
+				Get<CheckBox>(window, "Ckb_CloseMin").Checked = true;
+				window.Close();
+				Assert.False(window.IsDisposed || window.Visible);
+				Get<CheckBox>(window, "Ckb_CloseMin").Checked = false;
 				Click(window, "Tsm_Vis_Click");
 				Assert.True(window.Visible);
 				Call(window, "Lbl_Web_LinkClicked", null, null);
