@@ -14,13 +14,6 @@ namespace IntelligentPlanning.Tests
 	{
 		private static string[] Records(string pExpect) => Class11.ptbase_0.QueryBetRecords(Class11.configurationStatus_0.Lottery.Type, DateTime.Now.AddMinutes(-5), DateTime.Now.AddMinutes(5), new List<string> { pExpect }).Where(t => t.Expect == pExpect).Select(t => t.Content).OrderBy(t => t).ToArray();
 
-		/// <summary>Ends the window's draw monitor and the window (the next login starts its own).</summary>
-		private static void Close(AutoBetsWindow pWindow)
-		{
-			Class11.class24_0.method_1();
-			pWindow.Dispose();
-		}
-
 		/// <summary>A follower's window in 跟单投注, its follow choice kept under pSettings as FrmFollowBets keeps it.</summary>
 		private static AutoBetsWindow Follower(string pID, string pPassword, params string[] pSettings)
 		{
@@ -55,14 +48,14 @@ namespace IntelligentPlanning.Tests
 			Assert.Equal(2, sent.ShareBetsInfo.SendPlanList.Count);
 			string[] numbers = sent.ShareBetsInfo.SendPlanList.Select(t => string.Join(",", t.GetPTNumberList(null))).ToArray();
 			string ranking = string.Join(";", Class11.scaccountData_0.AppName, "", "u1", sent.LotteryID);
-			Close(sender);
+			WindowJobTests.Close(sender);
 
 			AutoBetsWindow follower = Follower("u3", "pass789", "ShareCode", ShareBets.GetEncodeShareCode("u1"));
 			// Each may hold bets of other tests in this period: the follow adds exactly the shared ones.
 			string[] before = Records(sent.Expect);
 			AutoBets follow = (AutoBets)Call(follower, "method_94", "");
 			// No draw arrives meanwhile (the draw monitor ends): only the loop's own next try can catch the plans.
-			Wait(() => Class11.class24_0.thread_5?.IsAlive != true);
+			WindowJobTests.Wait();
 			Class11.class24_0.class14_0.bool_0 = true;
 			Call(follower, "method_90", false);
 			Wait(() => !string.IsNullOrEmpty(follow.ShareBetsInfo.FollowErrorHint));
@@ -76,7 +69,7 @@ namespace IntelligentPlanning.Tests
 			Call(follower, "method_92", follow);
 			Class1.smethod_13(Field<string>(follower, "string_6"), "ShareCode", "");
 			Assert.Equal(before.Concat(numbers).OrderBy(t => t), Records(sent.Expect));
-			Close(follower);
+			WindowJobTests.Close(follower);
 
 			follower = Follower("u4", "pass000", "FollowSelect", "False", "FNPHSelect", "True", "FollowFNPHKey", ranking);
 			before = Records(sent.Expect);
@@ -84,7 +77,7 @@ namespace IntelligentPlanning.Tests
 			Class1.smethod_13(Field<string>(follower, "string_6"), "FollowSelect", "True");
 			Class1.smethod_13(Field<string>(follower, "string_6"), "FNPHSelect", "False");
 			Assert.Equal(before.Concat(numbers).OrderBy(t => t), Records(sent.Expect));
-			Close(follower);
+			WindowJobTests.Close(follower);
 		}
 
 		private static void Wait(Func<bool> pDone)

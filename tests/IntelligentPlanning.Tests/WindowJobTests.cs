@@ -27,7 +27,7 @@ namespace IntelligentPlanning.Tests
 		}
 
 		/// <summary>Until the configuration thread (run again by Load when a window is first shown) has posted back.</summary>
-		private static void Wait()
+		internal static void Wait()
 		{
 			while (Class11.class24_0.thread_5?.IsAlive == true)
 			{
@@ -35,7 +35,7 @@ namespace IntelligentPlanning.Tests
 			}
 		}
 
-		private static void Close(AutoBetsWindow pWindow)
+		internal static void Close(AutoBetsWindow pWindow)
 		{
 			Wait();
 			Class11.class24_0.method_1();
@@ -193,10 +193,11 @@ namespace IntelligentPlanning.Tests
 				Assert.False(button.Enabled);
 				// The draw monitor fetches the longer history; the window says so once and enables the button again.
 				HashSet<Form> messages = new HashSet<Form>();
-				DateTime end = DateTime.Now.AddSeconds(20);
+				// At least 5 s, so that a second message would have come too.
+				DateTime quiet = DateTime.Now.AddSeconds(5), end = quiet.AddSeconds(15);
 				Answer(delegate
 				{
-					while (DateTime.Now < end && (!button.Enabled || DateTime.Now < end.AddSeconds(-15)))
+					while (DateTime.Now < end && (!button.Enabled || DateTime.Now < quiet))
 					{
 						Application.DoEvents();
 					}
