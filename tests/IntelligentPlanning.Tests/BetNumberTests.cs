@@ -49,7 +49,7 @@ namespace IntelligentPlanning.Tests
 			// 5 numbers at each of the two positions: 25 bets.
 			Assert.Equal(2, autoBets.PlanList[0].GetPTNumberList(null).Count);
 			Assert.Equal(25, autoBets.PlanList[0].Number);
-			Class11.class24_0.method_1();
+			WindowJobTests.Close(window);
 		}
 	}
 }

@@ -110,6 +110,7 @@ namespace IntelligentPlanning.Tests
 			autoBets.PlanRun = true;
 			Call(window, "method_92", autoBets);
 			Assert.False(autoBets.PlanRun);
+			WindowJobTests.Close(window);
 		}
 
 		[Fact]
@@ -138,6 +139,7 @@ namespace IntelligentPlanning.Tests
 
 			Call(window, "method_105", false);
 			Assert.Empty(((AutoBets)Call(window, "method_94", "")).PlanList);
+			WindowJobTests.Close(window);
 		}
 
 		[Fact]
@@ -172,6 +174,7 @@ namespace IntelligentPlanning.Tests
 			Assert.Equal(0.0, autoBets.Gain(false));
 			Assert.NotEqual(0.0, autoBets.Gain(true));
 			Assert.Equal(platformBets, Class11.ptbase_0.QueryBetRecords(type, DateTime.Now.AddHours(-1), DateTime.Now.AddHours(1), null).Count);
+			WindowJobTests.Close(window);
 		}
 
 		[Fact]
@@ -206,6 +209,7 @@ namespace IntelligentPlanning.Tests
 			Assert.Equal(2, period.BetLines.Count(t => t.IsOk));
 			Assert.Equal(autoBets.Gain(false), period.PtGain, 3);
 			Assert.True(System.IO.File.Exists(ReconcileHooks.LastReportPath));
+			WindowJobTests.Close(window);
 		}
 
 		[Fact]

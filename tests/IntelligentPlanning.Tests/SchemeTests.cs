@@ -39,8 +39,7 @@ namespace IntelligentPlanning.Tests
 		{
 			public void Dispose()
 			{
-				Class11.class24_0.method_1();
-				window.Dispose();
+				WindowJobTests.Close(window);
 			}
 		}
 

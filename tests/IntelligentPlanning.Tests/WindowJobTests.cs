@@ -39,6 +39,8 @@ namespace IntelligentPlanning.Tests
 		{
 			Wait();
 			Class11.class24_0.method_1();
+			// With no main form set the draw monitor updates the window from its own thread: it leaves first.
+			Class11.class24_0.thread_0?.Join(5000);
 			pWindow.Dispose();
 		}
 

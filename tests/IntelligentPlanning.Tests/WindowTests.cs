@@ -78,8 +78,7 @@ namespace IntelligentPlanning.Tests
 			}
 			finally
 			{
-				Class11.class24_0.method_1();
-				window.Dispose();
+				WindowJobTests.Close(window);
 			}
 		}
 
@@ -103,8 +102,7 @@ namespace IntelligentPlanning.Tests
 			}
 			finally
 			{
-				Class11.class24_0.method_1();
-				window.Dispose();
+				WindowJobTests.Close(window);
 			}
 		}
 	}
