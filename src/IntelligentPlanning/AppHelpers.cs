@@ -74,7 +74,8 @@ namespace IntelligentPlanning
                 if (int.TryParse(System.IO.File.ReadAllText(path).Trim(), out int id) && id != current.Id)
                 {
                     Process other = Process.GetProcessById(id);
-                    if (!other.HasExited && other.ProcessName == current.ProcessName)
+                    // The executable, not ProcessName: under Mono another copy is named after the runtime, this one after the program.
+                    if (!other.HasExited && other.MainModule.FileName == current.MainModule.FileName)
                     {
                         return true;
                     }

@@ -146,11 +146,9 @@ namespace IntelligentPlanning.Tests
 		{
 			string path = Path.Combine(Application.StartupPath, "running.pid");
 			Process current = Process.GetCurrentProcess();
-			// A live process of the same name (a copy of sleep named as this one).
-			string copy = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName, current.ProcessName);
-			File.Copy("/bin/sleep", copy, true);
-			Process other = Process.Start(copy, "30");
-			Thread.Sleep(300);
+			// A live copy of the program, run by Mono as this process is.
+			string program = typeof(CommonHelper).Assembly.Location;
+			Process other = Process.Start(new ProcessStartInfo("mono", "\"" + program + "\"") { UseShellExecute = false });
 			try
 			{
 				File.WriteAllText(path, other.Id.ToString());
@@ -164,6 +162,8 @@ namespace IntelligentPlanning.Tests
 			{
 				other.Kill();
 				File.Delete(path);
+				// The copy's own, in its folder.
+				File.Delete(Path.Combine(Path.GetDirectoryName(program), "running.pid"));
 			}
 		}
 
