@@ -17,6 +17,9 @@ namespace IntelligentPlanning
             this.Tsm_Vis = new System.Windows.Forms.ToolStripMenuItem();
             this.Tsm_Colse = new System.Windows.Forms.ToolStripMenuItem();
             this.notifyIcon_0 = new System.Windows.Forms.NotifyIcon(this.icontainer_0);
+            // Mono's NotifyIcon(IContainer) does not join the container, so the window's Dispose would leave the
+            // tray icon to its finalizer, which hangs or fails once the window's thread is gone.
+            this.icontainer_0.Add(this.notifyIcon_0);
             this.Tab_Main = new System.Windows.Forms.TabControl();
             this.Tap_ZDBets = new System.Windows.Forms.TabPage();
             this.flowLayoutPanel1 = new System.Windows.Forms.FlowLayoutPanel();

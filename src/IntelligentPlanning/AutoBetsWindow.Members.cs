@@ -330,14 +330,22 @@ namespace IntelligentPlanning
 		}
 
 		/// <summary>
-		/// 关闭时最小化: closing by the user hides the window to the tray instead.
+		/// The user's close goes through the program's own exit (asked, settings saved, bet loop ended);
+		/// with 关闭时最小化 it hides the window to the tray instead.
 		/// </summary>
 		private void AutoBetsWindow_FormClosing(object sender, FormClosingEventArgs e)
 		{
-			if (e.CloseReason == CloseReason.UserClosing && Ckb_CloseMin.Checked)
+			if (e.CloseReason == CloseReason.UserClosing)
 			{
 				e.Cancel = true;
-				HideToTray();
+				if (Ckb_CloseMin.Checked)
+				{
+					HideToTray();
+				}
+				else
+				{
+					ExitApplication(true, true);
+				}
 			}
 		}
 

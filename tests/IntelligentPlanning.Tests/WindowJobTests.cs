@@ -50,8 +50,8 @@ namespace IntelligentPlanning.Tests
 
 		private static T Get<T>(object pOwner, string pField) => (T)pOwner.GetType().GetField(pField, All).GetValue(pOwner);
 
-		/// <summary>Runs a click that opens modal dialogs: each one gets pFill (if any), then OK.</summary>
-		private static void Answer(Action pClick, Action<Form> pFill = null)
+		/// <summary>Runs a click that opens modal dialogs: each one gets pFill (if any), then OK (or pResult).</summary>
+		private static void Answer(Action pClick, Action<Form> pFill = null, DialogResult pResult = DialogResult.OK)
 		{
 			using (var timer = new Timer { Interval = 200 })
 			{
@@ -61,7 +61,7 @@ namespace IntelligentPlanning.Tests
 					if (dialog != null)
 					{
 						pFill?.Invoke(dialog);
-						dialog.DialogResult = DialogResult.OK;
+						dialog.DialogResult = pResult;
 					}
 				};
 				timer.Start();
@@ -101,6 +101,22 @@ namespace IntelligentPlanning.Tests
 			{
 				Close(window);
 			}
+		}
+
+		[Fact]
+		public void CloseBox_AsksFirst_NoKeepsTheWindow_YesExitsEndingTheLoopAndTheTrayIcon()
+		{
+			AutoBetsWindow window = Open();
+			window.Show();
+			Answer(() => window.Close(), null, DialogResult.Cancel);
+			Application.DoEvents();
+			Assert.False(window.IsDisposed);
+			Answer(() => window.Close());
+			Application.DoEvents();
+			Assert.True(window.IsDisposed);
+			Assert.True(Class11.class24_0.class14_0.bool_0);
+			// The tray icon went with the window (its finalizer would run after the window's thread has gone).
+			Assert.Null(Get<NotifyIcon>(window, "notifyIcon_0").Icon);
 		}
 
 		[Fact]
