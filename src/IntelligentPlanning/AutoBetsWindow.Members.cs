@@ -29,6 +29,8 @@ namespace IntelligentPlanning
 			this.SetControlInfoByReg();
 			this.InitConfiguration();
 			this.ThreadLoadConfiguration();
+			// The page shown first, as Tab_Main_SelectedIndexChanged keeps it (the bet panel refreshes while it is 自动投注).
+			this.string_0 = this.Tab_Main.SelectedTab.Text;
 			this.bool_0 = true;
 		}
 

@@ -120,6 +120,28 @@ namespace IntelligentPlanning.Tests
 		}
 
 		[Fact]
+		public void StartBets_OnTheTabShownFirst_TheBetPanelFollowsAtOnce()
+		{
+			AutoBetsWindow window = BettingTests.LoggedInWindow();
+			ConfigurationStatus.AutoBets autoBets = (ConfigurationStatus.AutoBets)Call(window, "method_94", "");
+			try
+			{
+				Answer(() => Click(window, "Btn_Bets_Click"));
+				// The refresh the start posts to the window has run (the draw monitor's own comes later).
+				for (DateTime end = DateTime.Now.AddSeconds(10); Get<int>(window, "betsRefreshPending") != 0 && DateTime.Now < end;)
+				{
+					Application.DoEvents();
+				}
+				Assert.Equal("关闭\r\n自动投注", Get<Button>(window, "Btn_Bets").Text);
+			}
+			finally
+			{
+				Call(window, "method_92", autoBets);
+				Close(window);
+			}
+		}
+
+		[Fact]
 		public void VisibleTabsList_ShowsAndHidesATabAndRenumbersThem()
 		{
 			AutoBetsWindow window = Open();
