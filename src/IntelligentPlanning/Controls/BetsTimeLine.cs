@@ -26,11 +26,11 @@ namespace IntelligentPlanning.CustomControls
             Cbb_TimeType = NewComboBox(new object[] { "范围", "倒计时" }, 85, 60);
             Ckb_FWBeginTime = new CheckBox { Text = "开始", AutoSize = true, Location = new Point(150, 7) };
             Dtp_FWBeginTime = NewTimePicker(200);
-            Ckb_FWEndTime = new CheckBox { Text = "停止", AutoSize = true, Location = new Point(265, 7) };
-            Dtp_FWEndTime = NewTimePicker(315);
+            Ckb_FWEndTime = new CheckBox { Text = "停止", AutoSize = true, Location = new Point(275, 7) };
+            Dtp_FWEndTime = NewTimePicker(325);
             Lbl_DJSEndTime = new Label { Text = "倒计时", AutoSize = true, Location = new Point(150, 9) };
             Dtp_DJSEndTime = NewTimePicker(200);
-            Cbb_EndType = NewComboBox(new object[] { "停止投注", "跑完当轮停止" }, 380, 110);
+            Cbb_EndType = NewComboBox(new object[] { "停止投注", "跑完当轮停止" }, 400, 110);
             Controls.AddRange(new Control[] { Ckb_BetsTime, Cbb_TimeType, Ckb_FWBeginTime, Dtp_FWBeginTime, Ckb_FWEndTime, Dtp_FWEndTime, Lbl_DJSEndTime, Dtp_DJSEndTime, Cbb_EndType });
             Size = new Size(520, 35);
             Cbb_TimeType.SelectedIndexChanged += Cbb_TimeType_SelectedIndexChanged;
@@ -48,7 +48,7 @@ namespace IntelligentPlanning.CustomControls
 
         private DateTimePicker NewTimePicker(int pX)
         {
-            return new DateTimePicker { Format = DateTimePickerFormat.Custom, CustomFormat = "HH:mm", ShowUpDown = true, Location = new Point(pX, 4), Width = 60 };
+            return new DateTimePicker { Format = DateTimePickerFormat.Custom, CustomFormat = "HH:mm", ShowUpDown = true, Location = new Point(pX, 4), Width = 70 };
         }
 
         private void Cbb_TimeType_SelectedIndexChanged(object sender, EventArgs e)

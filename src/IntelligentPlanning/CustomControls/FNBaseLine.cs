@@ -282,8 +282,8 @@ namespace IntelligentPlanning.CustomControls
             AddControl(Pnl_More, NewLabel("投注号码："), 230, 43);
             Panel pnl_CodeType = AddControl(Pnl_More, new Panel(), 310, 38, 130);
             pnl_CodeType.Height = 28;
-            Rdb_CodeType1 = AddControl(pnl_CodeType, new RadioButton { Text = "正集", Checked = true }, 3, 2);
-            Rdb_CodeType2 = AddControl(pnl_CodeType, new RadioButton { Text = "反集" }, 63, 2);
+            Rdb_CodeType1 = AddControl(pnl_CodeType, new RadioButton { Text = "正集", Checked = true }, 3, 2, 60);
+            Rdb_CodeType2 = AddControl(pnl_CodeType, new RadioButton { Text = "反集" }, 63, 2, 60);
             Ckb_YLHT = AddControl(Pnl_More, NewCheckBox("盈利跳转"), 3, 77);
             Ckb_YLHT.CheckedChanged += Ckb_YLHT_CheckedChanged;
             Txt_YLHT = AddControl(Pnl_More, NewNumTextBox(false, "", "50000"), 100, 75, 60);
@@ -318,8 +318,6 @@ namespace IntelligentPlanning.CustomControls
             BT_Time.Height = 35;
             Pnl_More.Height = 250;
 
-            AutoScaleDimensions = new SizeF(9f, 20f);
-            AutoScaleMode = AutoScaleMode.Font;
             AutoScroll = true;
             Font = new Font("Microsoft YaHei", 9f);
             Size = new Size(525, y + 255);
@@ -332,6 +330,9 @@ namespace IntelligentPlanning.CustomControls
         {
             if (!isLoaded)
             {
+                // Scaled by font here, once the kind's own rows are in Pnl_Main with the shared ones.
+                AutoScaleDimensions = new SizeF(9f, 20f);
+                AutoScaleMode = AutoScaleMode.Font;
                 Class1.smethod_382(new List<Label> { Lbl_Name });
                 Ckb_More.ForeColor = Class11.duTmTxKopf();
                 Lbl_MoreHint.ForeColor = Class11.smethod_4();
