@@ -429,7 +429,7 @@ namespace IntelligentPlanning
 
         /// <summary>
         /// 整理输入的投注号码：全角的标点、空格和数字转半角，制表符为空格；pIsTrim 时每行去掉首尾和分隔符两边的空格、
-        /// 连续空格并为一个、去掉空行。两位数分组（和值、跨度除外）的一位数号码补 0。
+        /// 连续空格并为一个、去掉空行，行间用 \n（同多行框，方案文件一行一项）。两位数分组（和值、跨度除外）的一位数号码补 0。
         /// </summary>
         public static string smethod_144(string pValue, PlayBase pPlay, bool pIsTrim)
         {
@@ -450,7 +450,7 @@ namespace IntelligentPlanning
                         list.Add(text2);
                     }
                 }
-                text = smethod_95(list, "\r\n");
+                text = smethod_95(list, "\n");
             }
             if (pPlay != null && IsWideGroup(pPlay.LotGroup) && !smethod_274(pPlay.Play))
             {

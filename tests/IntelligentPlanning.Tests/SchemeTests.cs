@@ -111,6 +111,52 @@ namespace IntelligentPlanning.Tests
 		}
 
 		[Fact]
+		public void Schemes_OfEveryKindOpenedAndSavedUnchanged_KeepTheirFileText()
+		{
+			using (Open())
+			{
+				window.Show();
+				List<string> kinds = Get<ComboBox>(window, "Cbb_FNCHType").Items.Cast<string>().ToList();
+				foreach (string kind in kinds)
+				{
+					AddScheme(kind, kind);
+					Scheme scheme = Class11.scaccountData_0.SchemeDic[kind];
+					// The range and the countdown each end with their own action.
+					scheme.fnbase_0.FWEndType = StopBetsType.AddFN;
+					switch (scheme.fnbase_0)
+					{
+						case FNZHFNCH f: f.ZHFNName = "定码轮换,随机出号"; break;
+						case FNZHFNLT f: f.ZHFNLTValue = "1|定码轮换|1-10|1|1"; break;
+						case FNWJJH f: f.HWND = new IntPtr(1234); break;
+						// Bets of two lines, as the box gives them.
+						case FNCJKMTM f: f.cjkmtm.CJKMTMBetsValue = "1 2 3\n4 5"; break;
+						// High to low, as its own (first-commit) change handler sorts them on load.
+						case FNJKKMTM f: f.jKKMTK.JKKMMTBetsValue = "3 2 1\n5 4"; break;
+						// Its (first-commit) editor keeps no 固定取号 for 最近开出 and loads none.
+						case FNZGCH f: f.BetCode = ""; break;
+					}
+					Call("SaveScheme", kind, "");
+				}
+				Call("LoadSchemes", window.SchemePath, true);
+				Call("RefreshSchemeViews");
+				DataGridView grid = Get<DataGridView>(window, "Egv_SchemeList");
+				foreach (string kind in kinds)
+				{
+					string file = window.SchemePath + kind + "-" + kind + ".txt";
+					string text = File.ReadAllText(file);
+					int row = Class11.list_8.IndexOf(kind);
+					grid.ClearSelection();
+					grid.Rows[row].Selected = true;
+					Call("Egv_SchemeList_CellClick", grid, new DataGridViewCellEventArgs(1, row));
+					Click("Ckb_EditScheme_Click");
+					Answer(() => Click("Ckb_SaveScheme_Click"));
+					Assert.False(Get<Control>(window, "Ckb_SaveScheme").Enabled);
+					Assert.Equal(text, File.ReadAllText(file));
+				}
+			}
+		}
+
+		[Fact]
 		public void SchemeList_ClickAndTick_ActOnTheRowClicked()
 		{
 			using (Open())

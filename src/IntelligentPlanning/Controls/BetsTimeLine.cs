@@ -6,7 +6,7 @@ namespace IntelligentPlanning.CustomControls
 {
     /// <summary>
     /// One-line editor of a scheme's betting time: a time range (范围) with optional begin and end,
-    /// or a countdown (倒计时) after which betting ends; both with the action taken at the end.
+    /// or a countdown (倒计时) after which betting ends; each with its own action taken at the end.
     /// </summary>
     public class BetsTimeLine : UserControl
     {
@@ -18,7 +18,8 @@ namespace IntelligentPlanning.CustomControls
         private DateTimePicker Dtp_FWEndTime;
         private Label Lbl_DJSEndTime;
         private DateTimePicker Dtp_DJSEndTime;
-        private ComboBox Cbb_EndType;
+        private ComboBox Cbb_FWEndType;
+        private ComboBox Cbb_DJSEndType;
 
         public BetsTimeLine()
         {
@@ -30,13 +31,15 @@ namespace IntelligentPlanning.CustomControls
             Dtp_FWEndTime = NewTimePicker(325);
             Lbl_DJSEndTime = new Label { Text = "倒计时", AutoSize = true, Location = new Point(150, 9) };
             Dtp_DJSEndTime = NewTimePicker(200);
-            Cbb_EndType = NewComboBox(new object[] { "停止投注", "跑完当轮停止" }, 400, 110);
-            Controls.AddRange(new Control[] { Ckb_BetsTime, Cbb_TimeType, Ckb_FWBeginTime, Dtp_FWBeginTime, Ckb_FWEndTime, Dtp_FWEndTime, Lbl_DJSEndTime, Dtp_DJSEndTime, Cbb_EndType });
+            Cbb_FWEndType = NewComboBox(new object[] { "停止投注", "跑完当轮停止" }, 400, 110);
+            Cbb_DJSEndType = NewComboBox(new object[] { "停止投注", "跑完当轮停止" }, 400, 110);
+            Controls.AddRange(new Control[] { Ckb_BetsTime, Cbb_TimeType, Ckb_FWBeginTime, Dtp_FWBeginTime, Ckb_FWEndTime, Dtp_FWEndTime, Cbb_FWEndType, Lbl_DJSEndTime, Dtp_DJSEndTime, Cbb_DJSEndType });
             Size = new Size(520, 35);
             Cbb_TimeType.SelectedIndexChanged += Cbb_TimeType_SelectedIndexChanged;
             Ckb_BetsTime.CheckedChanged += Cbb_TimeType_SelectedIndexChanged;
             Cbb_TimeType.SelectedIndex = 0;
-            Cbb_EndType.SelectedIndex = 0;
+            Cbb_FWEndType.SelectedIndex = 0;
+            Cbb_DJSEndType.SelectedIndex = 0;
         }
 
         private ComboBox NewComboBox(object[] pItems, int pX, int pWidth)
@@ -54,8 +57,8 @@ namespace IntelligentPlanning.CustomControls
         private void Cbb_TimeType_SelectedIndexChanged(object sender, EventArgs e)
         {
             bool isFW = Cbb_TimeType.SelectedIndex == 0;
-            Ckb_FWBeginTime.Visible = Dtp_FWBeginTime.Visible = Ckb_FWEndTime.Visible = Dtp_FWEndTime.Visible = isFW;
-            Lbl_DJSEndTime.Visible = Dtp_DJSEndTime.Visible = !isFW;
+            Ckb_FWBeginTime.Visible = Dtp_FWBeginTime.Visible = Ckb_FWEndTime.Visible = Dtp_FWEndTime.Visible = Cbb_FWEndType.Visible = isFW;
+            Lbl_DJSEndTime.Visible = Dtp_DJSEndTime.Visible = Cbb_DJSEndType.Visible = !isFW;
             foreach (Control control in Controls)
             {
                 if (control != Ckb_BetsTime)
@@ -80,7 +83,8 @@ namespace IntelligentPlanning.CustomControls
             Ckb_FWEndTime.Checked = pInfo.FWEndTimeSelect;
             Dtp_FWEndTime.Value = ParseTime(pInfo.FWEndTimeValue);
             Dtp_DJSEndTime.Value = ParseTime(pInfo.DJSEndTimeValue);
-            Cbb_EndType.SelectedIndex = (int)(pInfo.BetsTimeType == ConfigurationStatus.TimeType.FW ? pInfo.FWEndType : pInfo.DJSEndType);
+            Cbb_FWEndType.SelectedIndex = (int)pInfo.FWEndType;
+            Cbb_DJSEndType.SelectedIndex = (int)pInfo.DJSEndType;
             Cbb_TimeType_SelectedIndexChanged(null, null);
         }
 
@@ -93,7 +97,8 @@ namespace IntelligentPlanning.CustomControls
             pInfo.FWEndTimeSelect = Ckb_FWEndTime.Checked;
             pInfo.FWEndTimeValue = Dtp_FWEndTime.Value.ToString("HH:mm");
             pInfo.DJSEndTimeValue = Dtp_DJSEndTime.Value.ToString("HH:mm");
-            pInfo.FWEndType = pInfo.DJSEndType = (ConfigurationStatus.StopBetsType)Cbb_EndType.SelectedIndex;
+            pInfo.FWEndType = (ConfigurationStatus.StopBetsType)Cbb_FWEndType.SelectedIndex;
+            pInfo.DJSEndType = (ConfigurationStatus.StopBetsType)Cbb_DJSEndType.SelectedIndex;
         }
     }
 }
