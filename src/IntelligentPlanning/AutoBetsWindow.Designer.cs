@@ -1090,6 +1090,7 @@ namespace IntelligentPlanning
             this.Rdb_LSBJExpect.Name = "Rdb_LSBJExpect";
             this.Rdb_LSBJExpect.Text = "按轮数";
             this.Rdb_LSBJExpect.AutoSize = true;
+            this.Rdb_LSBJExpect.CheckedChanged += new System.EventHandler(this.Rdb_LSBJType_CheckedChanged);
             this.Nm_LSBJExpect.Name = "Nm_LSBJExpect";
             this.Nm_LSBJExpect.Maximum = new decimal(new int[] { 100000, 0, 0, 0 });
             this.Nm_LSBJExpect.Size = new System.Drawing.Size(60, 21);
