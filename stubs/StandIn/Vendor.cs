@@ -44,6 +44,7 @@ using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
+using System.Xml;
 using System.Xml.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -227,7 +228,10 @@ namespace StandIn
 			if (index < 0 || index >= part.Count) { r.Json(new { Success = false, Message = "方案不存在", Xml = "" }); return; }
 			if ((string)part[index]["Group"] != group) { r.Json(new { Success = false, Message = "方案彩种不一致", Xml = "" }); return; }
 			var xml = new XElement("Scheme", new XElement("Item", new XElement("FNName", (string)part[index]["Name"]), new XElement("Value", (string)part[index]["Value"])));
-			r.Json(new { Success = true, Message = "", Xml = xml.ToString(SaveOptions.DisableFormatting) });
+			// The value's "\r" goes as "&#xD;", so that the window's XML read gives the uploaded text back as it was.
+			var text = new StringWriter();
+			using (var writer = XmlWriter.Create(text, new XmlWriterSettings { OmitXmlDeclaration = true, NewLineHandling = NewLineHandling.Entitize })) xml.Save(writer);
+			r.Json(new { Success = true, Message = "", Xml = text.ToString() });
 		}
 
 		static string BetsKey(string user, string lottery, string expect) { return (user ?? "") + ";" + (lottery ?? "") + ";" + (expect ?? ""); }

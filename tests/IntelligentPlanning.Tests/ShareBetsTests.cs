@@ -80,6 +80,34 @@ namespace IntelligentPlanning.Tests
 			WindowJobTests.Close(follower);
 		}
 
+		/// <summary>
+		/// u1 uploads (上传) its two schemes of two kinds and a two-row times scheme; u3, with u1's share code, downloads
+		/// them (下载) after clearing its own: the same names with the same text.
+		/// </summary>
+		[Fact]
+		public void ShareSchemes_TheFollowersDownloadGetsTheSendersUploads()
+		{
+			AutoBetsWindow sender = LoggedInWindow();
+			Class11.dictionary_15.Clear();
+			Class11.list_7.Clear();
+			Class11.dictionary_15["倍投1"] = new GJBTScheme(new List<TimesScheme> { new TimesScheme(1) { Times = 2 }, new TimesScheme(2) { Times = 6 } });
+			Class11.list_7.Add("倍投1");
+			Call(sender, "UpdateShareSchemePanel");
+			WindowJobTests.Answer(() => Call(sender, "Ckb_ShareScheme_Checked", null, EventArgs.Empty));
+			string[] Held() => Class11.list_8.Select(t => t + "=" + Class11.scaccountData_0.SchemeDic[t].GetFileValue(false, false)).Concat(Class11.list_7.Select(t => Class11.dictionary_15[t].GetFileValue())).ToArray();
+			string[] sent = Held();
+			WindowJobTests.Close(sender);
+
+			AutoBetsWindow follower = Follower("u3", "pass789", "ShareCode", ShareBets.GetEncodeShareCode("u1"));
+			Call(follower, "UpdateShareSchemePanel");
+			WindowJobTests.Answer(() => Call(follower, "Ckb_ShareScheme_Checked", null, EventArgs.Empty));
+			Class1.smethod_13(Field<string>(follower, "string_6"), "ShareCode", "");
+			Assert.Equal(sent, Held());
+			// The next windows would load them from their files.
+			Call(follower, "ClearAllSchemes");
+			WindowJobTests.Close(follower);
+		}
+
 		private static void Wait(Func<bool> pDone)
 		{
 			for (DateTime end = DateTime.Now.AddSeconds(20); !pDone() && DateTime.Now < end; Thread.Sleep(10))

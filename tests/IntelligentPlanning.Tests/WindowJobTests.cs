@@ -51,7 +51,7 @@ namespace IntelligentPlanning.Tests
 		private static T Get<T>(object pOwner, string pField) => (T)pOwner.GetType().GetField(pField, All).GetValue(pOwner);
 
 		/// <summary>Runs a click that opens modal dialogs: each one gets pFill (if any), then OK.</summary>
-		private static void Answer(Action pClick, Action<Form> pFill = null)
+		internal static void Answer(Action pClick, Action<Form> pFill = null)
 		{
 			using (var timer = new Timer { Interval = 200 })
 			{
