@@ -185,7 +185,7 @@ namespace IntelligentPlanning
 		/// <summary>
 		/// Splits a plan into one view row per group (GetPerZuKey) of its numbers, each with its own
 		/// ZuKey, ZuKeyDic and gain. With a total, the win and loss streaks per scheme and group are
-		/// counted in it.
+		/// counted in it and each row shows them as of its period.
 		/// </summary>
 		private void method_74(ConfigurationStatus.SCPlan plan, List<ConfigurationStatus.SCPlan> viewList, ConfigurationStatus.BetsFNTotal total = null)
 		{
@@ -212,9 +212,9 @@ namespace IntelligentPlanning
 					}
 					view.Gain = gain;
 				}
+				string key = plan.FNName + "|" + group.Key;
 				if (total != null && !plan.IsCancel && !plan.CheckPlanIsWait() && !plan.CheckPlanStringIsNoOpen())
 				{
-					string key = plan.FNName + "|" + group.Key;
 					// A group counts as won unless one of its keys settled as a miss.
 					bool isWin = plan.CheckPlanStringIsWIn();
 					foreach (string zuKey in group.Value.Keys)
@@ -236,6 +236,13 @@ namespace IntelligentPlanning
 					{
 						max[key] = count[key];
 					}
+				}
+				if (total != null)
+				{
+					total.LGDic.TryGetValue(key, out view.FNLG);
+					total.LGMaxDic.TryGetValue(key, out view.FNLGMax);
+					total.LZDic.TryGetValue(key, out view.FNLZ);
+					total.LZMaxDic.TryGetValue(key, out view.FNLZMax);
 				}
 				viewList.Add(view);
 			}

@@ -32,8 +32,9 @@ namespace IntelligentPlanning.Tests
 		/// </summary>
 		internal static AutoBetsWindow LoggedInWindow(string pID = "u1", string pPassword = "pass123")
 		{
-			// A replay or paper run of an earlier test leaves its global switches on.
+			// A replay or paper run of an earlier test leaves its global switches on, and its range.
 			Class11.bool_19 = Class11.bool_20 = false;
+			Class11.mnyz_0 = null;
 			AutoBetsWindow window = new AutoBetsWindow(new string[0]);
 			IntPtr handle = window.Handle;
 			Call(window, "AutoBetsWindow_Load", null, EventArgs.Empty);
@@ -142,6 +143,39 @@ namespace IntelligentPlanning.Tests
 			WindowJobTests.Close(window);
 		}
 
+		/// <summary>模拟验证 over the made draws (newest first) from the oldest to the newest, run to its end.</summary>
+		private static AutoBets Replay(AutoBetsWindow pWindow, List<string> pDraws)
+		{
+			// The made draws stand for the platform's: the window's draw monitor leaves first, or its next fetch replaces them.
+			Class11.class24_0.class14_0.bool_0 = true;
+			Class11.class24_0.thread_0.Join(5000);
+			pWindow.LoadDataList(pDraws);
+			Field<ComboBox>(pWindow, "Cbb_MNYZExpect1").Text = pDraws.Last().Split('\t')[1];
+			Field<ComboBox>(pWindow, "Cbb_MNYZExpect2").Text = "最新一期";
+			Field<CheckBox>(pWindow, "Ckb_MNYZ").Checked = true;
+			AutoBets autoBets = (AutoBets)Call(pWindow, "method_94", "");
+			Call(pWindow, "method_90", false);
+			for (DateTime end = DateTime.Now.AddSeconds(60); autoBets.PlanRun && DateTime.Now < end; System.Threading.Thread.Sleep(10))
+			{
+				Application.DoEvents();
+			}
+			Assert.False(autoBets.PlanRun);
+			return autoBets;
+		}
+
+		[Fact]
+		public void BetList_RowsShowTheSchemesMissAndHitStreaksAsOfTheirPeriod()
+		{
+			AutoBetsWindow window = LoggedInWindow();
+			// 万位 runs 5, 5, 1: 方案3 ("1 2 3") misses twice, then hits.
+			AutoBets autoBets = Replay(window, new List<string> { "1,5,5,5,5\t20261218-0003", "5,5,5,5,5\t20261218-0002", "5,5,5,5,5\t20261218-0001" });
+			Call(window, "ComputePlanView", autoBets);
+			List<SCPlan> rows = autoBets.PlanViewList.Where(t => t.FNName == "方案3").ToList();
+			Assert.Equal(new[] { "1/1", "2/2", "0/2" }, rows.Select(t => t.String_0));
+			Assert.Equal(new[] { "0/0", "0/0", "1/1" }, rows.Select(t => t.String_1));
+			WindowJobTests.Close(window);
+		}
+
 		[Fact]
 		public void Simulation_ReplaysMadeDrawsWithPaperBetsAndNoPlatformBet()
 		{
@@ -149,18 +183,7 @@ namespace IntelligentPlanning.Tests
 			LotteryType type = Class11.configurationStatus_0.Lottery.Type;
 			int platformBets = Class11.ptbase_0.QueryBetRecords(type, DateTime.Now.AddHours(-1), DateTime.Now.AddHours(1), null).Count;
 			// Ten made draws, newest first; 万位 runs 9,8,...,0.
-			List<string> draws = Enumerable.Range(0, 10).Select(i => (9 - i) + ",5,5,5,5\t20261218-" + (10 - i).ToString("0000")).ToList();
-			window.LoadDataList(draws);
-			Field<ComboBox>(window, "Cbb_MNYZExpect1").Text = "20261218-0001";
-			Field<ComboBox>(window, "Cbb_MNYZExpect2").Text = "最新一期";
-			Field<CheckBox>(window, "Ckb_MNYZ").Checked = true;
-			AutoBets autoBets = (AutoBets)Call(window, "method_94", "");
-			Call(window, "method_90", false);
-			for (DateTime end = DateTime.Now.AddSeconds(60); autoBets.PlanRun && DateTime.Now < end; System.Threading.Thread.Sleep(10))
-			{
-				Application.DoEvents();
-			}
-			Assert.False(autoBets.PlanRun);
+			AutoBets autoBets = Replay(window, Enumerable.Range(0, 10).Select(i => (9 - i) + ",5,5,5,5\t20261218-" + (10 - i).ToString("0000")).ToList());
 			Assert.True(Field<CheckBox>(window, "Ckb_MNBets").Checked);
 			// 方案3 bets "1 2 3" on 万位 every replayed period, on paper, and hits when 万位 is 1-3.
 			List<SCPlan> plans = autoBets.PlanList.Where(t => t.FNName == "方案3").ToList();
