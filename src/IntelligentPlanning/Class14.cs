@@ -144,6 +144,14 @@ namespace IntelligentPlanning
 					return;
 				}
 				openDataList = list;
+				// The window sets the new issue's countdown as the draw arrives and the bet loop it wakes reads it (封盘 at
+				// 0): the draw goes on once the countdown has the issue this fetch found open (Expect).
+				CountdownProviderBase countdown = ptbase_0.CountdownProvider;
+				for (int i = 0; i < 30 && countdown != null && !countdown.Degraded && countdown.CurrentCycleValue != ptbase_0.Expect; i++)
+				{
+					countdown.Prime(LotteryType);
+					Thread.Sleep(100);
+				}
 				Refresh(list);
 			}
 			catch (Exception pException)

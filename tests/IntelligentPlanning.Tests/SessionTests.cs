@@ -142,6 +142,35 @@ namespace IntelligentPlanning.Tests
 		}
 
 		[Fact]
+		public void Class14_HandsOnANewDrawOnceTheCountdownHasTheIssueNowOpen()
+		{
+			JALLAVIK pt = LoggedIn();
+			Class14 session = new Class14("TXFFC", pt);
+			string cycle = null;
+			int sec = -1;
+			ManualResetEvent drawn = new ManualResetEvent(false);
+			// As the window's RefreshData: it sets the countdown from the platform's, and the bet loop it wakes skips the
+			// issue as 封盘 at 0.
+			Class11.refreshListDelegate_0 = (pList, pLottery, pCount) => { cycle = pt.CountdownProvider.CurrentCycleValue; pt.CountdownProvider.TryGetRemainingSeconds(pLottery, out sec); drawn.Set(); };
+			// The countdown is read in an issue's last second; the draw monitor starts just after the issue is drawn.
+			while (DateTime.Now.Second != 58)
+			{
+				Thread.Sleep(20);
+			}
+			while (DateTime.Now.Second != 59)
+			{
+				Thread.Sleep(20);
+			}
+			pt.CountdownProvider.Prime(LotteryType.TXFFC);
+			Thread.Sleep(1600);
+			new Thread(session.method_0) { IsBackground = true }.Start();
+			Assert.True(drawn.WaitOne(10000));
+			session.bool_0 = true;
+			Assert.Equal(pt.Expect, cycle);
+			Assert.InRange(sec, 1, 60);
+		}
+
+		[Fact]
 		public void SecondCopyFromTheSameFolder_IsRefused()
 		{
 			string path = Path.Combine(Application.StartupPath, "running.pid");
