@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -357,15 +358,16 @@ namespace IntelligentPlanning
 		}
 
 		/// <summary>
-		/// Imported draw lines ("codes\texpect"). They are loaded once the import handler has
-		/// returned, and LoadDataList then reports the count and enables the import button again.
+		/// Imported draw lines ("codes\texpect"). Once logged in, the draw monitor hands them on after
+		/// the platform's draws, newest first, and LoadDataList then reports the count and enables the
+		/// import button again.
 		/// </summary>
 		private List<string> ImportOpenData
 		{
 			set
 			{
 				Class11.bool_17 = true;
-				base.BeginInvoke(new Action<List<string>>(this.LoadDataList), value);
+				Class11.class24_0.class14_0.ImportList = value.OrderByDescending(t => t.Split('\t')[1], StringComparer.Ordinal).ToList();
 			}
 		}
 

@@ -9,7 +9,8 @@ namespace IntelligentPlanning
 	/// <summary>
 	/// The platform session of one lottery: method_3 logs in through ptbase_0 on its own thread and
 	/// reports back through the Class11 hooks; method_0 (Class24.thread_0) fetches the draws every
-	/// AppInfo.OpenCodeInterval while logged in and hands them to refreshListDelegate_0.
+	/// AppInfo.OpenCodeInterval while logged in and hands them, the imported ones after, to
+	/// refreshListDelegate_0.
 	/// </summary>
 	public class Class14
 	{
@@ -23,6 +24,9 @@ namespace IntelligentPlanning
 		private readonly string lotteryID;
 
 		private List<string> openDataList = new List<string>();
+
+		/// <summary>Imported draws ("code\texpect" lines, newest first), joined after the platform's own.</summary>
+		public List<string> ImportList = new List<string>();
 
 		/// <summary>Lines tried in a row by failed logins (each tries the next line once).</summary>
 		private int lineTries;
@@ -180,6 +184,8 @@ namespace IntelligentPlanning
 		private void Refresh(List<string> pList)
 		{
 			List<string> list = new List<string>(pList);
+			// The window keeps the first line of an issue, so the platform's draw wins over an imported one.
+			list.AddRange(ImportList);
 			Post(delegate
 			{
 				Class11.refreshListDelegate_0?.Invoke(list, LotteryType, list.Count);

@@ -215,14 +215,17 @@ namespace IntelligentPlanning.Tests
 		}
 
 		[Fact]
-		public void ImportDrawFile_LoggedOut_LoadsItsDraws()
+		public void ImportDrawFile_LoggedOut_JoinsThePlatformsDrawsAtLogin_AndStatisticsCountThem()
 		{
 			string file = Path.GetFullPath("import-draws.txt");
-			File.WriteAllLines(file, new[] { "TXFFC\t1,2,3,4,5\t20261218-0001", "TXFFC\t6,7,8,9,0\t20261218-0002", "end" });
+			File.WriteAllLines(file, new[] { "TXFFC\t1,2,3,4,5\t20240101-0001", "TXFFC\t6,7,8,9,0\t20240101-0003", "TXFFC\t2,2,2,2,2\t20240101-0002", "end" });
+			// The program starts logged out (an earlier test left the platform logged in).
+			Class11.jallavik.PTLoginStatus = false;
 			AutoBetsWindow window = Open();
+			Program.MainForm = window;
 			try
 			{
-				Class11.ptbase_0.PTLoginStatus = false;
+				PTBase pt = Class11.ptbase_0;
 				// The open-file dialog takes the file's name and opens it.
 				Answer(() => Click(window, "Ckb_ImportCXG_Click"), delegate (Form f)
 				{
@@ -230,12 +233,32 @@ namespace IntelligentPlanning.Tests
 					controls.OfType<ComboBox>().First(t => t.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
 					controls.OfType<Button>().First(t => t.Text == "Open").PerformClick();
 				});
-				Answer(() => Application.DoEvents());
-				Assert.Equal(new[] { "20261218-0001", "20261218-0002" }, Class11.list_0.Select(t => t.Expect));
-				Assert.Equal("6,7,8,9,0", Class11.list_0[1].Code);
+				// 平台登录 as u1: the login thread hands on the platform's draws.
+				pt.LineList = new List<string> { StandIn.PlatformUrl };
+				pt.LineIndex = 0;
+				Class11.analysisVerifyCodeDelegate_0 = () => StandIn.LastCaptchaCode();
+				Class11.scaccountData_0.PTID = "u1";
+				Class11.scaccountData_0.PTPW = "pass123";
+				Class11.class24_0.class14_0.method_3();
+				HashSet<Form> messages = new HashSet<Form>();
+				DateTime end = DateTime.Now.AddSeconds(20);
+				Answer(delegate
+				{
+					while (DateTime.Now < end && messages.Count == 0)
+					{
+						Application.DoEvents();
+					}
+				}, f => messages.Add(f));
+				Assert.Single(messages);
+				// The platform's 200 draws, then the imported ones, newest first.
+				Assert.Equal(203, Class11.list_0.Count);
+				Assert.Equal(new[] { "20240101-0003", "20240101-0002", "20240101-0001" }, Class11.list_0.Skip(200).Select(t => t.Expect));
+				ConfigurationStatus.TJData day = new ConfigurationStatus.TJData { StartDate = new DateTime(2024, 1, 1), EndDate = new DateTime(2024, 1, 1) };
+				Assert.Equal(3, ((List<ConfigurationStatus.OpenData>)Call(window, "GetTJOpenDataList", day)).Count);
 			}
 			finally
 			{
+				Program.MainForm = null;
 				Close(window);
 			}
 		}
