@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -187,7 +188,7 @@ namespace IntelligentPlanning
 		/// <summary>
 		/// Splits a plan into one view row per group (GetPerZuKey) of its numbers, each with its own
 		/// ZuKey, ZuKeyDic and gain. With a total, the win and loss streaks per scheme and group are
-		/// counted in it.
+		/// counted in it and each row shows them as of its period.
 		/// </summary>
 		private void method_74(ConfigurationStatus.SCPlan plan, List<ConfigurationStatus.SCPlan> viewList, ConfigurationStatus.BetsFNTotal total = null)
 		{
@@ -214,9 +215,9 @@ namespace IntelligentPlanning
 					}
 					view.Gain = gain;
 				}
+				string key = plan.FNName + "|" + group.Key;
 				if (total != null && !plan.IsCancel && !plan.CheckPlanIsWait() && !plan.CheckPlanStringIsNoOpen())
 				{
-					string key = plan.FNName + "|" + group.Key;
 					// A group counts as won unless one of its keys settled as a miss.
 					bool isWin = plan.CheckPlanStringIsWIn();
 					foreach (string zuKey in group.Value.Keys)
@@ -238,6 +239,13 @@ namespace IntelligentPlanning
 					{
 						max[key] = count[key];
 					}
+				}
+				if (total != null)
+				{
+					total.LGDic.TryGetValue(key, out view.FNLG);
+					total.LGMaxDic.TryGetValue(key, out view.FNLGMax);
+					total.LZDic.TryGetValue(key, out view.FNLZ);
+					total.LZMaxDic.TryGetValue(key, out view.FNLZMax);
 				}
 				viewList.Add(view);
 			}
@@ -360,15 +368,16 @@ namespace IntelligentPlanning
 		}
 
 		/// <summary>
-		/// Imported draw lines ("codes\texpect"). They are loaded once the import handler has
-		/// returned, and LoadDataList then reports the count and enables the import button again.
+		/// Imported draw lines ("codes\texpect"). Once logged in, the draw monitor hands them on after
+		/// the platform's draws, newest first, and LoadDataList then reports the count and enables the
+		/// import button again.
 		/// </summary>
 		private List<string> ImportOpenData
 		{
 			set
 			{
 				Class11.bool_17 = true;
-				base.BeginInvoke(new Action<List<string>>(this.LoadDataList), value);
+				Class11.class24_0.class14_0.ImportList = value.OrderByDescending(t => t.Split('\t')[1], StringComparer.Ordinal).ToList();
 			}
 		}
 
