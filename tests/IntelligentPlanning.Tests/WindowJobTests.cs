@@ -104,10 +104,11 @@ namespace IntelligentPlanning.Tests
 		}
 
 		[Fact]
-		public void CloseBox_AsksFirst_NoKeepsTheWindow_YesExitsEndingTheLoopAndTheTrayIcon()
+		public void CloseBox_AsksFirst_NoKeepsTheWindow_YesSavesTheSettingsAndExitsEndingTheLoopAndTheTrayIcon()
 		{
 			AutoBetsWindow window = Open();
 			window.Show();
+			bool hint = Get<CheckBox>(window, "Ckb_OpenHint").Checked = !Get<CheckBox>(window, "Ckb_OpenHint").Checked;
 			Answer(() => window.Close(), null, DialogResult.Cancel);
 			Application.DoEvents();
 			Assert.False(window.IsDisposed);
@@ -117,6 +118,18 @@ namespace IntelligentPlanning.Tests
 			Assert.True(Class11.class24_0.class14_0.bool_0);
 			// The tray icon went with the window (its finalizer would run after the window's thread has gone).
 			Assert.Null(Get<NotifyIcon>(window, "notifyIcon_0").Icon);
+			// The settings were saved: the next start has them.
+			window = Open();
+			try
+			{
+				Assert.Equal(hint, Get<CheckBox>(window, "Ckb_OpenHint").Checked);
+				Get<CheckBox>(window, "Ckb_OpenHint").Checked = !hint;
+				window.SaveControlInfoByReg();
+			}
+			finally
+			{
+				Close(window);
+			}
 		}
 
 		[Fact]
