@@ -22,6 +22,12 @@ namespace IntelligentPlanning
 		/// </summary>
 		private void AutoBetsWindow_Load(object sender, EventArgs e)
 		{
+			// Once, as on Windows: Mono raises Load again when the window is shown after HideToTray made its handle anew
+			// (ShowInTaskbar), which would reload the settings, switch the lottery (ending the bet loop) and start a second draw monitor.
+			if (this.bool_0)
+			{
+				return;
+			}
 			this.Text = Class11.AppCnName + "V" + Class11.AppVer;
 			this.string_1 = this.Text;
 			Class11.LoadAppConfiguration();

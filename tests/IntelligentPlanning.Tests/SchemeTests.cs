@@ -22,13 +22,20 @@ namespace IntelligentPlanning.Tests
 
 		/// <summary>
 		/// The main window as the program opens it (its Load), with the tabs open as after login and
-		/// no schemes; disposing it ends its draw monitor.
+		/// no schemes; disposing it ends its draw monitor. pShown shows it, which runs that Load.
 		/// </summary>
-		private static IDisposable Open()
+		private static IDisposable Open(bool pShown = false)
 		{
 			window = new AutoBetsWindow(new string[0]);
 			IntPtr handle = window.Handle;
-			Call("AutoBetsWindow_Load", null, EventArgs.Empty);
+			if (pShown)
+			{
+				window.Show();
+			}
+			else
+			{
+				Call("AutoBetsWindow_Load", null, EventArgs.Empty);
+			}
 			Get<Control>(window, "Tab_Main").Enabled = true;
 			Class11.list_0 = new List<OpenData>();
 			Call("ClearAllSchemes");
@@ -113,9 +120,8 @@ namespace IntelligentPlanning.Tests
 		[Fact]
 		public void Schemes_OfEveryKindOpenedAndSavedUnchanged_KeepTheirFileText()
 		{
-			using (Open())
+			using (Open(true))
 			{
-				window.Show();
 				List<string> kinds = Get<ComboBox>(window, "Cbb_FNCHType").Items.Cast<string>().ToList();
 				foreach (string kind in kinds)
 				{
@@ -159,11 +165,10 @@ namespace IntelligentPlanning.Tests
 		[Fact]
 		public void SchemeList_ClickAndTick_ActOnTheRowClicked()
 		{
-			using (Open())
+			using (Open(true))
 			{
 				AddScheme("丙", "定码轮换");
 				AddScheme("丁", "遗漏出号");
-				window.Show();
 				Get<TabControl>(window, "Tab_Main").SelectedTab = Get<TabPage>(window, "Tap_Scheme");
 				Application.DoEvents();
 				EgvGridView grid = Get<EgvGridView>(window, "Egv_SchemeList");

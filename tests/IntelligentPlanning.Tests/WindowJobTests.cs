@@ -17,11 +17,19 @@ namespace IntelligentPlanning.Tests
 	{
 		private const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
-		private static AutoBetsWindow Open()
+		/// <summary>The main window after its Load; pShown shows it, which runs that Load (a second Load would start a second draw monitor).</summary>
+		private static AutoBetsWindow Open(bool pShown = false)
 		{
 			AutoBetsWindow window = new AutoBetsWindow(new string[0]);
 			IntPtr handle = window.Handle;
-			Call(window, "AutoBetsWindow_Load", null, EventArgs.Empty);
+			if (pShown)
+			{
+				window.Show();
+			}
+			else
+			{
+				Call(window, "AutoBetsWindow_Load", null, EventArgs.Empty);
+			}
 			Wait();
 			return window;
 		}
@@ -106,8 +114,7 @@ namespace IntelligentPlanning.Tests
 		[Fact]
 		public void CloseBox_AsksFirst_NoKeepsTheWindow_YesSavesTheSettingsAndExitsEndingTheLoopAndTheTrayIcon()
 		{
-			AutoBetsWindow window = Open();
-			window.Show();
+			AutoBetsWindow window = Open(true);
 			bool hint = Get<CheckBox>(window, "Ckb_OpenHint").Checked = !Get<CheckBox>(window, "Ckb_OpenHint").Checked;
 			Answer(() => window.Close(), null, DialogResult.Cancel);
 			Application.DoEvents();
@@ -339,7 +346,7 @@ namespace IntelligentPlanning.Tests
 		[Fact]
 		public void TitleRenamePasswordPasteTrayShowAndLinks()
 		{
-			AutoBetsWindow window = Open();
+			AutoBetsWindow window = Open(true);
 			try
 			{
 				string title = window.Text;
@@ -353,13 +360,15 @@ namespace IntelligentPlanning.Tests
 				Click(window, "Ckb_PWPaste_Click");
 				Assert.Equal("pw123", Get<TextBox>(window, "Txt_PW").Text);
 				// 关闭时最小化: the user's close hides the window to the tray; the tray menu's 显示窗口 shows it again.
-				window.Show();
 				Get<CheckBox>(window, "Ckb_CloseMin").Checked = true;
 				window.Close();
 				Assert.False(window.IsDisposed || window.Visible);
 				Get<CheckBox>(window, "Ckb_CloseMin").Checked = false;
+				Class24 worker = Class11.class24_0;
 				Click(window, "Tsm_Vis_Click");
 				Assert.True(window.Visible);
+				// Shown again, it keeps its lottery's worker (draw monitor and bet loop) and loads nothing anew.
+				Assert.Same(worker, Class11.class24_0);
 				Call(window, "Lbl_Web_LinkClicked", null, null);
 				Click(window, "Tsp_QQValue_Click");
 			}
