@@ -327,6 +327,9 @@ namespace IntelligentPlanning.Tests
 			AutoBetsWindow window = Open();
 			try
 			{
+				// Only this test's entries: the draw monitor (still logged in through an earlier test's platform) would add a draw's.
+				Class11.class24_0.method_1();
+				Class11.class24_0.thread_0.Join(5000);
 				AppStatus.ErrorMessage.Clear();
 				Call(window, "WritePeriodStartHistory", "20261218-0001", 2, false);
 				Call(window, "WriteBetsSkipHistory", "未投注", "第20261218-0002期未投注 - 测试");
