@@ -26,16 +26,7 @@ namespace IntelligentPlanning.Tests
 		/// </summary>
 		private static IDisposable Open(bool pShown = false)
 		{
-			window = new AutoBetsWindow(new string[0]);
-			IntPtr handle = window.Handle;
-			if (pShown)
-			{
-				window.Show();
-			}
-			else
-			{
-				Call("AutoBetsWindow_Load", null, EventArgs.Empty);
-			}
+			window = WindowJobTests.Open(pShown);
 			Get<Control>(window, "Tab_Main").Enabled = true;
 			Class11.list_0 = new List<OpenData>();
 			Call("ClearAllSchemes");

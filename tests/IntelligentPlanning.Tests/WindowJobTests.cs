@@ -18,7 +18,7 @@ namespace IntelligentPlanning.Tests
 		private const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
 		/// <summary>The main window after its Load; pShown shows it, which runs that Load (a second Load would start a second draw monitor).</summary>
-		private static AutoBetsWindow Open(bool pShown = false)
+		internal static AutoBetsWindow Open(bool pShown = false)
 		{
 			AutoBetsWindow window = new AutoBetsWindow(new string[0]);
 			IntPtr handle = window.Handle;
