@@ -20,6 +20,7 @@ namespace IntelligentPlanning.Tests
 		{
 			Class11.bool_19 = Class11.bool_20 = false;
 			AutoBetsWindow window = new AutoBetsWindow(new string[0]);
+			Program.MainForm = window;
 			IntPtr handle = window.Handle;
 			Call(window, "AutoBetsWindow_Load", null, EventArgs.Empty);
 			Class11.analysisVerifyCodeDelegate_0 = () => StandIn.LastCaptchaCode();

@@ -36,6 +36,7 @@ namespace IntelligentPlanning.Tests
 			Class11.bool_19 = Class11.bool_20 = false;
 			Class11.mnyz_0 = null;
 			AutoBetsWindow window = new AutoBetsWindow(new string[0]);
+			Program.MainForm = window;
 			IntPtr handle = window.Handle;
 			Call(window, "AutoBetsWindow_Load", null, EventArgs.Empty);
 			Class11.analysisVerifyCodeDelegate_0 = () => StandIn.LastCaptchaCode();
@@ -146,9 +147,8 @@ namespace IntelligentPlanning.Tests
 		/// <summary>模拟验证 over the made draws (newest first) from the oldest to the newest, run to its end.</summary>
 		private static AutoBets Replay(AutoBetsWindow pWindow, List<string> pDraws)
 		{
-			// The made draws stand for the platform's: the window's draw monitor leaves first, or its next fetch replaces them.
-			Class11.class24_0.class14_0.bool_0 = true;
-			Class11.class24_0.thread_0.Join(5000);
+			// The made draws stand for the platform's: the window's draw monitor leaves first, or its draws replace them.
+			WindowJobTests.EndDrawMonitor();
 			pWindow.LoadDataList(pDraws);
 			Field<ComboBox>(pWindow, "Cbb_MNYZExpect1").Text = pDraws.Last().Split('\t')[1];
 			Field<ComboBox>(pWindow, "Cbb_MNYZExpect2").Text = "最新一期";

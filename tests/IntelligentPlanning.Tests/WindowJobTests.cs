@@ -21,6 +21,8 @@ namespace IntelligentPlanning.Tests
 		internal static AutoBetsWindow Open(bool pShown = false)
 		{
 			AutoBetsWindow window = new AutoBetsWindow(new string[0]);
+			// As Program.Main has it: the draw monitor posts to the main window's thread.
+			Program.MainForm = window;
 			IntPtr handle = window.Handle;
 			if (pShown)
 			{
@@ -47,9 +49,17 @@ namespace IntelligentPlanning.Tests
 		{
 			Wait();
 			Class11.class24_0.method_1();
-			// With no main form set the draw monitor updates the window from its own thread: it leaves first.
-			Class11.class24_0.thread_0?.Join(5000);
+			EndDrawMonitor();
+			Program.MainForm = null;
 			pWindow.Dispose();
+		}
+
+		/// <summary>The window's draw monitor leaves, and what it posted to the window has run.</summary>
+		internal static void EndDrawMonitor()
+		{
+			Class11.class24_0.class14_0.bool_0 = true;
+			Class11.class24_0.thread_0?.Join(5000);
+			Application.DoEvents();
 		}
 
 		private static object Call(AutoBetsWindow pWindow, string pName, params object[] pArgs) => typeof(AutoBetsWindow).GetMethod(pName, All).Invoke(pWindow, pArgs);
@@ -243,9 +253,7 @@ namespace IntelligentPlanning.Tests
 		[Fact]
 		public void DownMore_LoggedIn_TheDrawMonitorFetchesTheLongerHistory_AndSaysSoOnce()
 		{
-			// As Program.Main has it: the draw monitor posts to the main window's thread.
 			AutoBetsWindow window = BettingTests.LoggedInWindow();
-			Program.MainForm = window;
 			try
 			{
 				CheckBox button = Get<CheckBox>(window, "Ckb_DownMore");
@@ -267,7 +275,6 @@ namespace IntelligentPlanning.Tests
 			}
 			finally
 			{
-				Program.MainForm = null;
 				Close(window);
 			}
 		}
@@ -280,7 +287,6 @@ namespace IntelligentPlanning.Tests
 			// The program starts logged out (an earlier test left the platform logged in).
 			Class11.jallavik.PTLoginStatus = false;
 			AutoBetsWindow window = Open();
-			Program.MainForm = window;
 			try
 			{
 				PTBase pt = Class11.ptbase_0;
@@ -316,7 +322,6 @@ namespace IntelligentPlanning.Tests
 			}
 			finally
 			{
-				Program.MainForm = null;
 				Close(window);
 			}
 		}
@@ -328,8 +333,7 @@ namespace IntelligentPlanning.Tests
 			try
 			{
 				// Only this test's entries: the draw monitor (still logged in through an earlier test's platform) would add a draw's.
-				Class11.class24_0.method_1();
-				Class11.class24_0.thread_0.Join(5000);
+				EndDrawMonitor();
 				AppStatus.ErrorMessage.Clear();
 				Call(window, "WritePeriodStartHistory", "20261218-0001", 2, false);
 				Call(window, "WriteBetsSkipHistory", "未投注", "第20261218-0002期未投注 - 测试");

@@ -18,6 +18,7 @@ namespace IntelligentPlanning.Tests
 		private static AutoBetsWindow Started()
 		{
 			AutoBetsWindow window = new AutoBetsWindow(new string[0]);
+			Program.MainForm = window;
 			IntPtr handle = window.Handle;
 			typeof(AutoBetsWindow).GetMethod("AutoBetsWindow_Load", All).Invoke(window, new object[] { null, EventArgs.Empty });
 			// The configuration thread posts its result back to the window.
