@@ -74,8 +74,11 @@ namespace IntelligentPlanning
                 if (int.TryParse(System.IO.File.ReadAllText(path).Trim(), out int id) && id != current.Id)
                 {
                     Process other = Process.GetProcessById(id);
-                    // The executable, not ProcessName: under Mono another copy is named after the runtime, this one after the program.
-                    if (!other.HasExited && other.MainModule.FileName == current.MainModule.FileName)
+                    // This folder's program file: on Windows it is the process's main module; under Mono that is the runtime
+                    // for every Mono process, and the system's map of the process's files names the program it loaded.
+                    string program = typeof(CommonHelper).Assembly.Location;
+                    string maps = "/proc/" + id + "/maps";
+                    if (!other.HasExited && (System.IO.File.Exists(maps) ? System.IO.File.ReadAllText(maps).Contains(" " + program + "\n") : string.Equals(other.MainModule.FileName, program, StringComparison.OrdinalIgnoreCase)))
                     {
                         return true;
                     }

@@ -171,17 +171,21 @@ namespace IntelligentPlanning.Tests
 		}
 
 		[Fact]
-		public void SecondCopyFromTheSameFolder_IsRefused()
+		public void SecondCopyFromTheSameFolder_IsRefused_OneFromACopiedFolderIsNot()
 		{
 			string path = Path.Combine(Application.StartupPath, "running.pid");
 			Process current = Process.GetCurrentProcess();
-			// A live copy of the program, run by Mono as this process is.
+			// Live copies of the program, run by Mono as this process is: one from its folder, one from a copy of that folder.
 			string program = typeof(CommonHelper).Assembly.Location;
-			Process other = Process.Start(new ProcessStartInfo("mono", "\"" + program + "\"") { UseShellExecute = false });
+			string folder = Path.GetDirectoryName(program), copy = folder + ".copy";
+			Process.Start("cp", "-r \"" + folder + "\" \"" + copy + "\"").WaitForExit();
+			Process other = Start(program), copied = Start(Path.Combine(copy, Path.GetFileName(program)));
 			try
 			{
 				File.WriteAllText(path, other.Id.ToString());
 				Assert.True(CommonHelper.IsAlreadyRunning());
+				File.WriteAllText(path, copied.Id.ToString());
+				Assert.False(CommonHelper.IsAlreadyRunning());
 				// A pid file left by a copy that is gone does not count; this copy takes it over.
 				File.WriteAllText(path, "999999");
 				Assert.False(CommonHelper.IsAlreadyRunning());
@@ -190,10 +194,24 @@ namespace IntelligentPlanning.Tests
 			finally
 			{
 				other.Kill();
+				copied.Kill();
 				File.Delete(path);
 				// The copy's own, in its folder.
-				File.Delete(Path.Combine(Path.GetDirectoryName(program), "running.pid"));
+				File.Delete(Path.Combine(folder, "running.pid"));
+				Directory.Delete(copy, true);
 			}
+		}
+
+		/// <summary>The program from pProgram, once it has started: it has written its id to its folder's running.pid.</summary>
+		private static Process Start(string pProgram)
+		{
+			Process process = Process.Start(new ProcessStartInfo("mono", "\"" + pProgram + "\"") { UseShellExecute = false });
+			string pid = Path.Combine(Path.GetDirectoryName(pProgram), "running.pid");
+			for (int i = 0; i < 200 && !(File.Exists(pid) && File.ReadAllText(pid) == process.Id.ToString()); i++)
+			{
+				Thread.Sleep(50);
+			}
+			return process;
 		}
 
 		[Fact]
