@@ -134,8 +134,9 @@ namespace IntelligentPlanning
 		}
 
 		/// <summary>
-		/// One fetch: the platform's draws ("code\texpect\ttime" lines, newest first) go to the window
-		/// when they differ from the last ones, or when more history was asked for (Class11.bool_16).
+		/// One fetch: the platform's draws ("code\texpect\ttime" lines, newest first), with the older ones of a longer
+		/// last list after them, go to the window when they differ from the last ones, or when more history was asked
+		/// for (Class11.bool_16).
 		/// </summary>
 		private void method_2()
 		{
@@ -143,6 +144,12 @@ namespace IntelligentPlanning
 			{
 				bool more = Class11.bool_16;
 				List<string> list = ptbase_0.GetOpenDataList(LotteryType, more ? 1000 : 200);
+				if (!more && list != null && list.Count > 0 && openDataList.Count > list.Count)
+				{
+					// More history fetched before (下载更多) stays: the last list's draws older than this answer follow it.
+					string oldest = list[list.Count - 1].Split('\t')[1];
+					list.AddRange(openDataList.SkipWhile((string t) => t.Split('\t')[1] != oldest).Skip(1));
+				}
 				if (list == null || list.Count == 0 || (!more && list.SequenceEqual(openDataList)))
 				{
 					return;

@@ -261,8 +261,8 @@ namespace IntelligentPlanning.Tests
 				Assert.False(button.Enabled);
 				// The draw monitor fetches the longer history; the window says so once and enables the button again.
 				HashSet<Form> messages = new HashSet<Form>();
-				// At least 5 s, so that a second message would have come too.
-				DateTime quiet = DateTime.Now.AddSeconds(5), end = quiet.AddSeconds(15);
+				// Past the draw monitor's next ordinary fetch, which keeps that history, so that a second message would have come too.
+				DateTime quiet = DateTime.Now.AddMilliseconds(AppInfo.OpenCodeInterval + 3000), end = quiet.AddSeconds(15);
 				Answer(delegate
 				{
 					while (DateTime.Now < end && (!button.Enabled || DateTime.Now < quiet))
