@@ -976,7 +976,7 @@ namespace IntelligentPlanning
 		{
 			ConfigurationStatus.Scheme scheme = this.GetScheme("");
 			// 已经查看过的方案加密，不让修改
-			if(scheme.IsViewFNEncrypt)
+			if(scheme != null && scheme.IsViewFNEncrypt)
             {
 				scheme = null;
 			}

@@ -280,6 +280,24 @@ namespace IntelligentPlanning.Tests
 		}
 
 		[Fact]
+		public void BatchEdit_WithNoSchemeRowSelected_OpensTheDialog()
+		{
+			AutoBetsWindow window = Open(true);
+			try
+			{
+				// The scheme tab clears the scheme list's selection.
+				Get<TabControl>(window, "Tab_Main").SelectedTab = Get<TabPage>(window, "Tap_Scheme");
+				Form dialog = null;
+				Answer(() => Click(window, "Ckb_BatchEdit_Click"), t => dialog = t, DialogResult.Cancel);
+				Assert.IsType<FrmBatchEdit>(dialog);
+			}
+			finally
+			{
+				Close(window);
+			}
+		}
+
+		[Fact]
 		public void ImportDrawFile_LoggedOut_JoinsThePlatformsDrawsAtLogin_AndStatisticsCountThem()
 		{
 			string file = Path.GetFullPath("import-draws.txt");
