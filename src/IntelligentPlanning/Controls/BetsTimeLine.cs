@@ -25,14 +25,16 @@ namespace IntelligentPlanning.CustomControls
         {
             Ckb_BetsTime = new CheckBox { Text = "投注时间", AutoSize = true, Location = new Point(3, 7) };
             Cbb_TimeType = NewComboBox(new object[] { "范围", "倒计时" }, 85, 60);
-            Ckb_FWBeginTime = new CheckBox { Text = "开始", AutoSize = true, Location = new Point(150, 7) };
-            Dtp_FWBeginTime = NewTimePicker(200);
-            Ckb_FWEndTime = new CheckBox { Text = "停止", AutoSize = true, Location = new Point(275, 7) };
-            Dtp_FWEndTime = NewTimePicker(325);
-            Lbl_DJSEndTime = new Label { Text = "倒计时", AutoSize = true, Location = new Point(150, 9) };
-            Dtp_DJSEndTime = NewTimePicker(200);
-            Cbb_FWEndType = NewComboBox(new object[] { "停止投注", "跑完当轮停止" }, 400, 110);
-            Cbb_DJSEndType = NewComboBox(new object[] { "停止投注", "跑完当轮停止" }, 400, 110);
+            // A line scaled down by font keeps its check boxes' and labels' own width: each time box starts far enough right
+            // of the one before it not to lie under it.
+            Ckb_FWBeginTime = new CheckBox { Text = "开始", AutoSize = true, Location = new Point(147, 7) };
+            Dtp_FWBeginTime = NewTimePicker(207);
+            Ckb_FWEndTime = new CheckBox { Text = "停止", AutoSize = true, Location = new Point(279, 7) };
+            Dtp_FWEndTime = NewTimePicker(339);
+            Lbl_DJSEndTime = new Label { Text = "倒计时", AutoSize = true, Location = new Point(147, 9) };
+            Dtp_DJSEndTime = NewTimePicker(207);
+            Cbb_FWEndType = NewComboBox(new object[] { "停止投注", "跑完当轮停止" }, 412, 108);
+            Cbb_DJSEndType = NewComboBox(new object[] { "停止投注", "跑完当轮停止" }, 412, 108);
             Controls.AddRange(new Control[] { Ckb_BetsTime, Cbb_TimeType, Ckb_FWBeginTime, Dtp_FWBeginTime, Ckb_FWEndTime, Dtp_FWEndTime, Cbb_FWEndType, Lbl_DJSEndTime, Dtp_DJSEndTime, Cbb_DJSEndType });
             Size = new Size(520, 35);
             Cbb_TimeType.SelectedIndexChanged += Cbb_TimeType_SelectedIndexChanged;
