@@ -19,10 +19,7 @@ namespace IntelligentPlanning.Tests
 		public void RandomScheme_On直选复式_BetsOneFieldPerPosition_AndThePlatformTakesIt()
 		{
 			Class11.bool_19 = Class11.bool_20 = false;
-			AutoBetsWindow window = new AutoBetsWindow(new string[0]);
-			Program.MainForm = window;
-			IntPtr handle = window.Handle;
-			Call(window, "AutoBetsWindow_Load", null, EventArgs.Empty);
+			AutoBetsWindow window = WindowJobTests.Open();
 			Class11.analysisVerifyCodeDelegate_0 = () => StandIn.LastCaptchaCode();
 			PTBase pt = Class11.ptbase_0;
 			pt.LineList = new List<string> { StandIn.PlatformUrl };

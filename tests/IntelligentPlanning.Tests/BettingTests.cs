@@ -35,10 +35,7 @@ namespace IntelligentPlanning.Tests
 			// A replay or paper run of an earlier test leaves its global switches on, and its range.
 			Class11.bool_19 = Class11.bool_20 = false;
 			Class11.mnyz_0 = null;
-			AutoBetsWindow window = new AutoBetsWindow(new string[0]);
-			Program.MainForm = window;
-			IntPtr handle = window.Handle;
-			Call(window, "AutoBetsWindow_Load", null, EventArgs.Empty);
+			AutoBetsWindow window = WindowJobTests.Open();
 			Class11.analysisVerifyCodeDelegate_0 = () => StandIn.LastCaptchaCode();
 			PTBase pt = Class11.ptbase_0;
 			pt.LineList = new List<string> { StandIn.PlatformUrl };

@@ -15,20 +15,6 @@ namespace IntelligentPlanning.Tests
 	{
 		private const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 
-		private static AutoBetsWindow Started()
-		{
-			AutoBetsWindow window = new AutoBetsWindow(new string[0]);
-			Program.MainForm = window;
-			IntPtr handle = window.Handle;
-			typeof(AutoBetsWindow).GetMethod("AutoBetsWindow_Load", All).Invoke(window, new object[] { null, EventArgs.Empty });
-			// The configuration thread posts its result back to the window.
-			while (Class11.class24_0.thread_5.IsAlive)
-			{
-				Application.DoEvents();
-			}
-			return window;
-		}
-
 		private static IEnumerable<Delegate> Subscribed(object pComponent)
 		{
 			// Events kept in fields (a timer's Tick, a column's Event_0) and those in the Events list.
@@ -66,7 +52,7 @@ namespace IntelligentPlanning.Tests
 		[Fact]
 		public void Start_FillsThePlatformAndLotteryListsAndBindsEveryHook()
 		{
-			AutoBetsWindow window = Started();
+			AutoBetsWindow window = WindowJobTests.Open();
 			try
 			{
 				ComboBox platforms = (ComboBox)typeof(AutoBetsWindow).GetField("Cbb_LoginPT", All).GetValue(window);
@@ -86,7 +72,7 @@ namespace IntelligentPlanning.Tests
 		[Fact]
 		public void EveryHandlerTheWindowDefinesIsWiredToAnEvent()
 		{
-			AutoBetsWindow window = Started();
+			AutoBetsWindow window = WindowJobTests.Open();
 			try
 			{
 				HashSet<MethodInfo> wired = new HashSet<MethodInfo>();
