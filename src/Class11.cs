@@ -264,9 +264,9 @@ partial class Class11
     public static string smethod_11()
     {
         string text = eixmymJvhb();
-        // A non-empty UpdateWebUrl replaces the probed server. Configuration is not null-checked
-        // here.
-        if (scaccountData_0.Configuration.UpdateWebUrl != "")
+        // A non-empty UpdateWebUrl replaces the probed server. A null Configuration keeps the
+        // probed server.
+        if (scaccountData_0.Configuration != null && scaccountData_0.Configuration.UpdateWebUrl != "")
         {
             text = scaccountData_0.Configuration.UpdateWebUrl;
         }
