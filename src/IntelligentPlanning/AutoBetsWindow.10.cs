@@ -774,7 +774,7 @@ namespace IntelligentPlanning
                         }
                         // Each scheme in the loop runs the same check against the same lastPlan,
                         // so the whole period is held back.
-                        if (!__drained) { TestSkip.Trace(expect, plan.FNName, "等上期開獎", "上一筆計畫仍 WaitLottery(期" + lastPlan.CurrentExpect + ") → 本期整批不投"); continue; }
+                        if (!__drained) { TestSkip.Trace(expect, plan.FNName, "等上期開獎", "上一筆計畫仍 WaitLottery(期" + lastPlan.CurrentExpect + ") → 本期整批不投"); planList.Remove(plan); continue; }
                     }
 
                     // 激活模擬計算

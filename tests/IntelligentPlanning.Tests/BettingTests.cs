@@ -93,6 +93,16 @@ namespace IntelligentPlanning.Tests
 			Assert.Equal(0.2, records.Single(t => t.Content.Split(',').Length == 5).Amount, 4);
 			Assert.All(records, t => Assert.Equal("定位胆万位", t.PlayName));
 
+			// 合并投注 while both plans still wait for their draw: the next period sends nothing.
+			string expect = autoBets.Expect;
+			Field<CheckBox>(window, "Ckb_CombinaBets").Checked = true;
+			autoBets.Expect = Class1.smethod_285(expect, "");
+			Call(window, "method_98", autoBets);
+			Call(window, "method_99", autoBets);
+			Assert.Equal(2, autoBets.PlanList.Count);
+			Field<CheckBox>(window, "Ckb_CombinaBets").Checked = false;
+			autoBets.Expect = expect;
+
 			Draw(window, autoBets);
 			// A hit pays 19.6 a 2-yuan bet: 0.196 in 分, x2.
 			Assert.Equal(new[] { "挂", "中" }, autoBets.PlanList.OrderBy(t => t.FNName).Select(t => t.State));
