@@ -38,7 +38,7 @@ namespace IntelligentPlanning
 					bool notBetsFile = !fileNameWithoutExtension.Contains("投注");
 					if (notBetsFile)
 					{
-						break;
+						continue;
 					}
 					ConfigurationStatus.AutoBets autoBets = new ConfigurationStatus.AutoBets(fileNameWithoutExtension);
 					List<string> lines = Class1.smethod_41(fileInfo.FullName);
