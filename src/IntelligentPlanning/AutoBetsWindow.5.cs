@@ -543,7 +543,7 @@ namespace IntelligentPlanning
 				// A saved name no longer in the list falls back to the first entry.
 				if (ptName == "" || !ptNames.Contains(ptName))
 				{
-					ptName = this.Cbb_LoginPT?.Items[0]?.ToString();
+					ptName = this.Cbb_LoginPT.Items.Count > 0 ? this.Cbb_LoginPT.Items[0]?.ToString() : "";
 				}
 				Class1.smethod_385(this.Cbb_LoginPT, ptName);
 				this.string_2 = ptName;
@@ -791,7 +791,12 @@ namespace IntelligentPlanning
 				{
 					return;
 				}
-				Uri uri = new Uri(line);
+				Uri uri;
+				if (!Uri.TryCreate(line, UriKind.Absolute, out uri))
+				{
+					Class1.smethod_55("线路格式错误，请重新输入！", true, System.Windows.Forms.MessageBoxIcon.Asterisk, "");
+					continue;
+				}
 				line = uri.Scheme + "://" + uri.Authority;
 				if (!Class11.ptbase_0.LineList.Contains(line))
 				{
