@@ -51,6 +51,7 @@ namespace IntelligentPlanning
 			if (!autoBets.PlanRun)
 			{
 				this.Ckb_MNBets.Enabled = false;
+				bool begun = false;
 				string beginHint = "";
 				bool hasBeginHint = Class11.scaccountData_0.Configuration.BetsBeginHint != "";
 				if (hasBeginHint)
@@ -64,6 +65,7 @@ namespace IntelligentPlanning
 					bool ready = this.CheckLoginStatus(true);
 					if (ready)
 					{
+						begun = true;
 						this.Cbb_BalanceType.Enabled = false;
 						autoBets.DefaultOption(true);
 						bool started = this.method_85(autoBets);
@@ -85,6 +87,11 @@ namespace IntelligentPlanning
 							WebLog.WebLogAgent.Info("開始投注 -> " + betsName + " " + detail + "  ||全局|| " + globalSnapshot);
 						}
 					}
+				}
+				if (!begun)
+				{
+					this.Ckb_MNBets.Enabled = true;
+					this.gb_currency.Enabled = true;
 				}
 			}
 			else
