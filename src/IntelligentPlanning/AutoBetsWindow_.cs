@@ -159,8 +159,13 @@ namespace IntelligentPlanning
                     // 10:31:00.
                     to = today.Add(Dtp_HistTo.Value.TimeOfDay).AddMinutes(1);
                     // When the start is later than the end, the window crosses midnight. For
-                    // example, 23:30～00:10 becomes today 23:30 to tomorrow 00:11.
-                    if (to < from) to = to.AddDays(1);
+                    // example, 23:30～00:10 becomes today 23:30 to tomorrow 00:11, or yesterday
+                    // 23:30 to today 00:11 while it is still before 23:30.
+                    if (to < from)
+                    {
+                        if (DateTime.Now < from) from = from.AddDays(-1);
+                        else to = to.AddDays(1);
+                    }
                     if (it.DateTime < from || it.DateTime >= to) return false;
                 }
                 return true;
@@ -314,7 +319,7 @@ namespace IntelligentPlanning
                 Class11.ptbase_0.LineList.Clear();
                 // SpeedLineDic is emptied together with the list. The "all lines measured" check
                 // in method_66 then counts only results for the new list.
-                Class11.ptbase_0.SpeedLineDic.Clear();
+                lock (Class11.ptbase_0.SpeedLineDic) Class11.ptbase_0.SpeedLineDic.Clear();
                 List<string> lineList = pTLine.LineList;
                 Class11.ptbase_0.LineList = PTBase.GetSkipUrlList(lineList, Class11.ptbase_0);
                 // The row count is synced first, so the grid shows the new lines before any speed
@@ -384,6 +389,9 @@ namespace IntelligentPlanning
                 {
                     return;
                 }
+                bool allDone = false;
+                lock (Class11.ptbase_0.SpeedLineDic)
+                {
                 Class11.ptbase_0.SpeedLineDic[text] = num;
                 // The list is sorted and the grid refreshed only once every line has a result. The
                 // thread that finishes last does the sort.
@@ -391,12 +399,13 @@ namespace IntelligentPlanning
                 {
                     Class11.ptbase_0.LineList.Sort(delegate (string lineA, string lineB)
                     {
-                        // A line containing the priority keyword, when it is the first argument,
-                        // sorts ahead of the other line. The remaining lines sort by ascending
-                        // milliseconds.
-                        if (!string.IsNullOrEmpty(lineA) && !string.IsNullOrEmpty(AppInfo.FirstPriorityLineKeyword) && lineA.Contains(AppInfo.FirstPriorityLineKeyword))
+                        // A line containing the priority keyword sorts ahead of a line without it.
+                        // The remaining lines sort by ascending milliseconds.
+                        bool priorA = !string.IsNullOrEmpty(lineA) && !string.IsNullOrEmpty(AppInfo.FirstPriorityLineKeyword) && lineA.Contains(AppInfo.FirstPriorityLineKeyword);
+                        bool priorB = !string.IsNullOrEmpty(lineB) && !string.IsNullOrEmpty(AppInfo.FirstPriorityLineKeyword) && lineB.Contains(AppInfo.FirstPriorityLineKeyword);
+                        if (priorA != priorB)
                         {
-                            return -1000000;
+                            return priorA ? -1 : 1;
                         }
                         bool flag = !string.IsNullOrEmpty(lineA) && !string.IsNullOrEmpty(lineB);
                         int result;
@@ -423,10 +432,12 @@ namespace IntelligentPlanning
                         }
                         return result;
                     });
-                    // Invoke runs the refresh delegate on the UI thread and blocks this test
-                    // thread until it completes.
-                    this.Invoke(Class11.speedLineLaterDelegate_0);
+                    allDone = true;
                 }
+                }
+                // Invoke runs the refresh delegate on the UI thread and blocks this test
+                // thread until it completes.
+                if (allDone) this.Invoke(Class11.speedLineLaterDelegate_0);
             }
             catch (Exception)
             {
@@ -563,7 +574,9 @@ namespace IntelligentPlanning
                 {
                     string line = Class11.ptbase_0.LineList[e.RowIndex];
                     int speed;
-                    if (Class11.ptbase_0.SpeedLineDic.TryGetValue(line, out speed))
+                    bool found;
+                    lock (Class11.ptbase_0.SpeedLineDic) found = Class11.ptbase_0.SpeedLineDic.TryGetValue(line, out speed);
+                    if (found)
                     {
                         text = string.Format("{0}ms", speed);
                         Color color = Class11.smethod_1();
