@@ -427,7 +427,7 @@ namespace IntelligentPlanning
                 if (pValue == "")
                 {
                     // The default has ten rules, all enabled, which matches the ten-entry defaults
-                    // below. PK6 builds only 6 value entries, and GPPC28 keeps the 10 lists but
+                    // below. PK6 builds only 6 rules and 6 value entries, and GPPC28 keeps the 10 lists but
                     // sets no PlayType or PlayName here.
                     KCIndexList = Class1.smethod_85("True", 10);
                     if (Class11.configurationStatus_0.Lottery.Group == LotteryGroup.GPSSC)
@@ -465,6 +465,7 @@ namespace IntelligentPlanning
                     }
                     else if (Class11.configurationStatus_0.Lottery.Group == LotteryGroup.PK6)
                     {
+                        KCIndexList = Class1.smethod_85("True", 6);
                         KCValueList = new List<string>();
                         for (int j = 1; j <= 6; j++)
                         {
