@@ -720,14 +720,13 @@ namespace IntelligentPlanning
 					try
 					{
 						bool flag = false;
-						// The indexer throws when the name is absent, and the empty catch then
-						// keeps the plain text. Because of that throw, the child-name lookup is
-						// reached only when the entry exists but is null.
-						if (Class11.scaccountData_0.SchemeDic[this.FNName] != null)
+						// Each name is looked up only when present, so an absent plan name falls
+						// through to the child-name lookup.
+						if (Class11.scaccountData_0.SchemeDic.Any((KeyValuePair<string, ConfigurationStatus.Scheme> t) => t.Key.Equals(this.FNName)) && Class11.scaccountData_0.SchemeDic[this.FNName] != null)
 						{
 							flag = Class11.scaccountData_0.SchemeDic[this.FNName].IsViewFNEncrypt;
 						}
-						else if (Class11.scaccountData_0.SchemeDic[this.ChildrenFNName] != null)
+						else if (Class11.scaccountData_0.SchemeDic.Any((KeyValuePair<string, ConfigurationStatus.Scheme> t) => t.Key.Equals(this.ChildrenFNName)) && Class11.scaccountData_0.SchemeDic[this.ChildrenFNName] != null)
 						{
 							flag = Class11.scaccountData_0.SchemeDic[this.ChildrenFNName].IsViewFNEncrypt;
 						}
