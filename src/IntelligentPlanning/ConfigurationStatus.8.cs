@@ -923,8 +923,8 @@ namespace IntelligentPlanning
                     }
                 }
 
-                // The codes are joined from pDataList[0] onward, not from pIndex.
-                var jkCodeList = pDataList.Select(t => t.CodeList[index]).ToArray();
+                // The codes are joined from pDataList[pIndex] onward.
+                var jkCodeList = pDataList.Skip(pIndex).Select(t => t.CodeList[index]).ToArray();
                 string jkCode = string.Join("", jkCodeList);
 
                 if (jkCode.StartsWith(jkExpect))
