@@ -256,7 +256,7 @@ namespace IntelligentPlanning
             {
                 //循环开奖时间，看看是否属于开奖时间，如果属于则开奖时间变为结束时间
                 //调整当前时间
-                IntervalTime tmpTimeFind = Lottery.TimeList.FirstOrDefault(t => DateTime.ParseExact(t.endOpenTime, "HH:mm:ss", null).TimeOfDay >= tsNow && DateTime.ParseExact(t.beginOpenTime, "HH:mm:ss", null).TimeOfDay <= tsNow);
+                IntervalTime tmpTimeFind = Lottery.TimeList.FirstOrDefault(t => { TimeSpan tsBegin = DateTime.ParseExact(t.beginOpenTime, "HH:mm:ss", null).TimeOfDay; TimeSpan tsEnd = DateTime.ParseExact(t.endOpenTime, "HH:mm:ss", null).TimeOfDay; return tsBegin <= tsEnd ? (tsBegin <= tsNow && tsEnd >= tsNow) : (tsNow >= tsBegin || tsNow <= tsEnd); });
                 if (tmpTimeFind != null)
                 {
                     dTmp = DateTime.ParseExact(tmpTimeFind.endOpenTime, "HH:mm:ss", null);
@@ -264,6 +264,8 @@ namespace IntelligentPlanning
                     // back to count down to the draw itself. Example: window 09:05:00-09:09:59 and
                     // now 09:07:30 gives 10:00 - 07:30 = 150 s, returned as "0:2:30".
                     TimeSpan tsTmp = dTmp.TimeOfDay.Add(TimeSpan.FromSeconds(1)) - tsNow;
+                    if (tsTmp < TimeSpan.Zero)
+                        tsTmp = tsTmp.Add(TimeSpan.FromDays(1));
                     int iTmp = (int)Math.Ceiling(tsTmp.TotalSeconds);
                     // The parts are not zero-padded, so 3725 seconds becomes "1:2:5".
                     strReturn = (iTmp / 3600) + ":" + (iTmp % 3600 / 60) + ":" + (iTmp % 60);
