@@ -1533,6 +1533,7 @@ namespace IntelligentPlanning.CustomControls
             if (Class1.smethod_261(Play) && val2.RXWZList.Count < PlayInfo.IndexList.Count)
             {
                 pError = string.Format("【{0}】至少要选择{1}个位置！", Play, PlayInfo.IndexList.Count);
+                return null;
             }
             val2.Mode = GetSchemeMode();
             // Monitoring only works with mode 0 (每期换号), so any other rule is rejected.
@@ -1701,15 +1702,17 @@ namespace IntelligentPlanning.CustomControls
                         ZJCount = Txt_CodeNum.Text,
                         IsAntiSet = Ckb_IsAntiSet.Checked
                     };
-                    List<string> zJPlanValue = GetZJPlanValue(fNZGCH, Class11.list_0, GetPosition());
+                    List<string> zJPlanValue;
                     // Index 1 is the fixed-code type. The user's text is kept and only sorted into
                     // the config. Other types overwrite the text box with the generated codes.
                     if (Cbb_BetType.SelectedIndex == 1)
                     {
                         fNZGCH.BetCode = Class1.sortNum(Txt_BetCode.Text, PlayInfo, false, false, isAsc: true);
+                        zJPlanValue = fNZGCH.BetCode.Split((char[])null, StringSplitOptions.RemoveEmptyEntries).ToList();
                     }
                     else
                     {
+                        zJPlanValue = GetZJPlanValue(fNZGCH, Class11.list_0, GetPosition());
                         Txt_BetCode.Text = Class1.sortNum(Class1.smethod_276(zJPlanValue, fNZGCH.Play), PlayInfo, false, false, isAsc: true);
                     }
 
@@ -1724,8 +1727,8 @@ namespace IntelligentPlanning.CustomControls
                         Txt_BetCode.Text = Class1.sortNum(Class1.smethod_276(zJPlanValue, fNZGCH.Play), PlayInfo, false, false, isAsc: true);
                     }
 
-                    // The count is taken from the generated codes, even when the fixed type is
-                    // selected.
+                    // The count is taken from the generated codes, or from the fixed codes when the
+                    // fixed type is selected.
                     Lbl_NumberValue.Text = $"{Class1.GetBetsCodeCount(zJPlanValue, fNZGCH.Play)} 注";
                 }
             }
