@@ -40,8 +40,8 @@ namespace IntelligentPlanning
                 SearchState = 0,
                 MemberID = "",
                 LotteryTypeId = "",
-                BeginDT = dayFrom.ToString("yyyy/MM/dd HH:mm"),
-                EndDT = dayTo.ToString("yyyy/MM/dd HH:mm")
+                BeginDT = dayFrom.ToString("yyyy/MM/dd HH:mm", CultureInfo.InvariantCulture),
+                EndDT = dayTo.ToString("yyyy/MM/dd HH:mm", CultureInfo.InvariantCulture)
             };
             return JsonConvert.SerializeObject(req);
         }
