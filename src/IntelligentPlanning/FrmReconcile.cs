@@ -85,16 +85,15 @@ namespace IntelligentPlanning
             Label lblAlt = new Label(); lblAlt.Text = "期全对即通过"; lblAlt.SetBounds(234, 90, 110, 20); Controls.Add(lblAlt);
 
             ckbSrvTime = new CheckBox(); ckbSrvTime.Text = "奖期倒数使用平台校准时间 (关闭=用本机时钟, 可对照观察)";
-            // This checkbox is placed at y=84, overlapping the verify-mode row at y=86, so the two
-            // controls share screen space.
-            ckbSrvTime.SetBounds(14, 84, 420, 24); ckbSrvTime.CheckedChanged += Setting_Changed; Controls.Add(ckbSrvTime);
+            // This checkbox is placed on its own row at y=114, below the verify-mode row at y=86.
+            ckbSrvTime.SetBounds(14, 114, 420, 24); ckbSrvTime.CheckedChanged += Setting_Changed; Controls.Add(ckbSrvTime);
 
-            lblStatus = new Label(); lblStatus.SetBounds(14, 112, ClientSize.Width - 28, 40);
+            lblStatus = new Label(); lblStatus.SetBounds(14, 142, ClientSize.Width - 28, 40);
             lblStatus.AutoSize = false; lblStatus.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right; lblStatus.Text = "";
             Controls.Add(lblStatus);
 
             txtLog = new TextBox(); txtLog.Multiline = true; txtLog.ReadOnly = true; txtLog.ScrollBars = ScrollBars.Vertical;
-            txtLog.SetBounds(14, 162, ClientSize.Width - 28, ClientSize.Height - 174);
+            txtLog.SetBounds(14, 190, ClientSize.Width - 28, ClientSize.Height - 202);
             txtLog.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             txtLog.Font = new Font("Consolas", 9.5f);
             Controls.Add(txtLog);
