@@ -261,7 +261,7 @@ namespace IntelligentPlanning
                     List<PTBetRecord> matched = null;
                     if (!string.IsNullOrEmpty(lr.OrderIds))
                     {
-                        HashSet<string> ids = new HashSet<string>(lr.OrderIds.Split(','));
+                        HashSet<string> ids = new HashSet<string>(lr.OrderIds.Split(',').Select(s => s.Trim()));
                         matched = platformLeft.Where(p => !string.IsNullOrEmpty(p.OrderId) && ids.Contains(p.OrderId)).ToList();
                     }
                     if (matched != null && matched.Count > 0)
