@@ -264,9 +264,9 @@ namespace IntelligentPlanning {
                     }
                     text = CommFunc.JoinList(list17, ",");
                     text = "[[" + text + "]]";
-                    // Only GPTD sends the bare list. The default group also gets the position
-                    // prefix.
-                    if (UDGlobal.Config.Lottery.Group != ConfigurationStatus.LotteryGroup.GPTD) {
+                    // Only optional-position plays get the position prefix; the others send the
+                    // bare list.
+                    if (CommFunc.IsOptionalPositionPlay(playName)) {
                         text = GetRXWZString(pRXWZ) + text;
                         text = "[" + text + "]";
                     }
