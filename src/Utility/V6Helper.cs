@@ -98,7 +98,7 @@ namespace Utility
             IntelligentPlanning.HttpHelper.GetResponse1(ref result, line, "GET", string.Empty, AppInfo.PTBase.GetLine());
             V6CheckResult check_result = Newtonsoft.Json.JsonConvert.DeserializeObject<V6CheckResult>(result);
             // Must run before DecodeResult so that an encrypted body gets decrypted.
-            if (!string.IsNullOrEmpty(check_result.x_data))
+            if (check_result != null && !string.IsNullOrEmpty(check_result.x_data))
             {
                 IsEncrypt = true;
             }
@@ -114,7 +114,7 @@ namespace Utility
             }
             // A config is returned only for code "200" with the captcha flag set; missing fields
             // get defaults.
-            if (loginResult.code == "200" && loginResult.data.captcha)
+            if (loginResult != null && loginResult.code == "200" && loginResult.data.captcha)
             {
                 var data = loginResult.data;
                 return new CaptchaConfig
