@@ -515,7 +515,7 @@ namespace Utility
                     next_periods[text] = webSocketMessage.message.lottery_log05.next_periods;
                     codeDoc[text] = webSocketMessage.message.last5_num.Replace(",", string.Empty);
                 }
-                if (webSocketMessage.message.lottery_log033 != null)
+                if (webSocketMessage.message.lottery_log033 != null && webSocketMessage.message.last5_num != null)
                 {
                     string text = LotteryType.V6TRXHFC.ToString();
                     ProduceList.Add(text);
@@ -524,7 +524,7 @@ namespace Utility
                     next_periods[text] = webSocketMessage.message.lottery_log033.next_periods;
                     codeDoc[text] = webSocketMessage.message.last5_num.Replace(",", string.Empty);
                 }
-                if (webSocketMessage.message.lottery_log103 != null)
+                if (webSocketMessage.message.lottery_log103 != null && webSocketMessage.message.last5_num != null)
                 {
                     string text = LotteryType.V6TRXFFC.ToString();
                     ProduceList.Add(text);
@@ -533,7 +533,7 @@ namespace Utility
                     next_periods[text] = webSocketMessage.message.lottery_log103.next_periods;
                     codeDoc[text] = webSocketMessage.message.last5_num.Replace(",", string.Empty);
                 }
-                if (webSocketMessage.message.lottery_log303 != null)
+                if (webSocketMessage.message.lottery_log303 != null && webSocketMessage.message.last5_num != null)
                 {
                     string text = LotteryType.V6TRX3FC.ToString();
                     ProduceList.Add(text);
@@ -542,7 +542,7 @@ namespace Utility
                     next_periods[text] = webSocketMessage.message.lottery_log303.next_periods;
                     codeDoc[text] = webSocketMessage.message.last5_num.Replace(",", string.Empty);
                 }
-                if (webSocketMessage.message.lottery_log503 != null)
+                if (webSocketMessage.message.lottery_log503 != null && webSocketMessage.message.last5_num != null)
                 {
                     string text = LotteryType.V6TRX5FC.ToString();
                     ProduceList.Add(text);
@@ -606,6 +606,8 @@ namespace Utility
                             catch (Exception)
                             {
                                 Console.WriteLine("expect 寫入失敗");
+                                num2++;
+                                Thread.Sleep(500);
                                 continue;
                             }
                         }
