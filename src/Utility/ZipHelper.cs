@@ -21,7 +21,7 @@ namespace Utility
         /// </summary>
         public static string Encoder(string str)
         {
-            byte[] bytes = System.Text.Encoding.Default.GetBytes(str);
+            byte[] bytes = System.Text.Encoding.UTF8.GetBytes(str);
             using (MemoryStream stream = new MemoryStream(bytes))
             {
                 using (MemoryStream stream2 = new MemoryStream())
