@@ -9,7 +9,7 @@ partial class Class11
     public static string string_3648 = "";
 
     /// <summary>
-    /// The settings URL that answered the probe; eixmymJvhb returns it without probing again.
+    /// The settings URL that answered the probe; GetSettingBaseUrl returns it without probing again.
     /// </summary>
     public static string matchUrl = "";
 

@@ -81,7 +81,7 @@ partial class Class11
         return result;
     }
 
-    public static Color duTmTxKopf()
+    public static Color GetForeColor()
     {
         // SteelBlue is used unless the account configuration gives a non-empty ForeColor.
         Color result = Color.SteelBlue;
@@ -122,7 +122,7 @@ partial class Class11
         return result;
     }
 
-    public static Color ephmunyFcK()
+    public static Color GetBeaBackColor()
     {
         // The system control colour is the fallback for BeaBackColor.
         Color result = SystemColors.Control;
@@ -162,7 +162,7 @@ partial class Class11
         return "CHANGEME";
     }
 
-    public static string eixmymJvhb()
+    public static string GetSettingBaseUrl()
     {
         // Starts from string_3648, or from an empty string when it is blank. A URL that was probed
         // and cached in matchUrl takes priority over it.
@@ -251,9 +251,9 @@ partial class Class11
 
     public static string smethod_10()
     {
-        // The URL from eixmymJvhb is expected to end with a slash, because no separator is added
+        // The URL from GetSettingBaseUrl is expected to end with a slash, because no separator is added
         // here. GetSettingUrl adds one itself.
-        return eixmymJvhb() + "GG/TUHAOPLUS" + IntelligentPlanning.AppInfo.ConfigPath;
+        return GetSettingBaseUrl() + "GG/TUHAOPLUS" + IntelligentPlanning.AppInfo.ConfigPath;
     }
 
     public static string GetSettingUrl(string root)
@@ -263,7 +263,7 @@ partial class Class11
 
     public static string smethod_11()
     {
-        string text = eixmymJvhb();
+        string text = GetSettingBaseUrl();
         // A non-empty UpdateWebUrl replaces the probed server. A null Configuration keeps the
         // probed server.
         if (scaccountData_0.Configuration != null && scaccountData_0.Configuration.UpdateWebUrl != "")
@@ -309,7 +309,7 @@ partial class Class11
         return string_3647.Contains("CXG");
     }
 
-    public static bool imkmxNjwOq()
+    public static bool IsCXGGJMode()
     {
         // True for the CXGGJ app type, or whenever bool_11 is set, whatever the type.
         return appType_0 == ConfigurationStatus.AppType.CXGGJ || bool_11;

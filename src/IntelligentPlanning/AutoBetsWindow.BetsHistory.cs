@@ -288,11 +288,11 @@ namespace IntelligentPlanning
 			}
 			if (this.Ckb_ZTCJHT.Checked)
 			{
-				autoBets_0.string_3 = this.eAuyHxaVjt.Text;
+				autoBets_0.string_3 = this.Txt_ZTCJHT.Text;
 			}
 			if (this.Ckb_FNZJHT.Checked)
 			{
-				autoBets_0.string_4 = this.EeqywAmkYI.Text;
+				autoBets_0.string_4 = this.Txt_FNZJHT.Text;
 			}
 			if (this.Ckb_SLTT.Checked)
 			{

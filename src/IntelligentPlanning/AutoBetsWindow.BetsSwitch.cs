@@ -644,8 +644,8 @@ namespace IntelligentPlanning
 				AutoBetsWindow.EnvG(stringBuilder, "爆底清空重开", this.Ckb_BDQKCK.Checked);
 				AutoBetsWindow.EnvG(stringBuilder, "关闭清空重开", this.Ckb_GBQKCK.Checked, this.Txt_GBQKCK.Text);
 				AutoBetsWindow.EnvG(stringBuilder, "整体盈亏回头", this.Ckb_ZTYLHT.Checked, this.Txt_ZTYLHT.Text);
-				AutoBetsWindow.EnvG(stringBuilder, "整体差距回头", this.Ckb_ZTCJHT.Checked, this.eAuyHxaVjt.Text);
-				AutoBetsWindow.EnvG(stringBuilder, "方案中几回头", this.Ckb_FNZJHT.Checked, this.EeqywAmkYI.Text);
+				AutoBetsWindow.EnvG(stringBuilder, "整体差距回头", this.Ckb_ZTCJHT.Checked, this.Txt_ZTCJHT.Text);
+				AutoBetsWindow.EnvG(stringBuilder, "方案中几回头", this.Ckb_FNZJHT.Checked, this.Txt_FNZJHT.Text);
 				AutoBetsWindow.EnvG(stringBuilder, "单方案盈亏回头", this.Ckb_DFNYLHT.Checked, this.Txt_DFNYLHT.Text);
 				AutoBetsWindow.EnvG(stringBuilder, "单期盈亏回头", this.Ckb_DQYLHT.Checked, this.Txt_DQYLHT.Text);
 				AutoBetsWindow.EnvG(stringBuilder, "失败停投", this.Ckb_SBStopBets.Checked);

@@ -29,7 +29,7 @@ public partial class AutoBetsWindow : Form
 		{
 			try
 			{
-				vlsMqSojrp.Visible = false;
+				Pnl_CurrentCode.Visible = false;
 				Pnl_CurrentOpenCode.Visible = false;
 				Pnl_CurrentCode2.Visible = true;
 				PK_CodeSmall.LoadOpenData(codeList);
@@ -42,7 +42,7 @@ public partial class AutoBetsWindow : Form
 		{
 			try
 			{
-				vlsMqSojrp.Visible = false;
+				Pnl_CurrentCode.Visible = false;
 				Pnl_CurrentOpenCode.Visible = false;
 				Pnl_CurrentCode2.Visible = false;
 				Pnl_PK6OpenCode.Visible = true;
@@ -92,7 +92,7 @@ public partial class AutoBetsWindow : Form
 		{
 			try
 			{
-				vlsMqSojrp.Visible = true;
+				Pnl_CurrentCode.Visible = true;
 				Pnl_CurrentOpenCode.Visible = false;
 				Pnl_CurrentCode2.Visible = false;
 				// These groups show three codes and hide labels 4 and 5. A shorter code list
@@ -113,7 +113,7 @@ public partial class AutoBetsWindow : Form
 			{
 				Lbl_CurrentCode4.Visible = true;
 				Lbl_CurrentCode5.Visible = true;
-				vlsMqSojrp.Visible = true;
+				Pnl_CurrentCode.Visible = true;
 				Pnl_CurrentOpenCode.Visible = false;
 				Pnl_CurrentCode2.Visible = false;
 				Lbl_CurrentCode1.Text = codeList[0];
@@ -137,7 +137,7 @@ public partial class AutoBetsWindow : Form
 		else
 		{
 			Sct_Notice.ScrollText = Class11.scaccountData_0.Configuration.ScrollText;
-			Sct_Notice.ForeColor = Class11.duTmTxKopf();
+			Sct_Notice.ForeColor = Class11.GetForeColor();
 		}
 		RefreshHistoryGrid();
 	}
@@ -294,7 +294,7 @@ public partial class AutoBetsWindow : Form
 			list2.Insert(0, "最新一期");
 			Class1.smethod_386(Cbb_MNYZExpect1, list);
 			Class1.smethod_386(Cbb_MNYZExpect2, list2);
-			string text2 = Class1.jpOqFxjNur(GetOpenDataFirstExpectString);
+			string text2 = Class1.GetFirstExpectOfDay(GetOpenDataFirstExpectString);
 			if (Class11.dictionary_12.ContainsKey(text2))
 			{
 				Cbb_MNYZExpect1.Text = text2;
@@ -465,7 +465,7 @@ public partial class AutoBetsWindow : Form
 		{
 			Class11.scaccountData_0.LoginStatus = true;
 			Tsp_LoginKey.Visible = (Tsp_LoginValue.Visible = false);
-			Tsp_HintKey.Visible = (gcsLygAhvu.Visible = true);
+			Tsp_HintKey.Visible = (Tsp_HintValue.Visible = true);
 		}
 		return Class11.scaccountData_0.LoginStatus;
 	}

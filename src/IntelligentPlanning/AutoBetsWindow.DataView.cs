@@ -911,7 +911,7 @@ namespace IntelligentPlanning
 					toolTip_0.SetToolTip(this.Ckb_ShareSchemeManage, "添加或删除方案共享的下级");
 					toolTip_0.SetToolTip(this.Ckb_ShareScheme, "上传共享的方案，不在发送方案文件给下级");
 
-					this.CrSyVmxPmo.Visible = true;
+					this.Ckb_EncryptShareManage.Visible = true;
 				}
 				else
 				{
@@ -921,7 +921,7 @@ namespace IntelligentPlanning
 					toolTip_0.SetToolTip(this.Ckb_ShareSchemeManage, "设置上级的信息");
 					toolTip_0.SetToolTip(this.Ckb_ShareScheme, "下载上级共享的方案");
 
-					this.CrSyVmxPmo.Visible = false;
+					this.Ckb_EncryptShareManage.Visible = false;
 				}
 				Pnl_SchemeShare.Visible = true;
 			}

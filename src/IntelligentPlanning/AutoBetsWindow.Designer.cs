@@ -105,9 +105,9 @@ namespace IntelligentPlanning
             this.Txt_ZTYLHT = new System.Windows.Forms.TextBox();
             this.Ckb_ZTCJHT = new System.Windows.Forms.CheckBox();
             this.Pnl_ZTCJHT = new System.Windows.Forms.FlowLayoutPanel();
-            this.eAuyHxaVjt = new System.Windows.Forms.TextBox();
+            this.Txt_ZTCJHT = new System.Windows.Forms.TextBox();
             this.Ckb_FNZJHT = new System.Windows.Forms.CheckBox();
-            this.EeqywAmkYI = new System.Windows.Forms.TextBox();
+            this.Txt_FNZJHT = new System.Windows.Forms.TextBox();
             this.Ckb_DFNYLHT = new System.Windows.Forms.CheckBox();
             this.Txt_DFNYLHT = new System.Windows.Forms.TextBox();
             this.Ckb_DQYLHT = new System.Windows.Forms.CheckBox();
@@ -155,7 +155,7 @@ namespace IntelligentPlanning
             this.Pnl_SchemeShare = new System.Windows.Forms.FlowLayoutPanel();
             this.Ckb_ShareScheme = new System.Windows.Forms.CheckBox();
             this.Ckb_ShareSchemeManage = new System.Windows.Forms.CheckBox();
-            this.CrSyVmxPmo = new System.Windows.Forms.CheckBox();
+            this.Ckb_EncryptShareManage = new System.Windows.Forms.CheckBox();
             this.Pnl_SchemeMain = new System.Windows.Forms.FlowLayoutPanel();
             this.Egv_SchemeList = new IntelligentPlanning.CustomControls.EgvGridView();
             this.flowLayoutPanel7 = new System.Windows.Forms.FlowLayoutPanel();
@@ -303,7 +303,7 @@ namespace IntelligentPlanning
             this.Cbb_Lottery = new System.Windows.Forms.ComboBox();
             this.Ckb_GFCP = new System.Windows.Forms.CheckBox();
             this.Lbl_CurrentExpect = new System.Windows.Forms.Label();
-            this.vlsMqSojrp = new System.Windows.Forms.FlowLayoutPanel();
+            this.Pnl_CurrentCode = new System.Windows.Forms.FlowLayoutPanel();
             this.Lbl_CurrentCode1 = new System.Windows.Forms.Label();
             this.Lbl_CurrentCode2 = new System.Windows.Forms.Label();
             this.Lbl_CurrentCode3 = new System.Windows.Forms.Label();
@@ -329,7 +329,7 @@ namespace IntelligentPlanning
             this.Tsp_LoginKey = new System.Windows.Forms.ToolStripStatusLabel();
             this.Tsp_LoginValue = new System.Windows.Forms.ToolStripStatusLabel();
             this.Tsp_HintKey = new System.Windows.Forms.ToolStripStatusLabel();
-            this.gcsLygAhvu = new System.Windows.Forms.ToolStripStatusLabel();
+            this.Tsp_HintValue = new System.Windows.Forms.ToolStripStatusLabel();
             this.toolStripStatusLabel1 = new System.Windows.Forms.ToolStripStatusLabel();
             this.Tsp_PeopleValue = new System.Windows.Forms.ToolStripStatusLabel();
             this.Tsp_QQValue = new System.Windows.Forms.ToolStripStatusLabel();
@@ -386,7 +386,7 @@ namespace IntelligentPlanning
             this.Pnl_UserLogin1.SuspendLayout();
             this.gb_currency.SuspendLayout();
             this.flowLayoutPanel14.SuspendLayout();
-            this.vlsMqSojrp.SuspendLayout();
+            this.Pnl_CurrentCode.SuspendLayout();
             this.Pnl_CurrentCode2.SuspendLayout();
             this.Pnl_PK6OpenCode.SuspendLayout();
             this.Pnl_CurrentOpenCode.SuspendLayout();
@@ -678,9 +678,9 @@ namespace IntelligentPlanning
             this.Ckb_ZTCJHT.AutoSize = true;
             this.Ckb_ZTCJHT.Visible = false;
             this.Ckb_ZTCJHT.CheckedChanged += new System.EventHandler(this.Ckb_ZTCJHT_CheckedChanged);
-            this.eAuyHxaVjt.Name = "eAuyHxaVjt";
-            this.eAuyHxaVjt.Size = new System.Drawing.Size(100, 21);
-            this.eAuyHxaVjt.TextChanged += new System.EventHandler(this.eAuyHxaVjt_TextChanged);
+            this.Txt_ZTCJHT.Name = "eAuyHxaVjt"; // the key its value is saved under
+            this.Txt_ZTCJHT.Size = new System.Drawing.Size(100, 21);
+            this.Txt_ZTCJHT.TextChanged += new System.EventHandler(this.Txt_ZTCJHT_TextChanged);
             this.Pnl_ZTCJHT.Name = "Pnl_ZTCJHT";
             this.Pnl_ZTCJHT.AutoSize = true;
             this.Pnl_ZTCJHT.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
@@ -689,8 +689,8 @@ namespace IntelligentPlanning
             this.Ckb_FNZJHT.Text = "方案中几回头";
             this.Ckb_FNZJHT.AutoSize = true;
             this.Ckb_FNZJHT.CheckedChanged += new System.EventHandler(this.Ckb_FNZJHT_CheckedChanged);
-            this.EeqywAmkYI.Name = "EeqywAmkYI";
-            this.EeqywAmkYI.Size = new System.Drawing.Size(100, 21);
+            this.Txt_FNZJHT.Name = "EeqywAmkYI"; // the key its value is saved under
+            this.Txt_FNZJHT.Size = new System.Drawing.Size(100, 21);
             this.Ckb_DFNYLHT.Name = "Ckb_DFNYLHT";
             this.Ckb_DFNYLHT.Text = "单方案盈亏回头";
             this.Ckb_DFNYLHT.AutoSize = true;
@@ -879,11 +879,11 @@ namespace IntelligentPlanning
             this.Ckb_ShareSchemeManage.AutoSize = true;
             this.Ckb_ShareSchemeManage.Appearance = System.Windows.Forms.Appearance.Button;
             this.Ckb_ShareSchemeManage.Click += new System.EventHandler(this.Ckb_ShareSchemeManage_Click);
-            this.CrSyVmxPmo.Name = "CrSyVmxPmo";
-            this.CrSyVmxPmo.Text = "加密共享管理";
-            this.CrSyVmxPmo.AutoSize = true;
-            this.CrSyVmxPmo.Appearance = System.Windows.Forms.Appearance.Button;
-            this.CrSyVmxPmo.Click += new System.EventHandler(this.CrSyVmxPmo_Click);
+            this.Ckb_EncryptShareManage.Name = "Ckb_EncryptShareManage";
+            this.Ckb_EncryptShareManage.Text = "加密共享管理";
+            this.Ckb_EncryptShareManage.AutoSize = true;
+            this.Ckb_EncryptShareManage.Appearance = System.Windows.Forms.Appearance.Button;
+            this.Ckb_EncryptShareManage.Click += new System.EventHandler(this.Ckb_EncryptShareManage_Click);
             this.Pnl_SchemeShare.Name = "Pnl_SchemeShare";
             this.Pnl_SchemeShare.AutoSize = true;
             this.Pnl_SchemeShare.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
@@ -1468,9 +1468,9 @@ namespace IntelligentPlanning
             this.Lbl_CurrentCode5.Name = "Lbl_CurrentCode5";
             this.Lbl_CurrentCode5.Text = "";
             this.Lbl_CurrentCode5.AutoSize = true;
-            this.vlsMqSojrp.Name = "vlsMqSojrp";
-            this.vlsMqSojrp.AutoSize = true;
-            this.vlsMqSojrp.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.Pnl_CurrentCode.Name = "Pnl_CurrentCode";
+            this.Pnl_CurrentCode.AutoSize = true;
+            this.Pnl_CurrentCode.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.PK_CodeSmall.Name = "PK_CodeSmall";
             this.Pnl_CurrentCode2.Name = "Pnl_CurrentCode2";
             this.Pnl_CurrentCode2.AutoSize = true;
@@ -1535,9 +1535,9 @@ namespace IntelligentPlanning
             this.Tsp_HintKey.Name = "Tsp_HintKey";
             this.Tsp_HintKey.Text = "提示：";
             this.Tsp_HintKey.Visible = false;
-            this.gcsLygAhvu.Name = "gcsLygAhvu";
-            this.gcsLygAhvu.Text = "";
-            this.gcsLygAhvu.Visible = false;
+            this.Tsp_HintValue.Name = "Tsp_HintValue";
+            this.Tsp_HintValue.Text = "";
+            this.Tsp_HintValue.Visible = false;
             this.toolStripStatusLabel1.Name = "toolStripStatusLabel1";
             this.toolStripStatusLabel1.Text = "在线人数：";
             this.Tsp_PeopleValue.Name = "Tsp_PeopleValue";
@@ -1641,12 +1641,12 @@ namespace IntelligentPlanning
             this.flowLayoutPanel3.Controls.Add(this.Ckb_ZTCJHT);
             this.flowLayoutPanel3.Controls.Add(this.Pnl_ZTCJHT);
             this.flowLayoutPanel3.Controls.Add(this.Ckb_FNZJHT);
-            this.flowLayoutPanel3.Controls.Add(this.EeqywAmkYI);
+            this.flowLayoutPanel3.Controls.Add(this.Txt_FNZJHT);
             this.flowLayoutPanel3.Controls.Add(this.Ckb_DFNYLHT);
             this.flowLayoutPanel3.Controls.Add(this.Txt_DFNYLHT);
             this.flowLayoutPanel3.Controls.Add(this.Ckb_DQYLHT);
             this.flowLayoutPanel3.Controls.Add(this.Txt_DQYLHT);
-            this.Pnl_ZTCJHT.Controls.Add(this.eAuyHxaVjt);
+            this.Pnl_ZTCJHT.Controls.Add(this.Txt_ZTCJHT);
             this.tabPage2.Controls.Add(this.flowLayoutPanel3);
             this.flowLayoutPanel4.Controls.Add(this.Ckb_MNBets);
             this.flowLayoutPanel4.Controls.Add(this.Pnl_BetsInfoMNRight);
@@ -1701,7 +1701,7 @@ namespace IntelligentPlanning
             this.Pnl_SchemeBottom.Controls.Add(this.Pnl_SchemeShare);
             this.Pnl_SchemeShare.Controls.Add(this.Ckb_ShareScheme);
             this.Pnl_SchemeShare.Controls.Add(this.Ckb_ShareSchemeManage);
-            this.Pnl_SchemeShare.Controls.Add(this.CrSyVmxPmo);
+            this.Pnl_SchemeShare.Controls.Add(this.Ckb_EncryptShareManage);
             this.Pnl_SchemeMain.Controls.Add(this.Egv_SchemeList);
             this.Pnl_SchemeMain.Controls.Add(this.flowLayoutPanel7);
             this.flowLayoutPanel8.Controls.Add(this.label17);
@@ -1832,7 +1832,7 @@ namespace IntelligentPlanning
             this.Pnl_Top.Controls.Add(this.Cbb_Lottery);
             this.Pnl_Top.Controls.Add(this.Ckb_GFCP);
             this.Pnl_Top.Controls.Add(this.Lbl_CurrentExpect);
-            this.Pnl_Top.Controls.Add(this.vlsMqSojrp);
+            this.Pnl_Top.Controls.Add(this.Pnl_CurrentCode);
             this.Pnl_Top.Controls.Add(this.Pnl_CurrentCode2);
             this.Pnl_Top.Controls.Add(this.Pnl_PK6OpenCode);
             this.Pnl_Top.Controls.Add(this.Pnl_CurrentOpenCode);
@@ -1850,11 +1850,11 @@ namespace IntelligentPlanning
             this.flowLayoutPanel14.Controls.Add(this.rb_currency_rmb);
             this.flowLayoutPanel14.Controls.Add(this.rb_currency_usd);
             this.gb_currency.Controls.Add(this.flowLayoutPanel14);
-            this.vlsMqSojrp.Controls.Add(this.Lbl_CurrentCode1);
-            this.vlsMqSojrp.Controls.Add(this.Lbl_CurrentCode2);
-            this.vlsMqSojrp.Controls.Add(this.Lbl_CurrentCode3);
-            this.vlsMqSojrp.Controls.Add(this.Lbl_CurrentCode4);
-            this.vlsMqSojrp.Controls.Add(this.Lbl_CurrentCode5);
+            this.Pnl_CurrentCode.Controls.Add(this.Lbl_CurrentCode1);
+            this.Pnl_CurrentCode.Controls.Add(this.Lbl_CurrentCode2);
+            this.Pnl_CurrentCode.Controls.Add(this.Lbl_CurrentCode3);
+            this.Pnl_CurrentCode.Controls.Add(this.Lbl_CurrentCode4);
+            this.Pnl_CurrentCode.Controls.Add(this.Lbl_CurrentCode5);
             this.Pnl_CurrentCode2.Controls.Add(this.PK_CodeSmall);
             this.Pnl_PK6OpenCode.Controls.Add(this.PK6CodeSmall);
             this.Pnl_CurrentOpenCode.Controls.Add(this.lbl_currentOpenCode);
@@ -1862,7 +1862,7 @@ namespace IntelligentPlanning
             this.flowLayoutPanel15.Controls.Add(this.Ckb_LeftInfo);
             this.flowLayoutPanel15.Controls.Add(this.Ckb_RrfreshPT);
             this.flowLayoutPanel15.Controls.Add(this.Ckb_Data);
-            this.Stp_Hint.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.Tsp_LoginKey, this.Tsp_LoginValue, this.Tsp_HintKey, this.gcsLygAhvu, this.toolStripStatusLabel1, this.Tsp_PeopleValue, this.Tsp_QQValue });
+            this.Stp_Hint.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.Tsp_LoginKey, this.Tsp_LoginValue, this.Tsp_HintKey, this.Tsp_HintValue, this.toolStripStatusLabel1, this.Tsp_PeopleValue, this.Tsp_QQValue });
             this.flowLayoutPanel1.SetFlowBreak(this.Nm_BetsTime, true);
             this.flowLayoutPanel1.SetFlowBreak(this.Lbl_BetsValue, true);
             this.flowLayoutPanel1.SetFlowBreak(this.Lbl_ZQLValue, true);
@@ -1870,7 +1870,7 @@ namespace IntelligentPlanning
             this.flowLayoutPanel2.SetFlowBreak(this.Txt_SLTT, true);
             this.flowLayoutPanel2.SetFlowBreak(this.Cbb_BetsEndType, true);
             this.flowLayoutPanel3.SetFlowBreak(this.Txt_GBQKCK, true);
-            this.flowLayoutPanel3.SetFlowBreak(this.EeqywAmkYI, true);
+            this.flowLayoutPanel3.SetFlowBreak(this.Txt_FNZJHT, true);
             this.flowLayoutPanel4.SetFlowBreak(this.Pnl_BetsInfoMNRight, true);
             this.flowLayoutPanel5.SetFlowBreak(this.Ckb_BQKJ, true);
             this.flowLayoutPanel1.SetFlowBreak(this.Tab_PlanListExTop, true);
@@ -1898,8 +1898,8 @@ namespace IntelligentPlanning
             this.Pnl_PK6OpenCode.PerformLayout();
             this.Pnl_CurrentCode2.ResumeLayout(false);
             this.Pnl_CurrentCode2.PerformLayout();
-            this.vlsMqSojrp.ResumeLayout(false);
-            this.vlsMqSojrp.PerformLayout();
+            this.Pnl_CurrentCode.ResumeLayout(false);
+            this.Pnl_CurrentCode.PerformLayout();
             this.flowLayoutPanel14.ResumeLayout(false);
             this.flowLayoutPanel14.PerformLayout();
             this.gb_currency.ResumeLayout(false);
@@ -2102,9 +2102,9 @@ namespace IntelligentPlanning
         private System.Windows.Forms.TextBox Txt_ZTYLHT;
         private System.Windows.Forms.CheckBox Ckb_ZTCJHT;
         private System.Windows.Forms.FlowLayoutPanel Pnl_ZTCJHT;
-        private System.Windows.Forms.TextBox eAuyHxaVjt;
+        private System.Windows.Forms.TextBox Txt_ZTCJHT;
         private System.Windows.Forms.CheckBox Ckb_FNZJHT;
-        private System.Windows.Forms.TextBox EeqywAmkYI;
+        private System.Windows.Forms.TextBox Txt_FNZJHT;
         private System.Windows.Forms.CheckBox Ckb_DFNYLHT;
         private System.Windows.Forms.TextBox Txt_DFNYLHT;
         private System.Windows.Forms.CheckBox Ckb_DQYLHT;
@@ -2152,7 +2152,7 @@ namespace IntelligentPlanning
         private System.Windows.Forms.FlowLayoutPanel Pnl_SchemeShare;
         private System.Windows.Forms.CheckBox Ckb_ShareScheme;
         private System.Windows.Forms.CheckBox Ckb_ShareSchemeManage;
-        private System.Windows.Forms.CheckBox CrSyVmxPmo;
+        private System.Windows.Forms.CheckBox Ckb_EncryptShareManage;
         private System.Windows.Forms.FlowLayoutPanel Pnl_SchemeMain;
         private IntelligentPlanning.CustomControls.EgvGridView Egv_SchemeList;
         private System.Windows.Forms.FlowLayoutPanel flowLayoutPanel7;
@@ -2300,7 +2300,7 @@ namespace IntelligentPlanning
         private System.Windows.Forms.ComboBox Cbb_Lottery;
         private System.Windows.Forms.CheckBox Ckb_GFCP;
         private System.Windows.Forms.Label Lbl_CurrentExpect;
-        private System.Windows.Forms.FlowLayoutPanel vlsMqSojrp;
+        private System.Windows.Forms.FlowLayoutPanel Pnl_CurrentCode;
         private System.Windows.Forms.Label Lbl_CurrentCode1;
         private System.Windows.Forms.Label Lbl_CurrentCode2;
         private System.Windows.Forms.Label Lbl_CurrentCode3;
@@ -2326,7 +2326,7 @@ namespace IntelligentPlanning
         private System.Windows.Forms.ToolStripStatusLabel Tsp_LoginKey;
         private System.Windows.Forms.ToolStripStatusLabel Tsp_LoginValue;
         private System.Windows.Forms.ToolStripStatusLabel Tsp_HintKey;
-        private System.Windows.Forms.ToolStripStatusLabel gcsLygAhvu;
+        private System.Windows.Forms.ToolStripStatusLabel Tsp_HintValue;
         private System.Windows.Forms.ToolStripStatusLabel toolStripStatusLabel1;
         private System.Windows.Forms.ToolStripStatusLabel Tsp_PeopleValue;
         private System.Windows.Forms.ToolStripStatusLabel Tsp_QQValue;

@@ -90,7 +90,7 @@ namespace IntelligentPlanning
         private List<Control> list_18;
 
         /// <summary>Lottery names in the order the lottery box lists them.</summary>
-        private List<string> PhgVqSkfry = new List<string>();
+        private List<string> lotteryNames = new List<string>();
 
         private Font _histBoldFont;
 

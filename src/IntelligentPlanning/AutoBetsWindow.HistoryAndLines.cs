@@ -444,7 +444,7 @@ namespace IntelligentPlanning
             }
         }
 
-        private void CcBucYrOit()
+        private void RefreshLineListAfterSpeedTest()
         {
             method_68();
         }
@@ -811,7 +811,7 @@ namespace IntelligentPlanning
             {
                 this.Egv_PlanList.Columns[i].SortMode = DataGridViewColumnSortMode.NotSortable;
             }
-            ((Class17)Egv_PlanList.Columns[13]).Event_0 += this.yftuTraSgX;
+            ((Class17)Egv_PlanList.Columns[13]).Event_0 += this.PlanContentColumn_Click;
             // 方案列表可拖动调整列宽
             Egv_PlanList.AllowUserToResizeColumns = true;
         }

@@ -626,7 +626,7 @@ namespace IntelligentPlanning
             Class11.autoBetsMainDelegate_0 = method_90;
             // The speed-line callback is assigned last; the order of these assignments has no
             // effect on one another.
-            Class11.speedLineLaterDelegate_0 = CcBucYrOit;
+            Class11.speedLineLaterDelegate_0 = RefreshLineListAfterSpeedTest;
         }
 
         /// <summary>

@@ -203,7 +203,7 @@ namespace IntelligentPlanning
         }
 
         // 分享方案管理
-        private void CrSyVmxPmo_Click(object sender, EventArgs e)
+        private void Ckb_EncryptShareManage_Click(object sender, EventArgs e)
         {
             FrmSendBets frmSendBets = new FrmSendBets(true, this.string_6, ClientManageMode.CJEncrypt);
             frmSendBets.ShowDialog();

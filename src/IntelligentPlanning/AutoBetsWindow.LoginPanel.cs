@@ -53,8 +53,8 @@ namespace IntelligentPlanning
 					return;
 				}
 				// The platform name is checked against the loaded line table only when
-				// Class11.imkmxNjwOq() holds. Otherwise free text in the combo is accepted.
-				if (Class11.imkmxNjwOq() && !this.dictionary_0.ContainsKey(this.Cbb_LoginPT.Text))
+				// Class11.IsCXGGJMode() holds. Otherwise free text in the combo is accepted.
+				if (Class11.IsCXGGJMode() && !this.dictionary_0.ContainsKey(this.Cbb_LoginPT.Text))
 				{
 					Class1.smethod_55("平台名称输入错误！", true, System.Windows.Forms.MessageBoxIcon.Asterisk, "");
 					this.Cbb_LoginPT.Focus();
@@ -177,7 +177,7 @@ namespace IntelligentPlanning
 				// A new dictionary replaces the old one, so follow encryptions cached in this
 				// session do not leak into the next login.
 				Class11.scaccountData_0.CJEncryptFollowDic = new System.Collections.Generic.Dictionary<string, string>();
-				this.vlsMqSojrp.Visible = false;
+				this.Pnl_CurrentCode.Visible = false;
                 this.Pnl_CurrentOpenCode.Visible = false;
                 this.Pnl_CurrentCode2.Visible = false;
 				this.method_147(BTFNPath);
@@ -200,7 +200,7 @@ namespace IntelligentPlanning
 		{
 			bool officialOnly = this.Ckb_GFCP.Checked;
 			System.Collections.Generic.List<string> lotteries = new System.Collections.Generic.List<string>();
-			foreach (string lottery in this.PhgVqSkfry)
+			foreach (string lottery in this.lotteryNames)
 			{
 				if (!officialOnly || Class11.list_5.Contains(lottery))
 				{
@@ -299,7 +299,7 @@ namespace IntelligentPlanning
 			if (autoBets.ErrorState != "" && autoBets.ErrorState != "无")
 			{
 				Lbl_BetsValue.Text = string.Format("{0}{1}", "投注失败-", autoBets.ErrorState);
-				this.Lbl_BetsValue.ForeColor = Class11.duTmTxKopf();
+				this.Lbl_BetsValue.ForeColor = Class11.GetForeColor();
 			}
 			else if (autoBets.PTState != "")
 			{
@@ -335,12 +335,12 @@ namespace IntelligentPlanning
 					catch { }
 				}
 				Lbl_BetsValue.Text = state;
-				Lbl_BetsValue.ForeColor = Class11.ptbase_0.CheckReturn(autoBets.PTState, false) ? Class11.smethod_1() : Class11.duTmTxKopf();
+				Lbl_BetsValue.ForeColor = Class11.ptbase_0.CheckReturn(autoBets.PTState, false) ? Class11.smethod_1() : Class11.GetForeColor();
 			}
 			else if (autoBets.PlanRun && autoBets.BetsNumber == 0)
 			{
 				Lbl_BetsValue.Text = autoBets.Expect + "期没有符合条件的投注";
-				Lbl_BetsValue.ForeColor = Class11.duTmTxKopf();
+				Lbl_BetsValue.ForeColor = Class11.GetForeColor();
 			}
             else
             {
@@ -374,17 +374,17 @@ namespace IntelligentPlanning
 						if (autoBets.ShareBetsInfo.SendPlanList.Count == 0)
 						{
 							label.Text = autoBets.Expect + "期没有成功共享的投注计划";
-							label.ForeColor = Class11.duTmTxKopf();
+							label.ForeColor = Class11.GetForeColor();
 							return;
 						}
 						if (autoBets.ShareBetsInfo.SendErrorHint != "")
 						{
 							label.Text = autoBets.ShareBetsInfo.SendErrorHint;
-							label.ForeColor = Class11.duTmTxKopf();
+							label.ForeColor = Class11.GetForeColor();
 							return;
 						}
 						label.Text = string.Format("{0}期正在上传【{1}】条投注计划", autoBets.Expect, autoBets.ShareBetsInfo.SendPlanList.Count);
-						label.ForeColor = Class11.duTmTxKopf();
+						label.ForeColor = Class11.GetForeColor();
 						return;
 					}
 					else
@@ -413,11 +413,11 @@ namespace IntelligentPlanning
 						if (autoBets.ShareBetsInfo.FollowPlanList.Count == 0)
 						{
 							label.Text = autoBets.ShareBetsInfo.FollowErrorHint;
-							label.ForeColor = Class11.duTmTxKopf();
+							label.ForeColor = Class11.GetForeColor();
 							return;
 						}
 						label.Text = string.Format("{0}期正在跟随{1}【{2}】条计划投注", autoBets.Expect, source, autoBets.ShareBetsInfo.FollowPlanList.Count);
-						label.ForeColor = Class11.duTmTxKopf();
+						label.ForeColor = Class11.GetForeColor();
 						return;
 					}
 					else
@@ -681,7 +681,7 @@ namespace IntelligentPlanning
 			}
 			catch {}
 			// ---- /待測彩種 ----
-			this.PhgVqSkfry = Class1.smethod_325(lotteryList);
+			this.lotteryNames = Class1.smethod_325(lotteryList);
 			if (Class11.scaccountData_0.Configuration.LotteryLoginCountSort)
 			{
 				if (Class11.dictionary_11.Count == 0)
@@ -691,11 +691,11 @@ namespace IntelligentPlanning
 				System.Collections.Generic.Dictionary<string, int> sortWeights = new System.Collections.Generic.Dictionary<string, int>();
 				// Weights fall with position, so the original order breaks ties. With 3 lotteries
 				// the weights are 3, 2 and 1.
-				for (int j = 0; j < this.PhgVqSkfry.Count; j++)
+				for (int j = 0; j < this.lotteryNames.Count; j++)
 				{
-					sortWeights[this.PhgVqSkfry[j]] = this.PhgVqSkfry.Count - j;
+					sortWeights[this.lotteryNames[j]] = this.lotteryNames.Count - j;
 				}
-				this.method_70(this.PhgVqSkfry, sortWeights);
+				this.method_70(this.lotteryNames, sortWeights);
 			}
 			this.method_49();
 		}

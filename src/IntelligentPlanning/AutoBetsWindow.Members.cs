@@ -449,7 +449,7 @@ namespace IntelligentPlanning
 		/// A click in the content column of the plan list opens the plan's content like a
 		/// double-click.
 		/// </summary>
-		private void yftuTraSgX(object sender, DataGridViewCellEventArgs e)
+		private void PlanContentColumn_Click(object sender, DataGridViewCellEventArgs e)
 		{
 			this.Egv_PlanList_CellMouseDoubleClick(sender, new DataGridViewCellMouseEventArgs(e.ColumnIndex, e.RowIndex, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
 		}
@@ -457,9 +457,9 @@ namespace IntelligentPlanning
 		/// <summary>
 		/// The file picker of the draw import.
 		/// </summary>
-		private static class cu
+		private static class FileDialogs
 		{
-			public static bool SbmJ(ref string pFilePath, string pFilter)
+			public static bool SelectOpenFile(ref string pFilePath, string pFilter)
 			{
 				using (OpenFileDialog dialog = new OpenFileDialog())
 				{

@@ -513,7 +513,7 @@ namespace IntelligentPlanning
                 return;
             }
             var filePath = "";
-            if (!cu.SbmJ(ref filePath, "文本文档(*.txt)|*.txt"))
+            if (!FileDialogs.SelectOpenFile(ref filePath, "文本文档(*.txt)|*.txt"))
                 return;
 
             //检查导入的数据是否正确规范

@@ -658,10 +658,10 @@ namespace IntelligentPlanning
       Class1.smethod_55("请重启自动投注", true, MessageBoxIcon.Asterisk, "");
     }
 
-    private void eAuyHxaVjt_TextChanged(object sender, EventArgs e)
+    private void Txt_ZTCJHT_TextChanged(object sender, EventArgs e)
     {
       double result;
-      string text = this.eAuyHxaVjt.Text;
+      string text = this.Txt_ZTCJHT.Text;
       if (string.IsNullOrEmpty(text) || !double.TryParse(text, out result) || !this.Ckb_ZTCJHT.Checked || result > 0.0)
         return;
       Class1.smethod_55("请输入正值", true, MessageBoxIcon.Asterisk, "");

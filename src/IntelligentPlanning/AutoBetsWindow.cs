@@ -329,7 +329,7 @@ namespace IntelligentPlanning
 			{
 				Class11.bool_9 = true;
 			}
-			if (Class11.imkmxNjwOq() && !Class11.scaccountData_0.IsDL)
+			if (Class11.IsCXGGJMode() && !Class11.scaccountData_0.IsDL)
 			{
 				Class11.scaccountData_0.Configuration.list_0 = new List<string>
 				{
@@ -404,11 +404,11 @@ namespace IntelligentPlanning
 				this.Ckb_SLTT,
 				this.Txt_SLTT,
 				this.Ckb_FNZJHT,
-				this.EeqywAmkYI,
+				this.Txt_FNZJHT,
 				this.Ckb_GBQKCK,
 				this.Txt_GBQKCK,
 				this.Ckb_ZTCJHT,
-				this.eAuyHxaVjt,
+				this.Txt_ZTCJHT,
 				this.Ckb_CombinaBets,
 				this.Nm_MTTZExpect,
 				this.Ckb_MTTZExpect,

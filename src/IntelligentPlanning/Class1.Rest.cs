@@ -199,7 +199,7 @@ namespace IntelligentPlanning
         /// <summary>
         /// 期号当天的第一期，如 "20261218-0961" 为 "20261218-0001"；没有日期的期号原样返回
         /// </summary>
-        public static string jpOqFxjNur(string pExpect)
+        public static string GetFirstExpectOfDay(string pExpect)
         {
             string date;
             string split;
@@ -470,7 +470,7 @@ namespace IntelligentPlanning
         {
             foreach (Label label in pLabelList)
             {
-                label.ForeColor = Class11.duTmTxKopf();
+                label.ForeColor = Class11.GetForeColor();
             }
         }
 

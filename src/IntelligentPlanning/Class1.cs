@@ -739,7 +739,7 @@ namespace IntelligentPlanning
         /// <summary>
         /// 号码直接连接
         /// </summary>
-        public static string rbriGeXpnX(List<string> pNumberList)
+        public static string ConcatNumbers(List<string> pNumberList)
         {
             return smethod_95(pNumberList, "");
         }

@@ -22,7 +22,7 @@ namespace IntelligentPlanning
 
         private static HttpStatusCode smethod_0(string pMethod, string pPath, object pData, ref string pResponse)
         {
-            string text = Class11.eixmymJvhb();
+            string text = Class11.GetSettingBaseUrl();
             string data = pData == null ? "" : JsonConvert.SerializeObject(pData);
             return HttpHelper.GetResponse1(ref pResponse, text + "api/Cloud/" + pPath, pMethod, data, text, 10000);
         }

@@ -196,7 +196,7 @@ namespace IntelligentPlanning
             v.OpenInterval = Convert.ToDouble(xmlLotteryElement.GetAttribute("OpenInterval"));
 
             // 厂家定制
-            if (Class11.imkmxNjwOq() && v.OpenInterval == 20)
+            if (Class11.IsCXGGJMode() && v.OpenInterval == 20)
             {
                 v.Name = v.Name ?? "";
                 if (!Class11.isLotteryHide.Contains(v.Name))

@@ -1045,7 +1045,7 @@ namespace IntelligentPlanning
                         string text = "*";
                         if (i == index)
                         {
-                            text = Class1.rbriGeXpnX(pNumberList);
+                            text = Class1.ConcatNumbers(pNumberList);
                         }
                         list.Add(text);
                     }
@@ -1059,7 +1059,7 @@ namespace IntelligentPlanning
                 }
                 else if (Class1.smethod_267(playName))
                 {
-                    value = Class1.rbriGeXpnX(pNumberList);
+                    value = Class1.ConcatNumbers(pNumberList);
                 }
                 else if (Class1.smethod_274(playName))
                 {
@@ -1069,7 +1069,7 @@ namespace IntelligentPlanning
                 {
                     if (playName.Contains("复式"))
                     {
-                        value = Class1.rbriGeXpnX(pNumberList);
+                        value = Class1.ConcatNumbers(pNumberList);
                     }
                     else
                     {

@@ -44,7 +44,7 @@ namespace IntelligentPlanning
 				}
 				else if (playName.Contains("不定位") || playName.Contains("一帆风顺") || playName.Contains("好事成双"))
 				{
-					text = Class1.rbriGeXpnX(pNumberList);
+					text = Class1.ConcatNumbers(pNumberList);
 				}
 				else if (playName.EndsWith("直选跨度") || playName.EndsWith("和值尾数"))
 				{
@@ -97,7 +97,7 @@ namespace IntelligentPlanning
 						string text3 = "*";
 						if (j == num)
 						{
-							text3 = Class1.rbriGeXpnX(pNumberList);
+							text3 = Class1.ConcatNumbers(pNumberList);
 						}
 						list2.Add(text3);
 					}
@@ -110,7 +110,7 @@ namespace IntelligentPlanning
 				}
 				else if (Class1.smethod_273(playName) && playName.Contains("复式"))
 				{
-					text = Class1.rbriGeXpnX(pNumberList);
+					text = Class1.ConcatNumbers(pNumberList);
 				}
 				else
 				{

@@ -42,9 +42,9 @@ namespace IntelligentPlanning
         public static string JoinIntList(List<int> pList) => string.Join(",", pList.Select(t => t.ToString()).ToArray());
 
         /// <summary>Numbers run together with no separator.</summary>
-        public static string ConcatList(List<string> pList) => Class1.rbriGeXpnX(pList);
+        public static string ConcatList(List<string> pList) => Class1.ConcatNumbers(pList);
 
-        public static string JoinUnpositionedNumbers(List<string> pList) => Class1.rbriGeXpnX(pList);
+        public static string JoinUnpositionedNumbers(List<string> pList) => Class1.ConcatNumbers(pList);
 
         public static int GetBetsCodeCount(List<string> pNumberList, string playName, List<int> pRXWZ) => Class1.GetBetsCodeCount(pNumberList, playName, pRXWZ);
 

@@ -22,7 +22,7 @@ namespace IntelligentPlanning.Tests
 		{
 			AtVendor("u1");
 			// The probe answers, so the base stands (no fallback list: it is not in MultiSettingUrl).
-			Assert.Equal(StandIn.VendorUrl, Class11.eixmymJvhb());
+			Assert.Equal(StandIn.VendorUrl, Class11.GetSettingBaseUrl());
 			string text = HttpHelper.GetWebData(Class11.smethod_18(""), "");
 			string plain = Class1.Decrypt(text, AppInfo.PtKey);
 			Assert.Equal(text, Class1.Encrypt(plain, AppInfo.PtKey));

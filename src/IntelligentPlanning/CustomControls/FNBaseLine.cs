@@ -334,7 +334,7 @@ namespace IntelligentPlanning.CustomControls
                 AutoScaleDimensions = new SizeF(9f, 20f);
                 AutoScaleMode = AutoScaleMode.Font;
                 Class1.smethod_382(new List<Label> { Lbl_Name });
-                Ckb_More.ForeColor = Class11.duTmTxKopf();
+                Ckb_More.ForeColor = Class11.GetForeColor();
                 Lbl_MoreHint.ForeColor = Class11.smethod_4();
                 Class1.smethod_142(errorProvider_0, Ckb_BetsJK, "当方案历史中挂情况满足设定条件时开始投注（0表示挂，1表示中），例如设置000就表示连挂3期后开始投注。");
                 Class1.smethod_375(new List<CheckBox> { Ckb_EditJK, Ckb_BTCount, Ckb_BTFN, Ckb_More });

@@ -1160,7 +1160,7 @@ namespace IntelligentPlanning.CustomControls
                     Lbl_JKValueCount
                 };
                 IntelligentPlanning.Class1.smethod_382(LabelList);
-                Ckb_More.ForeColor = Class11.duTmTxKopf();
+                Ckb_More.ForeColor = Class11.GetForeColor();
                 Lbl_MoreHint.ForeColor = Class11.smethod_4();
                 IntelligentPlanning.Class1.smethod_142(errorProvider_0, Ckb_BetsJK, "当方案历史中挂情况满足设定条件时开始投注（0表示挂，1表示中），例如设置000就表示连挂3期后开始投注。");
                 List<CheckBox> list = new List<CheckBox>();

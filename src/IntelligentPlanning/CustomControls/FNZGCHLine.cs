@@ -1245,7 +1245,7 @@ namespace IntelligentPlanning.CustomControls
                 LabelList = new List<Label> { Lbl_Name, Lbl_NumberValue };
                 Class1.smethod_382(LabelList);
                 moreControls = new List<Control> { Pnl_More };
-                Ckb_More.ForeColor = Class11.duTmTxKopf();
+                Ckb_More.ForeColor = Class11.GetForeColor();
                 Lbl_MoreHint.ForeColor = Class11.smethod_4();
                 Class1.smethod_142(errorProvider, Ckb_BetsJK, "当方案历史中挂情况满足设定条件时开始投注（0表示挂，1表示中），例如设置000就表示连挂3期后开始投注。");
                 positionCheckBoxes = new List<CheckBox> { Ckb_WZ1, Ckb_WZ2, Ckb_WZ3, Ckb_WZ4, Ckb_WZ5 };
