@@ -566,7 +566,7 @@ namespace IntelligentPlanning
                     {
                         // With combined betting the plan joins planList before it is checked.
                         // Plans that fail later are kept out of the combined send through
-                        // failedNames.
+                        // failedNames; one that waits for the last plan's draw leaves planList.
                         planList.Add(plan);
                     }
 

@@ -427,8 +427,8 @@ namespace IntelligentPlanning
                 if (pValue == "")
                 {
                     // The default has ten rules, all enabled, which matches the ten-entry defaults
-                    // below. PK6 builds only 6 rules and 6 value entries, and GPPC28 keeps the 10 lists but
-                    // sets no PlayType or PlayName here.
+                    // below. PK6 builds only 6 rules and 6 value entries, and GPPC28 keeps the 10
+                    // lists but sets no PlayType or PlayName here.
                     KCIndexList = Class1.smethod_85("True", 10);
                     if (Class11.configurationStatus_0.Lottery.Group == LotteryGroup.GPSSC)
                     {
