@@ -411,8 +411,7 @@ namespace IntelligentPlanning
                         int result;
                         if (flag)
                         {
-                            bool flag2 = Class11.ptbase_0.SpeedLineDic.ContainsKey(lineA) && Class11.ptbase_0.SpeedLineDic.ContainsKey(lineB);
-                            if (flag2)
+                            if (Class11.ptbase_0.SpeedLineDic.ContainsKey(lineA) && Class11.ptbase_0.SpeedLineDic.ContainsKey(lineB))
                             {
                                 int intValueByLineHash = Class11.ptbase_0.SpeedLineDic[lineA];
                                 int intValueByLineHash2 = Class11.ptbase_0.SpeedLineDic[lineB];
@@ -621,8 +620,7 @@ namespace IntelligentPlanning
                     // Platforms are sorted by descending rank. Platforms in neither list use their
                     // dictionary_10 value, or 0 if absent.
                     int num = Class11.dictionary_10.ContainsKey(platform1) ? Class11.dictionary_10[platform1] : 0;
-                    bool flag = Class11.scaccountData_0.Configuration.XYPTNameList.Contains(platform1);
-                    if (flag)
+                    if (Class11.scaccountData_0.Configuration.XYPTNameList.Contains(platform1))
                     {
                         // The XY list ranks start just below the whole CXGLM range. With 3 CXGLM
                         // names, those rank Max, Max-1 and Max-2, and XY names rank from Max-3
@@ -632,22 +630,19 @@ namespace IntelligentPlanning
                     }
                     else
                     {
-                        bool flag2 = Class11.scaccountData_0.Configuration.CXGLMNameList.Contains(platform1);
-                        if (flag2)
+                        if (Class11.scaccountData_0.Configuration.CXGLMNameList.Contains(platform1))
                         {
                             num = int.MaxValue - Class11.scaccountData_0.Configuration.CXGLMNameList.IndexOf(platform1);
                         }
                     }
                     int num2 = Class11.dictionary_10.ContainsKey(platform2) ? Class11.dictionary_10[platform2] : 0;
-                    bool flag3 = Class11.scaccountData_0.Configuration.XYPTNameList.Contains(platform2);
-                    if (flag3)
+                    if (Class11.scaccountData_0.Configuration.XYPTNameList.Contains(platform2))
                     {
                         num2 = int.MaxValue - Class11.scaccountData_0.Configuration.XYPTNameList.IndexOf(platform2) - Class11.scaccountData_0.Configuration.CXGLMNameList.Count;
                     }
                     else
                     {
-                        bool flag4 = Class11.scaccountData_0.Configuration.CXGLMNameList.Contains(platform2);
-                        if (flag4)
+                        if (Class11.scaccountData_0.Configuration.CXGLMNameList.Contains(platform2))
                         {
                             num2 = int.MaxValue - Class11.scaccountData_0.Configuration.CXGLMNameList.IndexOf(platform2);
                         }

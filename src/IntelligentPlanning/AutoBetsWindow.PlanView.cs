@@ -60,8 +60,7 @@ namespace IntelligentPlanning
 					{
 						ConfigurationStatus.SCPlan tagPlan = planViewList[e.RowIndex];
 						// An encrypted view is shown only when ComputePlanEncrypt returns false.
-						bool flag = tagPlan.IsViewFNEncrypt && this.ComputePlanEncrypt();
-						if (!flag)
+						if (!(tagPlan.IsViewFNEncrypt && this.ComputePlanEncrypt()))
 						{
 							String ViewFN = tagPlan.ViewFNNumberString;
 							FrmViewValue formPlayValue = new FrmViewValue(ViewFN, tagPlan.PlayInfo);

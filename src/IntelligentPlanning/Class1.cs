@@ -1041,8 +1041,7 @@ namespace IntelligentPlanning
                 for (int i = 0; i < pPositions.Count; i++)
                 {
                     int num2 = (list2.Count == pPositions.Count) ? i : (pPositions[i] - 1);
-                    bool flag = num2 < list2.Count && list2[num2] != "*" && ContainsCode(SplitCode(list2[num2]), pOpenList[i]);
-                    if (flag)
+                    if (num2 < list2.Count && list2[num2] != "*" && ContainsCode(SplitCode(list2[num2]), pOpenList[i]))
                     {
                         num++;
                     }
@@ -1108,8 +1107,7 @@ namespace IntelligentPlanning
                 double num2 = (lottery.Min + lottery.Max) * list2[i].Count / 2.0;
                 foreach (char c in list[i])
                 {
-                    bool flag = (c == '大' && num > num2) || (c == '小' && num < num2) || (c == '单' && num % 2 == 1) || (c == '双' && num % 2 == 0);
-                    if (!flag)
+                    if (!((c == '大' && num > num2) || (c == '小' && num < num2) || (c == '单' && num % 2 == 1) || (c == '双' && num % 2 == 0)))
                     {
                         return false;
                     }
