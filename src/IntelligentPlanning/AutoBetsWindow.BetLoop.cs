@@ -222,7 +222,7 @@ namespace IntelligentPlanning
                                             prizeItems.Add(string.Format("{0}:{1}", pair[0], Convert.ToDouble(pair[1]) / rate / 2));
                                         }
 
-                                        followPlan.mixPrize = string.Join(";", (IEnumerable<string>)prizeItems);
+                                        followPlan.mixPrize = string.Join(";", prizeItems);
                                     }
                                 }
                                 else
@@ -239,7 +239,7 @@ namespace IntelligentPlanning
                                         // Each colon part is scaled by 10^(Unit-1), and every step
                                         // prepends a colon that TrimStart removes. For example,
                                         // "19.6:9.8" with Unit 2 becomes "1.96:0.98".
-                                        mixPrize = string.Format("{0}:{1}", mixPrize, (double)Convert.ToDouble(part) / Math.Pow(10.0, (double)(followPlan.Unit - 1)));
+                                        mixPrize = string.Format("{0}:{1}", mixPrize, Convert.ToDouble(part) / Math.Pow(10.0, (double)(followPlan.Unit - 1)));
                                     }
 
                                     followPlan.mixPrize = mixPrize.TrimStart(new char[]
@@ -839,7 +839,7 @@ namespace IntelligentPlanning
                                     prizeItems.Add(string.Format("{0}:{1}", pair[0], Convert.ToDouble(pair[1]) / rate / 2));
                                 }
 
-                                plan.mixPrize = string.Join(";", (IEnumerable<string>)prizeItems);
+                                plan.mixPrize = string.Join(";", prizeItems);
                             }
                         }
                         else
@@ -853,7 +853,7 @@ namespace IntelligentPlanning
 
                             foreach (string part in prizeParts)
                             {
-                                mixPrize = string.Format("{0}:{1}", mixPrize, (double)Convert.ToDouble(part) / Math.Pow(10.0, (double)(plan.Unit - 1)));
+                                mixPrize = string.Format("{0}:{1}", mixPrize, Convert.ToDouble(part) / Math.Pow(10.0, (double)(plan.Unit - 1)));
                             }
 
                             plan.mixPrize = mixPrize.TrimStart(new char[]

@@ -34,7 +34,7 @@ namespace IntelligentPlanning
     {
       this.Egv_TJDataList1.Visible = !this.Egv_TJDataList1.Visible;
       this.Ckb_TJTop.Image = (Image)(!this.Egv_TJDataList1.Visible ? (Image) Resources.WindowDown : (Image) Resources.WindowUp);
-      this.toolTip_0.SetToolTip((Control) this.Ckb_TJTop, this.Egv_TJDataList1.Visible ? "隐藏" : "显示");
+      this.toolTip_0.SetToolTip(this.Ckb_TJTop, this.Egv_TJDataList1.Visible ? "隐藏" : "显示");
     }
 
     private void method_146()
@@ -111,7 +111,7 @@ namespace IntelligentPlanning
         folderPath = AutoBetsWindow.BTFNPath;
       bool flag = true;
       Class1.smethod_129(folderPath);
-      foreach (string key in (IEnumerable<string>) Class11.dictionary_15.Keys)
+      foreach (string key in Class11.dictionary_15.Keys)
       {
         string str = folderPath + key + ".txt";
         string fileValue = Class11.dictionary_15[key].GetFileValue();
@@ -508,7 +508,7 @@ namespace IntelligentPlanning
       List<string> list = new List<string>();
       foreach (ShowTap showTap in this.list_14)
         list.Add(showTap.GetValue());
-      string str = Class1.smethod_95((IEnumerable<string>) list, ",");
+      string str = Class1.smethod_95(list, ",");
       Class1.smethod_13(this.string_6, "ShowTapData", str);
     }
 
@@ -531,22 +531,22 @@ namespace IntelligentPlanning
     {
       foreach (TabPage listTapPage in this.list_16)
       {
-        if (!(((Control) listTapPage).Tag.ToString() != (showTap).Name))
+        if (!(listTapPage.Tag.ToString() != (showTap).Name))
         {
           if (!(showTap).Selected)
           {
-            ((Control) listTapPage).Parent = (Control) null;
+            listTapPage.Parent = null;
           }
           else
           {
-            if (((Control) listTapPage).Parent == this.Tab_Main)
+            if (listTapPage.Parent == this.Tab_Main)
               break;
             Dictionary<string, ShowTap> showTapDict = this.method_165();
             int index1 = this.Tab_Main.TabPages.Count - 1;
             for (int index2 = 0; index2 < this.Tab_Main.TabPages.Count; ++index2)
             {
               TabPage tabPage = this.Tab_Main.TabPages[index2];
-              string key = ((Control) tabPage).Tag.ToString();
+              string key = tabPage.Tag.ToString();
               if (showTapDict.ContainsKey(key) && showTapDict[key].Index > (showTap).Index)
               {
                 index1 = index2;
@@ -575,10 +575,10 @@ namespace IntelligentPlanning
         for (int index = this.list_16.Count - 1; index >= 0; --index)
         {
           TabPage listTapPage = this.list_16[index];
-          string str = ((Control) listTapPage).Tag.ToString();
+          string str = listTapPage.Tag.ToString();
           // Every page Tag must have a ShowTap entry, or this indexer throws.
           if (!showTapDict[str].Selected)
-            ((Control) listTapPage).Parent = (Control) null;
+            listTapPage.Parent = null;
         }
       }
       int count = this.Tab_Main.TabPages.Count;
