@@ -489,7 +489,7 @@ namespace IntelligentPlanning
         if (this.Egv_ShowTapList.RowCount == 0 || this.list_14.Count == 0 || e.ColumnIndex != 0)
           return;
         ShowTap showTap = this.list_14[e.RowIndex];
-        bool flag = (showTap).Selected = Convert.ToBoolean(e.Value);
+        showTap.Selected = Convert.ToBoolean(e.Value);
         this.method_163(showTap, false);
       }
       catch
@@ -518,7 +518,7 @@ namespace IntelligentPlanning
       if (!showTapDict.ContainsKey(tapName))
         return;
       ShowTap showTap = showTapDict[tapName];
-      (showTap).Selected = selected;
+      showTap.Selected = selected;
       this.method_163(showTap, refreshList);
     }
 
@@ -531,9 +531,9 @@ namespace IntelligentPlanning
     {
       foreach (TabPage listTapPage in this.list_16)
       {
-        if (!(listTapPage.Tag.ToString() != (showTap).Name))
+        if (listTapPage.Tag.ToString() == showTap.Name)
         {
-          if (!(showTap).Selected)
+          if (!showTap.Selected)
           {
             listTapPage.Parent = null;
           }
@@ -547,7 +547,7 @@ namespace IntelligentPlanning
             {
               TabPage tabPage = this.Tab_Main.TabPages[index2];
               string key = tabPage.Tag.ToString();
-              if (showTapDict.ContainsKey(key) && showTapDict[key].Index > (showTap).Index)
+              if (showTapDict.ContainsKey(key) && showTapDict[key].Index > showTap.Index)
               {
                 index1 = index2;
                 break;
