@@ -19,7 +19,7 @@ namespace IntelligentPlanning
         /// set, gathered and sent once at the end through BetsMain. A per-period summary history is
         /// written on both paths.
         /// </summary>
-        private void method_99(AutoBets autoBets_0)
+        private void BetPeriod(AutoBets autoBets_0)
         {
             List<SCPlan> planList = new List<SCPlan>();
             List<string> failedNames = new List<string>();
@@ -285,7 +285,7 @@ namespace IntelligentPlanning
                             autoBets_0.BetsNumber += followPlan.Number;
 
                             // Multi-position plays are sent through BetMultiPositionCore and never
-                            // reach method_102. The continue at the end of this block keeps them
+                            // reach BetPlan. The continue at the end of this block keeps them
                             // off the single-bet path.
                             if (MultiPositionExpander.IsMultiPosition(followPlan.Play))
                             {
@@ -341,7 +341,7 @@ namespace IntelligentPlanning
                             // permanent only if the send itself changed PTState, so a stale state
                             // from an earlier plan cannot ban this one.
                             string previousState = autoBets_0.PTState;
-                            if (!method_102(autoBets_0, followPlan, schemeInfo))
+                            if (!BetPlan(autoBets_0, followPlan, schemeInfo))
                             {
                                 if (schemeInfo.IsQQG) method_82(schemeInfo, autoBets_0.Expect);
 
@@ -380,7 +380,7 @@ namespace IntelligentPlanning
                             {
                                 SetPTLoginCountData();
 
-                                // With combined betting a passing method_102 only prepares the
+                                // With combined betting a passing BetPlan only prepares the
                                 // plan. Success, history and money are booked after BetsMain.
                                 if (autoBets_0.IsCombinaBets)
                                 {
@@ -1044,7 +1044,7 @@ namespace IntelligentPlanning
                     }
 
                     string previousState = autoBets_0.PTState;
-                    if (!method_102(autoBets_0, plan, scheme))
+                    if (!BetPlan(autoBets_0, plan, scheme))
                     {
                         if (scheme.IsQQG)
                         {

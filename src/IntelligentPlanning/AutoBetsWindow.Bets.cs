@@ -358,7 +358,7 @@ private void method_84(AutoBets autoBets)
 	string name = autoBets.Name;
 	if (Class11.class24_0.dictionary_0.ContainsKey(name))
 	{
-		method_93(name);
+		StopBetsThread(name);
 	}
 	autoBets.StartBets = true;
 	autoBets.PlanRun = true;
@@ -379,7 +379,7 @@ private void method_84(AutoBets autoBets)
 	}
 }
 
-private bool method_85(AutoBets autoBets)
+private bool PrepareAutoBets(AutoBets autoBets)
 {
 	autoBets.LotteryName = Class11.configurationStatus_0.Lottery.Name;
 	autoBets.LotteryID = Class11.configurationStatus_0.Lottery.ID;
@@ -741,7 +741,7 @@ private void Btn_Bets_Click(object sender, EventArgs e)
 		smethod_54("尚未取得币种资讯，请稍后！", MessageBoxIcon.Asterisk);
 		return;
 	}
-	method_90(true);
+	ToggleAutoBets(true);
 	RefreshHistoryGrid();
 }
 }

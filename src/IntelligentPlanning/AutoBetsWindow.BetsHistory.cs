@@ -47,7 +47,7 @@ namespace IntelligentPlanning
 	public partial class AutoBetsWindow : Form
 	{
 		/// <summary>讀取介面上的投注設定填入 autoBets_0；自動測試(CaptureLog)時，無選中方案且彩種相符則推進下一批檔。</summary>
-		private bool method_98(ConfigurationStatus.AutoBets autoBets_0)
+		private bool ReadBetsSettings(ConfigurationStatus.AutoBets autoBets_0)
 		{
 			try
 			{

@@ -15,9 +15,9 @@ namespace IntelligentPlanning
 		/// showHint is false, the begin/end confirmation dialogs are skipped. The start/stop log
 		/// line is written before the user confirms, so it appears even if the dialog is cancelled.
 		/// </summary>
-		private void method_90(bool showHint = true)
+		private void ToggleAutoBets(bool showHint = true)
 		{
-			ConfigurationStatus.AutoBets autoBets = this.method_94("");
+			ConfigurationStatus.AutoBets autoBets = this.GetAutoBets("");
 			string logText = "开启自动投注";
 			this.gb_currency.Enabled = false;
 			bool planRun = autoBets.PlanRun;
@@ -68,7 +68,7 @@ namespace IntelligentPlanning
 						begun = true;
 						this.Cbb_BalanceType.Enabled = false;
 						autoBets.DefaultOption(true);
-						bool started = this.method_85(autoBets);
+						bool started = this.PrepareAutoBets(autoBets);
 						if (started)
 						{
 							this.Btn_Bets.Enabled = false;
@@ -109,23 +109,23 @@ namespace IntelligentPlanning
 					this.Ckb_MNBets.Enabled = true;
 					WebLog.WebLogAgent.Info(string.Format("停止自動投注 (MN: {0})", this.Ckb_MNBets.Checked));
 					this.Cbb_BalanceType.Enabled = true;
-					this.method_92(autoBets);
-					this.method_101(true);
+					this.StopAutoBets(autoBets);
+					this.SavePlanFiles(true);
 					this.method_96(true);
 				}
 			}
 		}
 
-		private void method_91()
+		private void StopAllAutoBets()
 		{
 			foreach (string key in this.dictionary_1.Keys)
 			{
 				ConfigurationStatus.AutoBets autoBets = this.dictionary_1[key];
-				this.method_92(autoBets);
+				this.StopAutoBets(autoBets);
 			}
 		}
 
-		private void method_92(ConfigurationStatus.AutoBets autoBets)
+		private void StopAutoBets(ConfigurationStatus.AutoBets autoBets)
 		{
 			try
 			{
@@ -137,7 +137,7 @@ namespace IntelligentPlanning
 				catch
 				{
 				}
-				this.method_93(taskName);
+				this.StopBetsThread(taskName);
 				autoBets.PlanRun = false;
 				autoBets.DefaultOption(true);
 			}
@@ -153,7 +153,7 @@ namespace IntelligentPlanning
 		/// and sets the flag; because the flag is set inside the loop, the body runs at most once,
 		/// and a timeout is logged but does not block further.
 		/// </summary>
-		private void method_93(string taskName)
+		private void StopBetsThread(string taskName)
 		{
 			Thread thread;
 			if (!Class11.class24_0.dictionary_0.TryGetValue(taskName, out thread) || thread == null)
@@ -197,7 +197,7 @@ namespace IntelligentPlanning
 		/// An empty name maps to the default task "自动投注". A missing entry is created and cached, so
 		/// this never returns null.
 		/// </summary>
-		private ConfigurationStatus.AutoBets method_94(string taskName = "")
+		private ConfigurationStatus.AutoBets GetAutoBets(string taskName = "")
 		{
 			ConfigurationStatus.AutoBets result = null;
 			bool isDefault = taskName == "";
@@ -248,7 +248,7 @@ namespace IntelligentPlanning
 				}
 				if (refreshLabels)
 				{
-					ConfigurationStatus.AutoBets autoBets = this.method_94("");
+					ConfigurationStatus.AutoBets autoBets = this.GetAutoBets("");
 					this.Btn_Bets.Enabled = true;
 					bool planRun = autoBets.PlanRun;
 					this.Pnl_MNYZ.Enabled = !planRun;
@@ -365,7 +365,7 @@ namespace IntelligentPlanning
 							}));
 							if (betsReady)
 							{
-								this.method_99(autoBets);
+								this.BetPeriod(autoBets);
 							}
 						}
 						if (!string.IsNullOrEmpty(autoBets.ErrorState) && autoBets.ErrorState != "无")
@@ -431,7 +431,7 @@ namespace IntelligentPlanning
 						}
 						if (Class11.bool_20)
 						{
-							this.method_103();
+							this.SettlePlans();
 							this.LoadBetsTime();
 							// In simulation mode, reaching EndExpect turns auto-betting off
 							// through the UI delegate. Otherwise the simulated draw advances by
@@ -973,7 +973,7 @@ namespace IntelligentPlanning
 					string globalState = "";
 					try
 					{
-						globalState = this.BuildGlobalBetsState(this.method_94(""));
+						globalState = this.BuildGlobalBetsState(this.GetAutoBets(""));
 					}
 					catch
 					{

@@ -554,7 +554,7 @@ namespace IntelligentPlanning
                 {
                     // The log send is capped at 3000 ms, and any failure is ignored so that it can
                     // never block the exit.
-                    try { WebLog.WebLogAgent.SendLogSync("info", "关闭软件 " + BuildGlobalBetsState(method_94("")), 3000); } catch { }
+                    try { WebLog.WebLogAgent.SendLogSync("info", "关闭软件 " + BuildGlobalBetsState(GetAutoBets("")), 3000); } catch { }
                     if (saveFiles)
                     {
                         SaveControlInfoByReg();
@@ -562,7 +562,7 @@ namespace IntelligentPlanning
 
                         // Settings are saved before the loop is ended and the form is disposed.
                         // saveFiles = false skips both the saving and stopping the loop.
-                        method_101(false);
+                        SavePlanFiles(false);
                         EndBetsLoop();
                     }
                     Dispose(true);
@@ -620,7 +620,7 @@ namespace IntelligentPlanning
             }
 
             //线程
-            method_91();
+            StopAllAutoBets();
             dictionary_1.Clear();
 
             // 过滤控件
@@ -871,7 +871,7 @@ namespace IntelligentPlanning
                 Text = string_1 + "  [" + DateTime.Now.ToString("HH:mm:ss") + "]" + (ServerTime.IsSynced ? string.Format("  [{0} {1:HH:mm:ss}  {2:+0.0;-0.0;0.0}s]", ServerTime.AnchorIsPlatform ? "平台" : "校准", ServerTime.Now, ServerTime.OffsetSeconds) : "  [平台 未校准]");
                 if (Class11.ptbase_0.PTLoginStatus)
                 {
-                    ConfigurationStatus.AutoBets autoBets = method_94("");  // 遍历方案检测相关设置
+                    ConfigurationStatus.AutoBets autoBets = GetAutoBets("");  // 遍历方案检测相关设置
                     try
                     {
                         if (Class11.configurationStatus_0 != null && Class11.configurationStatus_0.Lottery != null)

@@ -186,7 +186,7 @@ public partial class AutoBetsWindow : Form
 				{
 					ShowOpenDataTip(GetOpenDataFirstExpect);
 				}
-				method_103();
+				SettlePlans();
 				WriteDrawArrivalHistory();
 				LoadBetsTime();
 				TV_Main.Tgv_TrendList_CellMouseClick(null, null);
@@ -362,7 +362,7 @@ public partial class AutoBetsWindow : Form
 
 	public void SetFNPHUserID(string pValue)
 	{
-		ConfigurationStatus.AutoBets bets = method_94();
+		ConfigurationStatus.AutoBets bets = GetAutoBets();
 		if (bets.PlanRun)
 		{
 			Class1.smethod_55("投注正在进行中，无法设置！");
@@ -458,7 +458,7 @@ public partial class AutoBetsWindow : Form
 		if (Class11.scaccountData_0.LoginStatus)
 		{
 			Class11.scaccountData_0.LoginStatus = false;
-			method_91();
+			StopAllAutoBets();
 			method_96(refreshLabels: true);
 		}
 		else if (Class11.scaccountData_0.Configuration.bool_0)
@@ -592,7 +592,7 @@ public partial class AutoBetsWindow : Form
 		return true;
 	}
 
-	public bool method_102(ConfigurationStatus.AutoBets pBets, ConfigurationStatus.SCPlan plan, ConfigurationStatus.BetsScheme pScheme)
+	public bool BetPlan(ConfigurationStatus.AutoBets pBets, ConfigurationStatus.SCPlan plan, ConfigurationStatus.BetsScheme pScheme)
 	{
 		if (TestSkip.ShouldSkip(plan.FNName))
 		{
@@ -850,7 +850,7 @@ public partial class AutoBetsWindow : Form
 		{
 			return;
 		}
-		ConfigurationStatus.AutoBets autoBets = method_94();
+		ConfigurationStatus.AutoBets autoBets = GetAutoBets();
 		List<ConfigurationStatus.SCPlan> planViewList = autoBets.PlanViewList;
 		Class11.dictionary_13.Clear();
 		bool pIgnoreLock = Class11.bool_19;

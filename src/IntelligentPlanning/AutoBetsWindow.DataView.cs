@@ -623,7 +623,7 @@ namespace IntelligentPlanning
 				this.UpdateSchemeEditState();
                 try
                 {
-					WebLogAgent.Info("删除方案 " + name + "  ||全局|| " + BuildGlobalBetsState(method_94(""))); 
+					WebLogAgent.Info("删除方案 " + name + "  ||全局|| " + BuildGlobalBetsState(GetAutoBets(""))); 
 				}
 				catch (Exception)
 				{

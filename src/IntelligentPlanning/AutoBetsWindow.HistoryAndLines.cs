@@ -857,7 +857,7 @@ namespace IntelligentPlanning
                 {
                     return;
                 }
-                AutoBets autoBets = this.method_94("");
+                AutoBets autoBets = this.GetAutoBets("");
                 List<SCPlan> planViewList = autoBets.PlanViewList;
 
                 // 行数与 PlanViewList 不一致时, 异步回到 UI 线程触发 method_72 重新同步(同一时刻最多排队一次)

@@ -601,7 +601,7 @@ namespace IntelligentPlanning
             Class11.refreshListDelegate_0 = RefreshData;
             Class11.loadDelegate_0 = ThreadStart;
             Class11.loadDelegate_1 = ThreadEnd;
-            Class11.betsMainDelegate_0 = method_98;
+            Class11.betsMainDelegate_0 = ReadBetsSettings;
             Class11.betsRefreshDelegate_0 = method_96;
             Class11.bankRefreshDelegate_0 = method_51;
             Class11.bankRefreshDelegate_1 = method_52;
@@ -623,7 +623,7 @@ namespace IntelligentPlanning
             Class11.btimportDelegate_0 = ImportBetsToScheme;
             Class11.tbtoBTFNDelegate_0 = ImportTimesToScheme;
             Class11.bttoBTFNDelegate_0 = ImportLineToScheme;
-            Class11.autoBetsMainDelegate_0 = method_90;
+            Class11.autoBetsMainDelegate_0 = ToggleAutoBets;
             // The speed-line callback is assigned last; the order of these assignments has no
             // effect on one another.
             Class11.speedLineLaterDelegate_0 = RefreshLineListAfterSpeedTest;

@@ -81,8 +81,8 @@ namespace IntelligentPlanning
 				// every call.
 				if (Class11.ptbase_0.IsLoadBets)
 				{
-					this.method_100();
-					this.method_103();
+					this.LoadPlanFiles();
+					this.SettlePlans();
 					Class11.ptbase_0.IsLoadBets = false;
 				}
 				Class11.ptbase_0.UserID = Class11.scaccountData_0.PTID;
@@ -150,11 +150,11 @@ namespace IntelligentPlanning
 				Class11.ptbase_0.PTLoginStatus = false;
 				Class11.ptbase_0.IsLoadBets = true;
 				this.RefreshPTLogin();
-				this.method_101(true);
+				this.SavePlanFiles(true);
 				// Bumping the generation marks any plan-view work still in flight as stale. Its
 				// results can then be told apart from those of a later session.
 				System.Threading.Interlocked.Increment(ref this.planViewGeneration);
-				this.method_91();
+				this.StopAllAutoBets();
 				this.dictionary_1.Clear();
 				this.list_11.Clear();
 				Class11.ptbase_0.DefaultOption();

@@ -327,9 +327,9 @@ namespace IntelligentPlanning
 		/// </summary>
 		private void ThreadSetBet(bool pStart)
 		{
-			if (this.method_94("").PlanRun != pStart)
+			if (this.GetAutoBets("").PlanRun != pStart)
 			{
-				this.method_90(false);
+				this.ToggleAutoBets(false);
 			}
 		}
 

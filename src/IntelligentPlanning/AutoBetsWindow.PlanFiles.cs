@@ -17,7 +17,7 @@ namespace IntelligentPlanning
 		/// decrypted with the account key. Lines that fail to decrypt or parse are skipped
 		/// silently, and plans without a lottery name are dropped.
 		/// </summary>
-		private void method_100()
+		private void LoadPlanFiles()
 		{
 			if (Class11.configurationStatus_0.Lottery == null)
 			{
@@ -56,7 +56,7 @@ namespace IntelligentPlanning
 								if (hasLottery)
 								{
 									// The stake of a settled plan is not in the record; it is
-									// counted again from its numbers and multipliers, as method_104 does.
+									// counted again from its numbers and multipliers, as SettlePlan does.
 									if (!plan.CheckPlanIsWait())
 									{
 										List<ConfigurationStatus.SCPlan> views = new List<ConfigurationStatus.SCPlan>();
@@ -82,7 +82,7 @@ namespace IntelligentPlanning
 		/// saveAll is set, only sets with PlanRun are written, so the files of stopped sets keep
 		/// their old content.
 		/// </summary>
-		private void method_101(bool saveAll = false)
+		private void SavePlanFiles(bool saveAll = false)
 		{
 			string betsPlanListPath = this.BetsPlanListPath;
 			// The directory is prepared before any file is written into it.
@@ -115,7 +115,7 @@ namespace IntelligentPlanning
 		/// count, per-period, per-scheme, stop-on-break), trim old expects, and check the stop
 		/// limits.
 		/// </summary>
-		private void method_103()
+		private void SettlePlans()
 		{
 			if (this.CheckLoginStatus1(false))
 			{
@@ -128,7 +128,7 @@ namespace IntelligentPlanning
 				foreach (string autoBetsName in autoBetsNames)
 				{
 					ConfigurationStatus.AutoBets autoBets = this.dictionary_1[autoBetsName];
-					// Per-pass counters are zeroed here, before method_104 adds this pass's hits
+					// Per-pass counters are zeroed here, before SettlePlan adds this pass's hits
 					// and period gain to them.
 					autoBets.LastExpectFNZJCount = 0;
 					autoBets.double_0 = 0.0;
@@ -142,7 +142,7 @@ namespace IntelligentPlanning
 						{
 							// A plan is counted for auto-times only if it settled, did not end as
 							// not opened, and was not flagged by CheckPlanStringIsTXFFCCH.
-							bool notSettled = !this.method_104(autoBets, betsScheme, plan, false) || plan.CheckPlanStringIsNoOpen() || plan.CheckPlanStringIsTXFFCCH();
+							bool notSettled = !this.SettlePlan(autoBets, betsScheme, plan, false) || plan.CheckPlanStringIsNoOpen() || plan.CheckPlanStringIsTXFFCCH();
 							if (!notSettled)
 							{
 								autoBets.CountAutoTimes(plan);
@@ -486,12 +486,12 @@ namespace IntelligentPlanning
 						}
 					}
 				}
-				// The stop resets the set returned by method_94(""), not necessarily the one that
+				// The stop resets the set returned by GetAutoBets(""), not necessarily the one that
 				// hit the limit. bool_3 is set around the reset and cleared afterwards.
 				bool resetAll = stopByGBQKCK || stopByBD;
 				if (resetAll)
 				{
-					ConfigurationStatus.AutoBets currentAutoBets = this.method_94("");
+					ConfigurationStatus.AutoBets currentAutoBets = this.GetAutoBets("");
 					currentAutoBets.bool_3 = true;
 					currentAutoBets.DefaultOption(true);
 					currentAutoBets.PlanList.Clear();
@@ -511,7 +511,7 @@ namespace IntelligentPlanning
 		/// Settles one plan against the drawn code of its expect. Returns true when the plan was
 		/// settled or closed as void, and false when it must wait for a later call.
 		/// </summary>
-		private bool method_104(ConfigurationStatus.AutoBets autoBets, ConfigurationStatus.BetsScheme betsScheme, ConfigurationStatus.SCPlan plan, bool force)
+		private bool SettlePlan(ConfigurationStatus.AutoBets autoBets, ConfigurationStatus.BetsScheme betsScheme, ConfigurationStatus.SCPlan plan, bool force)
 		{
 			ConfigurationStatus.SCPlan lastPlan = autoBets.GetLastPlan;
 			int cycle = plan.CurrentCycle;
@@ -750,7 +750,7 @@ namespace IntelligentPlanning
 
 		private void Ckb_ClearBetsList_Click(object sender, EventArgs e)
 		{
-			this.method_105(true);
+			this.ClearBetsList(true);
 		}
 
 		private void Ckb_QSGain_Click(object sender, EventArgs e)
@@ -762,10 +762,10 @@ namespace IntelligentPlanning
 		/// Clears the current set from memory and deletes its file. With confirm false, the
 		/// question is skipped. Returns false only when the user declines.
 		/// </summary>
-		private bool method_105(bool confirm = true)
+		private bool ClearBetsList(bool confirm = true)
 		{
 			string text = "";
-			ConfigurationStatus.AutoBets autoBets = this.method_94(text);
+			ConfigurationStatus.AutoBets autoBets = this.GetAutoBets(text);
 			bool clear = !confirm || Class1.smethod_56("是否清空【" + autoBets.Name + "】的投注记录？", true, MessageBoxIcon.Asterisk, "");
 			bool result;
 			if (clear)

@@ -47,7 +47,7 @@ namespace IntelligentPlanning
 		{
 			if (this.Egv_PlanList.RowCount != 0)
 			{
-				ConfigurationStatus.AutoBets currAutoBets = this.method_94("");
+				ConfigurationStatus.AutoBets currAutoBets = this.GetAutoBets("");
 				List<ConfigurationStatus.SCPlan> planViewList = currAutoBets.PlanViewList;
 				if (planViewList.Count != 0)
 				{
@@ -111,7 +111,7 @@ namespace IntelligentPlanning
 
 		private void RefreshPlanView()
 		{
-			ConfigurationStatus.AutoBets autoBets = this.method_94("");
+			ConfigurationStatus.AutoBets autoBets = this.GetAutoBets("");
 			// With no plans the rebuild costs almost nothing, so it runs inline and bypasses the
 			// latch entirely.
 			if (autoBets.PlanList.Count == 0)
@@ -234,7 +234,7 @@ namespace IntelligentPlanning
 									{
 										PlanViewLog("SKIP 彩種已切換, 丟棄這輪結果");
 									}
-									else if (!ReferenceEquals(autoBets, this.method_94("")))
+									else if (!ReferenceEquals(autoBets, this.GetAutoBets("")))
 									{
 										PlanViewLog("SKIP AutoBets 已不是當前物件, 丟棄這輪結果");
 									}

@@ -696,9 +696,9 @@ namespace IntelligentPlanning
                             scplan.Number = Class1.GetBetsCodeCount(scplan.GetPTNumberList(), scplan.Play, scplan.RXWZ);
 
                             // Automatic multipliers are only counted for a plan that passes
-                            // method_104, is not flagged as no-open or TXFFCCH, and holds at least
+                            // SettlePlan, is not flagged as no-open or TXFFCCH, and holds at least
                             // one bet.
-                            if (method_104(autoBets, betsscheme, scplan, false) &&
+                            if (SettlePlan(autoBets, betsscheme, scplan, false) &&
                                 !scplan.CheckPlanStringIsNoOpen() && 
                                 !scplan.CheckPlanStringIsTXFFCCH() && 
                                 scplan.Number != 0)

@@ -62,8 +62,8 @@ namespace IntelligentPlanning
 
 				if (Cbb_Lottery.Text == target) { _autoSwitching = false; ProgressBoard.AutoPilotBusy = false; return; }
 
-				ConfigurationStatus.AutoBets ab = method_94("");
-				if (ab != null && ab.PlanRun) { ProgressBoard.Event("停止目前彩種的自動投注"); method_90(false); }
+				ConfigurationStatus.AutoBets ab = GetAutoBets("");
+				if (ab != null && ab.PlanRun) { ProgressBoard.Event("停止目前彩種的自動投注"); ToggleAutoBets(false); }
 
 				ProgressBoard.Event("切換彩種 → " + target);
 				_autoSwitchTag = tag;
@@ -97,14 +97,14 @@ namespace IntelligentPlanning
 				bool expectOk = false;
 				try { expectOk = Class11.ptbase_0 != null && Class11.ptbase_0.PTLoginStatus && !string.IsNullOrEmpty(Class11.ptbase_0.Expect); } catch { }
 
-				ConfigurationStatus.AutoBets ab = method_94("");
+				ConfigurationStatus.AutoBets ab = GetAutoBets("");
 				if (tgtMatch && expectOk && ab != null && !ab.PlanRun)
 				{
 					_pilotTimer.Stop();
 					_autoSwitching = false;  ProgressBoard.AutoPilotBusy = false; // 解除封鎖後開始投注
 				    _autoSwitchTag = null;
 					ProgressBoard.Event("彩種就緒(" + name + " 期號已刷新) → 自動開啟投注, 冷啟動將匯入下一批");
-					method_90(false);
+					ToggleAutoBets(false);
 					return;
 				}
 				// 投注已啟動, 停止引導計時器。

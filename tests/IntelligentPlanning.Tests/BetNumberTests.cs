@@ -35,14 +35,14 @@ namespace IntelligentPlanning.Tests
 			scheme.fnbase_0.PlayName = "直选复式";
 			Class11.scaccountData_0.SchemeDic["方案8"] = scheme;
 			Class11.list_8.Add("方案8");
-			Call(window, "method_105", false);
+			Call(window, "ClearBetsList", false);
 
-			AutoBets autoBets = (AutoBets)Call(window, "method_94", "");
-			Assert.True((bool)Call(window, "method_85", autoBets));
+			AutoBets autoBets = (AutoBets)Call(window, "GetAutoBets", "");
+			Assert.True((bool)Call(window, "PrepareAutoBets", autoBets));
 			((DDYL)pt).GetIssueInfo(Class11.configurationStatus_0.Lottery.Type);
 			autoBets.Expect = pt.Expect;
-			Assert.True((bool)Call(window, "method_98", autoBets), autoBets.ErrorState);
-			Call(window, "method_99", autoBets);
+			Assert.True((bool)Call(window, "ReadBetsSettings", autoBets), autoBets.ErrorState);
+			Call(window, "BetPeriod", autoBets);
 			Assert.Equal("投注成功", autoBets.PTState);
 			// 5 numbers at each of the two positions: 25 bets.
 			Assert.Equal(2, autoBets.PlanList[0].GetPTNumberList(null).Count);

@@ -52,19 +52,19 @@ namespace IntelligentPlanning.Tests
 				Class11.scaccountData_0.SchemeDic[item[0]] = new Scheme(true, item[0], item[1], "", false, false, false, "", "", "");
 				Class11.list_8.Add(item[0]);
 			}
-			Call(window, "method_105", false);
+			Call(window, "ClearBetsList", false);
 			return window;
 		}
 
 		/// <summary>One period's bets of the two schemes, as the betting loop places them.</summary>
 		internal static AutoBets BetOnePeriod(AutoBetsWindow pWindow)
 		{
-			AutoBets autoBets = (AutoBets)Call(pWindow, "method_94", "");
-			Assert.True((bool)Call(pWindow, "method_85", autoBets));
+			AutoBets autoBets = (AutoBets)Call(pWindow, "GetAutoBets", "");
+			Assert.True((bool)Call(pWindow, "PrepareAutoBets", autoBets));
 			((DDYL)Class11.ptbase_0).GetIssueInfo(Class11.configurationStatus_0.Lottery.Type);
 			autoBets.Expect = Class11.ptbase_0.Expect;
-			Assert.True((bool)Call(pWindow, "method_98", autoBets), autoBets.ErrorState);
-			Call(pWindow, "method_99", autoBets);
+			Assert.True((bool)Call(pWindow, "ReadBetsSettings", autoBets), autoBets.ErrorState);
+			Call(pWindow, "BetPeriod", autoBets);
 			Assert.Equal("投注成功", autoBets.PTState);
 			return autoBets;
 		}
@@ -78,7 +78,7 @@ namespace IntelligentPlanning.Tests
 			string wan = random.GetPTNumberList(null).SelectMany(t => t.Split(',')).First(t => t != "1" && t != "2" && t != "3");
 			List<string> code = new List<string> { wan, "0", "0", "0", "0" };
 			Class11.list_0.Insert(0, new OpenData { Expect = pBets.Expect, Code = string.Join(",", code), CodeList = code, Time = DateTime.Now });
-			Call(pWindow, "method_103");
+			Call(pWindow, "SettlePlans");
 		}
 
 		[Fact]
@@ -97,8 +97,8 @@ namespace IntelligentPlanning.Tests
 			string expect = autoBets.Expect;
 			Field<CheckBox>(window, "Ckb_CombinaBets").Checked = true;
 			autoBets.Expect = Class1.smethod_285(expect, "");
-			Call(window, "method_98", autoBets);
-			Call(window, "method_99", autoBets);
+			Call(window, "ReadBetsSettings", autoBets);
+			Call(window, "BetPeriod", autoBets);
 			Assert.Equal(2, autoBets.PlanList.Count);
 			Field<CheckBox>(window, "Ckb_CombinaBets").Checked = false;
 			autoBets.Expect = expect;
@@ -111,13 +111,13 @@ namespace IntelligentPlanning.Tests
 
 			// 盈利停投 0.05: the gain of 0.072 blocks the next bet.
 			Field<TextBox>(window, "Txt_YLStopBets").Text = "0.05";
-			Call(window, "method_98", autoBets);
-			Assert.False(window.method_102(autoBets, autoBets.PlanList[0], autoBets.BetsSchemeDic[autoBets.PlanList[0].FNName]));
+			Call(window, "ReadBetsSettings", autoBets);
+			Assert.False(window.BetPlan(autoBets, autoBets.PlanList[0], autoBets.BetsSchemeDic[autoBets.PlanList[0].FNName]));
 			Assert.Equal("目前总盈利不在设定的投注范围内", autoBets.ErrorState);
 
-			// The stop button (method_90's stop branch) ends the run: the panel shows 开启 again.
+			// The stop button (ToggleAutoBets's stop branch) ends the run: the panel shows 开启 again.
 			autoBets.PlanRun = true;
-			Call(window, "method_92", autoBets);
+			Call(window, "StopAutoBets", autoBets);
 			Assert.False(autoBets.PlanRun);
 			WindowJobTests.Close(window);
 		}
@@ -137,17 +137,17 @@ namespace IntelligentPlanning.Tests
 
 			// A restart reloads the list from its file: stakes and hit counts stand.
 			autoBets.PlanRun = true;
-			Call(window, "method_101", false);
-			Call(window, "method_100");
-			AutoBets reloaded = (AutoBets)Call(window, "method_94", "");
+			Call(window, "SavePlanFiles", false);
+			Call(window, "LoadPlanFiles");
+			AutoBets reloaded = (AutoBets)Call(window, "GetAutoBets", "");
 			Assert.NotSame(autoBets, reloaded);
 			Assert.Equal(0.32, reloaded.Money(false), 4);
 			Assert.Equal(0.072, reloaded.Gain(false), 4);
 			Assert.Equal(new[] { 1, 1 }, new[] { reloaded.MaxLZ, reloaded.MaxLG });
 			Assert.Equal("50.00%", reloaded.ZQL);
 
-			Call(window, "method_105", false);
-			Assert.Empty(((AutoBets)Call(window, "method_94", "")).PlanList);
+			Call(window, "ClearBetsList", false);
+			Assert.Empty(((AutoBets)Call(window, "GetAutoBets", "")).PlanList);
 			WindowJobTests.Close(window);
 		}
 
@@ -160,8 +160,8 @@ namespace IntelligentPlanning.Tests
 			Field<ComboBox>(pWindow, "Cbb_MNYZExpect1").Text = pDraws.Last().Split('\t')[1];
 			Field<ComboBox>(pWindow, "Cbb_MNYZExpect2").Text = "最新一期";
 			Field<CheckBox>(pWindow, "Ckb_MNYZ").Checked = true;
-			AutoBets autoBets = (AutoBets)Call(pWindow, "method_94", "");
-			Call(pWindow, "method_90", false);
+			AutoBets autoBets = (AutoBets)Call(pWindow, "GetAutoBets", "");
+			Call(pWindow, "ToggleAutoBets", false);
 			for (DateTime end = DateTime.Now.AddSeconds(60); autoBets.PlanRun && DateTime.Now < end; System.Threading.Thread.Sleep(10))
 			{
 				Application.DoEvents();
@@ -221,7 +221,7 @@ namespace IntelligentPlanning.Tests
 				draws = Class11.ptbase_0.GetOpenDataList(type, 5);
 			}
 			window.LoadDataList(draws);
-			Call(window, "method_103");
+			Call(window, "SettlePlans");
 			Call(window, "ComputePlanView", autoBets);
 
 			Message key = new Message();

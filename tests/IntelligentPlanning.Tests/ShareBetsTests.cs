@@ -53,11 +53,11 @@ namespace IntelligentPlanning.Tests
 			AutoBetsWindow follower = Follower("u3", "pass789", "ShareCode", ShareBets.GetEncodeShareCode("u1"));
 			// Each may hold bets of other tests in this period: the follow adds exactly the shared ones.
 			string[] before = Records(sent.Expect);
-			AutoBets follow = (AutoBets)Call(follower, "method_94", "");
+			AutoBets follow = (AutoBets)Call(follower, "GetAutoBets", "");
 			// No draw arrives meanwhile (the draw monitor ends): only the loop's own next try can catch the plans.
 			WindowJobTests.Wait();
 			Class11.class24_0.class14_0.bool_0 = true;
-			Call(follower, "method_90", false);
+			Call(follower, "ToggleAutoBets", false);
 			Wait(() => !string.IsNullOrEmpty(follow.ShareBetsInfo.FollowErrorHint));
 			// u1's bet loop sends its plans now (as u1's copy of the program does, under u1's id).
 			Class11.scaccountData_0.PTID = "u1";
@@ -66,7 +66,7 @@ namespace IntelligentPlanning.Tests
 			Class21.smethod_32(sent, 2, true);
 			Class11.scaccountData_0.PTID = "u3";
 			Wait(() => follow.IsBetsYes);
-			Call(follower, "method_92", follow);
+			Call(follower, "StopAutoBets", follow);
 			Class1.smethod_13(Field<string>(follower, "string_6"), "ShareCode", "");
 			Assert.Equal(before.Concat(numbers).OrderBy(t => t), Records(sent.Expect));
 			WindowJobTests.Close(follower);

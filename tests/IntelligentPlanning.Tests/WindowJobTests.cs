@@ -153,7 +153,7 @@ namespace IntelligentPlanning.Tests
 		public void StartBets_OnTheTabShownFirst_TheBetPanelFollowsAtOnce()
 		{
 			AutoBetsWindow window = BettingTests.LoggedInWindow();
-			ConfigurationStatus.AutoBets autoBets = (ConfigurationStatus.AutoBets)Call(window, "method_94", "");
+			ConfigurationStatus.AutoBets autoBets = (ConfigurationStatus.AutoBets)Call(window, "GetAutoBets", "");
 			try
 			{
 				Answer(() => Click(window, "Btn_Bets_Click"));
@@ -166,7 +166,7 @@ namespace IntelligentPlanning.Tests
 			}
 			finally
 			{
-				Call(window, "method_92", autoBets);
+				Call(window, "StopAutoBets", autoBets);
 				Close(window);
 			}
 		}
