@@ -68,7 +68,7 @@ partial class Class11
         return Color.DarkGreen;
     }
 
-    public static Color smethod_2()
+    public static Color GetBackColor()
     {
         Color result = Color.FromArgb(43, 58, 93);
         // An empty BackColor string keeps the built-in default. A null Configuration is checked
@@ -93,10 +93,10 @@ partial class Class11
         return result;
     }
 
-    public static Color smethod_3()
+    public static Color GetHotColor()
     {
-        // The built-in hot colour is used when HotColor is empty. smethod_7 uses the same default
-        // for BeaHotColor.
+        // The built-in hot colour is used when HotColor is empty. GetBeaHotColor uses the same
+        // default for BeaHotColor.
         Color result = Color.FromArgb(158, 201, 251);
         if (scaccountData_0.Configuration != null && scaccountData_0.Configuration.HotColor != "")
         {
@@ -111,7 +111,7 @@ partial class Class11
         return Color.Red;
     }
 
-    public static Color smethod_5()
+    public static Color GetDefaultFore()
     {
         Color result = Color.Black;
         if (scaccountData_0.Configuration != null && scaccountData_0.Configuration.DefaultFore != "")
@@ -134,7 +134,7 @@ partial class Class11
         return result;
     }
 
-    public static Color smethod_6()
+    public static Color GetBeaForeColor()
     {
         // color_2 is the fallback for BeaForeColor.
         Color result = color_2;
@@ -146,7 +146,7 @@ partial class Class11
         return result;
     }
 
-    public static Color smethod_7()
+    public static Color GetBeaHotColor()
     {
         Color result = Color.FromArgb(158, 201, 251);
         if (scaccountData_0.Configuration != null && scaccountData_0.Configuration.BeaHotColor != "")

@@ -253,7 +253,7 @@ namespace IntelligentPlanning
 					bool planRun = autoBets.PlanRun;
 					this.Pnl_MNYZ.Enabled = !planRun;
 					this.Btn_Bets.ForeColor = (planRun ? Class11.color_1 : Class11.color_1);
-					this.Btn_Bets.BackColor = (planRun ? Class11.color_6 : Class11.smethod_2());
+					this.Btn_Bets.BackColor = (planRun ? Class11.color_6 : Class11.GetBackColor());
 					this.Btn_Bets.Text = (planRun ? "关闭\r\n自动投注" : "开启\r\n自动投注");
 					this.Ckb_ClearBetsList.Enabled = (!planRun && autoBets.PlanList.Count > 0);
 					this.Rdb_CGBets.Enabled = (this.Rdb_ShareBets.Enabled = !planRun);

@@ -482,7 +482,7 @@ namespace IntelligentPlanning
             foreach (CheckBox checkBox in pCheckBoxList)
             {
                 checkBox.Cursor = Cursors.Hand;
-                checkBox.FlatAppearance.MouseOverBackColor = Class11.smethod_3();
+                checkBox.FlatAppearance.MouseOverBackColor = Class11.GetHotColor();
             }
         }
 

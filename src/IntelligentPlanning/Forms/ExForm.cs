@@ -32,7 +32,7 @@ namespace IntelligentPlanning
             foreach (CheckBox checkBox in CheckBoxList)
             {
                 checkBox.Cursor = Cursors.Hand;
-                checkBox.FlatAppearance.MouseOverBackColor = Class11.smethod_3();
+                checkBox.FlatAppearance.MouseOverBackColor = Class11.GetHotColor();
             }
             base.OnLoad(e);
         }
