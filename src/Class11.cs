@@ -251,8 +251,8 @@ partial class Class11
 
     public static string smethod_10()
     {
-        // The URL from GetSettingBaseUrl is expected to end with a slash, because no separator is added
-        // here. GetSettingUrl adds one itself.
+        // The URL from GetSettingBaseUrl is expected to end with a slash, because no separator is
+        // added here. GetSettingUrl adds one itself.
         return GetSettingBaseUrl() + "GG/TUHAOPLUS" + IntelligentPlanning.AppInfo.ConfigPath;
     }
 
