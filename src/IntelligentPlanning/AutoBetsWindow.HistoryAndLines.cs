@@ -835,10 +835,9 @@ namespace IntelligentPlanning
             {
                 string shareCode = Class1.smethod_10(string_6, "ShareCode", "");
                 string encryptUsers;
-                // Contains is a substring test on the stored user string, so any user list holding
-                // the SendUserID text unmasks the plans.
+                // The stored users are a comma list; only an exact entry unmasks the plans.
                 if (Class11.scaccountData_0.CJEncryptFollowDic.TryGetValue(shareCode, out encryptUsers) && !string.IsNullOrEmpty(encryptUsers)
-                    && encryptUsers.Contains(Class11.scaccountData_0.SendUserID))
+                    && encryptUsers.Split(',').Contains(Class11.scaccountData_0.SendUserID))
                 {
                     return false;
                 }

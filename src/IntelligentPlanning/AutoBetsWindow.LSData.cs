@@ -696,7 +696,7 @@ namespace IntelligentPlanning
                             {
                                 continue;
                             }
-                            lSDataResult.PerExpect = (expectList[pmIndex - 1].Count + 1).ToString();
+                            lSDataResult.PerExpect = ((pmIndex > 0 ? expectList[pmIndex - 1].Count : 0) + 1).ToString();
                             break;
                         }
                         int yesterdayCount = 0;

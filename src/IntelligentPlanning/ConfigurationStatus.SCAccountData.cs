@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 
 namespace IntelligentPlanning
 {
@@ -360,16 +361,13 @@ namespace IntelligentPlanning
                             // When int_11 is 0 the factor multiplies; when it is 1 it divides and
                             // truncates toward zero. For example, with factor 3, a multiplier of 8
                             // becomes 24 or 2. Any other int_11 value copies the multiplier
-                            // unchanged.
-                            if (Class11.int_11 == 0)
+                            // unchanged. As in GetBetsTimesList, -1 stays to mark a skipped step.
+                            if (num2 != -1.0 && Class11.int_11 == 0)
                             {
                                 num2 *= Class11.int_10;
                             }
-                            else if (Class11.int_11 == 1)
+                            else if (num2 != -1.0 && Class11.int_11 == 1)
                             {
-                                // Unlike GetBetsTimesList, this does not skip -1. With factor 2,
-                                // -1 becomes 0 under division (the truncation of -0.5), which
-                                // loses the -1 marker.
                                 num2 = (int)(num2 / Class11.int_10);
                             }
                             list2.Add(num2);
@@ -1175,7 +1173,7 @@ namespace IntelligentPlanning
                     if (IsFNEncrypt && !string.IsNullOrEmpty(text) && Class11.scaccountData_0.CJEncryptFollowDic != null)
                     {
                         string text2;
-                        if (Class11.scaccountData_0.CJEncryptFollowDic.TryGetValue(text, out text2) && !string.IsNullOrEmpty(Class11.scaccountData_0.SendUserID) && text2.Contains(Class11.scaccountData_0.SendUserID))
+                        if (Class11.scaccountData_0.CJEncryptFollowDic.TryGetValue(text, out text2) && !string.IsNullOrEmpty(Class11.scaccountData_0.SendUserID) && text2.Split(',').Contains(Class11.scaccountData_0.SendUserID))
                         {
                             return false;
                         }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace IntelligentPlanning
 {
@@ -181,7 +182,7 @@ namespace IntelligentPlanning
 					if (this.IsFNEncrypt && text != "" && Class11.scaccountData_0.CJEncryptFollowDic != null)
 					{
 						string text2;
-						if (Class11.scaccountData_0.CJEncryptFollowDic.TryGetValue(text, out text2) && !string.IsNullOrEmpty(Class11.scaccountData_0.SendUserID) && text2.Contains(Class11.scaccountData_0.SendUserID))
+						if (Class11.scaccountData_0.CJEncryptFollowDic.TryGetValue(text, out text2) && !string.IsNullOrEmpty(Class11.scaccountData_0.SendUserID) && text2.Split(',').Contains(Class11.scaccountData_0.SendUserID))
 						{
 							return false;
 						}

@@ -72,6 +72,7 @@ namespace IntelligentPlanning
 			CHASH5FC,
 			ETHL1FC,
 			ETHL3FC,
+			ETHL5FC,
 			ETHLHFC,
 			ETHL11X5,
 			ETHL3F11X5,

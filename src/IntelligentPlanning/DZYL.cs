@@ -392,7 +392,7 @@ namespace IntelligentPlanning
                             return true;
                         }
                     }
-                    else
+                    else if (result.code == 200)
                     {
                         HttpHelper.BetsTokenKey = "Authorization";
                         HttpHelper.BetsTokenValue = result.data;
@@ -514,7 +514,7 @@ namespace IntelligentPlanning
                                 }
                                 else if (AppStatus.BalanceType.Equals("11")) 
                                 {
-                                    danWeiJe = decimal.Round(decimal.One / AppStatus.CurrencyExchangeRate["11"],9);
+                                    danWeiJe = decimal.Round(danWeiJe / AppStatus.CurrencyExchangeRate["11"],9);
                                     if (AppStatus.SettleCurrencyType.Equals("15"))
                                     {
                                         danWeiJe *= AppStatus.CurrencyExchangeRate["15"];

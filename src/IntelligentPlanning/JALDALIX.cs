@@ -81,7 +81,7 @@ namespace IntelligentPlanning
                                 }
                                 else if (AppStatus.BalanceType.Equals("11"))
                                 {
-                                    currentAwardMode = Math.Round(1 / (decimal)AppStatus.CurrencyExchangeRate["11"], 9);
+                                    currentAwardMode = Math.Round(currentAwardMode / (decimal)AppStatus.CurrencyExchangeRate["11"], 9);
                                     if (AppStatus.SettleCurrencyType.Equals("15"))
                                     {
                                         currentAwardMode *= (decimal)AppStatus.CurrencyExchangeRate["15"];

@@ -111,6 +111,12 @@ namespace IntelligentPlanning
         {
             if (planList != null && planList.Count > 0 && Class11.configurationStatus_0?.Lottery?.Group == ConfigurationStatus.LotteryGroup.GPSSC && planList.Any(p => p != null && p.Play != null && p.Play.Contains("五星和值大小单双")))
             {
+                // The other plays of the list go the usual way; the bulk path bets only this one.
+                List<ConfigurationStatus.SCPlan> otherPlans = planList.Where(p => p != null && (p.Play == null || !p.Play.Contains("五星和值大小单双"))).ToList();
+                if (otherPlans.Count > 0 && !base.BetsMain(otherPlans, ref pHint))
+                {
+                    return false;
+                }
                 return BetsMainBulk(planList, ref pHint);
             }
             return base.BetsMain(planList, ref pHint);

@@ -336,11 +336,13 @@ namespace IntelligentPlanning
             if (httpStatusCode != HttpStatusCode.OK)
             {
                 WebLog.WebLogAgent.Warn("刷新登入失败");
+                return;
             }
 
-            if (!result.success)
+            if (result == null || !result.success)
             {
-                WebLog.WebLogAgent.Warn("刷新登入失败 - " + result.code + " " + result.message);
+                WebLog.WebLogAgent.Warn("刷新登入失败 - " + result?.code + " " + result?.message);
+                return;
             }
 
             HttpHelper.BetsTokenKey = "Authorization";
@@ -1254,11 +1256,11 @@ namespace IntelligentPlanning
             string lotteryName = Class11.configurationStatus_0.Lottery.Name;
             if (LotteryNameMapping.TryGetValue(lotteryName, out string mappingName))
             {
-                if (V6LotteryMapping != null) return V6LotteryMapping[mappingName];
+                if (V6LotteryMapping != null && V6LotteryMapping.TryGetValue(mappingName, out string mappedID)) return mappedID;
             }
             else
             {
-                if (V6LotteryMapping != null) return V6LotteryMapping[lotteryName];
+                if (V6LotteryMapping != null && V6LotteryMapping.TryGetValue(lotteryName, out string lotteryID)) return lotteryID;
             }
 
             var dictionary = Class11.scaccountData_0.Configuration.LotteryPlatformMapping;

@@ -184,6 +184,7 @@ namespace IntelligentPlanning
                     }
                 }
 
+                Prize = "";
                 var lotteryID = GetBetsLotteryID(pType);
                 var gameId = GetPlayMethodID(pType, playName);
                 var url = $"{GetLine()}/lottery?ident={lotteryID}";
@@ -272,7 +273,7 @@ namespace IntelligentPlanning
                 {
                     pNumberList = pNumberList.FirstOrDefault().Split('-').ToList();
                 }
-                else if (playName.Contains("单式") || playName.Contains("混合组选"))
+                if (playName.Contains("单式") || playName.Contains("混合组选"))
                 {
                     number = string.Join(",", pNumberList.ToArray());
                 }

@@ -277,7 +277,7 @@ namespace Utility
                     }
                     if (webSocketMessage.message.eth_lottery_log05 != null)
                     {
-                        string text = LotteryType.TRX5F3D.ToString();
+                        string text = LotteryType.ETHL5FC.ToString();
                         ProduceList.Add(text);
                         WebSocketHelper.AddOrUpdate(text, webSocketMessage.message.eth_lottery_log05.next_periods);
                         periods[text] = webSocketMessage.message.eth_lottery_log05.periods;

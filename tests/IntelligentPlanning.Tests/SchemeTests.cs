@@ -286,6 +286,11 @@ namespace IntelligentPlanning.Tests
 				TJDataView1 total = Get<List<TJDataView1>>(window, "tjdataList1").Last();
 				Assert.Equal("合计", total.Date);
 				Assert.Equal(new[] { 9, 3, 6 }, new[] { total.BetsCount, total.YesCount, total.NoCount });
+				// A hit on the oldest draw replayed alone: there is no earlier streak, so that hit took one draw.
+				Class11.list_0 = Draws(5, 5, 5, 5, 5, 5, 5, 5, 1, 5);
+				Click("Btn_LSRefresh_Click");
+				WaitFor(Class11.class24_0.thread_6);
+				Assert.Equal("1", Get<List<LSDataView>>(window, "list_8").Single().PerExpect);
 			}
 		}
 	}
